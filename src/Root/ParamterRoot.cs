@@ -1,0 +1,50 @@
+using Config;
+using ParameterControl;
+using System;
+using System.Windows.Forms;
+
+namespace Root
+{
+    public partial class ParamterRoot : Form
+    {
+        public ParamterRoot()
+        {
+            InitializeComponent();
+            Parameter2Control.RootResultEvent += RootResult;
+        }
+        public delegate void CheckRoot(int Root, string Password);
+        public static event CheckRoot CheckRootEvent;
+
+        private void buttonRootOk_Click(object sender, EventArgs e)
+        {
+            labelRootTitle.Text = "";
+            int Rooti;
+            if (radioButtonSuperRoot.Checked)
+            {
+                Rooti = 1;
+            }
+            else Rooti = 2;
+            if (CheckRootEvent!=null)
+            {
+                CheckRootEvent(Rooti, textBoxRoot.Text);
+            }
+        }
+        private  void RootResult(bool result)
+        {
+            if (result)
+            {
+                Close();
+            }
+            else
+            {
+                labelRootTitle.Text = "禁止访问！";
+            }
+        }
+        private void buttonRootCancel_Click(object sender, EventArgs e)
+        {
+            Parameter2Control.RootResultEvent -= RootResult;
+            Close();
+        }
+       
+    }
+}
