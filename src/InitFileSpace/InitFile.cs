@@ -2,12 +2,10 @@ using System;
 using ServoPcControlSpace;
 using System.Windows.Forms;
 using System.Xml;
-using Excel;
 using System.IO;
 using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
-using Exceldatatable;
 
 namespace InitFileSpace
 {
@@ -286,7 +284,7 @@ namespace InitFileSpace
                     DataTable dtSheetName = objConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
                     XmlDeclaration xmldecl = xd.CreateXmlDeclaration("1.0", "UTF-8", null);
                     xd.AppendChild(xmldecl);
-                    XmlElement elem_root = xd.CreateElement("", "WarningConfig", "");
+                    XmlElement elem_root = xd.CreateElement("", "WarningInformation", "");
                     xd.AppendChild(elem_root);
                     //遍历工作簿的每个表        
                     int count = dtSheetName.Rows.Count;

@@ -2,9 +2,7 @@ namespace InitFileSpace
 {
     using ServoPcControlSpace;
     using System.Windows.Forms;
-    using Excel;
     using System.Data.OleDb;
-    using Exceldatatable;
 
     public partial class InitFile : Form
     {

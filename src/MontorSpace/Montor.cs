@@ -7,7 +7,6 @@ using System.Xml;
 using System.IO;
 using XmlSpace;
 using ModbusTreatySpace;
-using CommonSpace;
 using MyClassSpace;
 using ServoPcControlSpace;
 
@@ -168,7 +167,7 @@ namespace MontorSpace
                     unit = D_unit.HeaderText + "：" + dataGridView_Montor.Rows[0].Cells[4].Value.ToString() + "\r\n\r\n";
                     value = D_Value.HeaderText + "：" + tmpValueUint + "\r\n\r\n";
                 }
-                else if (dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d02.e.pu_h(d05.e.pe_h)" || dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d02.e.pu_l(d05.e.pe_h)")
+                else if (dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d02.e.pu_h(d05.e.pe_h)" || dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d02.e.pu_l(d05.e.pe_l)")
                 {
                     tmpValueUint = uint.Parse(dataGridView_Montor.Rows[4].Cells[2].Value.ToString()) + uint.Parse(dataGridView_Montor.Rows[5].Cells[2].Value.ToString());
                     project = D_project.HeaderText + "：" + DescriceString[2] + "\r\n\r\n";

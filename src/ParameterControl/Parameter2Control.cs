@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using ServoPcControlSpace;
 using ModbusTreatySpace;
 
@@ -19,7 +21,9 @@ namespace ParameterControl
         public static event Write WriteEvent;//写参数
         public static event TableInitToModule TableInitToModuleEvent;
 
-        bool ReadIsbusy =false   ;
+        volatile bool ReadIsbusy =false   ;
+        string[] readRow;       //正在读取的参数行
+        bool writeAll = false;  //写全部参数
         /// <summary>
         /// 构造函数，绑定参数功能界面
         /// </summary>
@@ -47,8 +51,38 @@ namespace ParameterControl
             TableInitToViewEvent(Data);
         }
 
+        /// <summary>
+        /// 参数回复，buff为null时为超时
+        /// </summary>
         private void Parameter2Module_CommResponeleEvent(Modbus buff) {
-            
+            if (buff != null && readRow != null && buff.ReturnCmd == CommModel.Read_03) {
+                int value = bool.Parse(readRow[12]) ? (int)(short)buff.ReturnRegistersValue[0] : buff.ReturnRegistersValue[0];
+                UpdateDataEvent(readRow[0], (value / Math.Pow(10, int.Parse(readRow[13]))).ToString());
+            }
+            readRow = null;
+            ReadIsbusy = false;
+        }
+
+        /// <summary>
+        /// 二级功能码PA_05为PA组第5行
+        /// </summary>
+        private string[] GetRow(string Index) {
+            return GetDataListEvent(0, int.Parse(Index.Substring(Index.IndexOf('_') + 1)));
+        }
+
+        private void ReadParameter(string[] date) {
+            ReadIsbusy = true;
+            readRow = date;
+            ReadEvent(new MyClassSpace.StringDeal().String2Uint16(date[10]), 1);
+        }
+
+        /// <summary>
+        /// 写入值按小数位换算回寄存器值
+        /// </summary>
+        private void WriteParameter(string[] date, string Value) {
+            ReadIsbusy = true;
+            int value = (int)Math.Round(double.Parse(Value) * Math.Pow(10, int.Parse(date[13])));
+            WriteEvent(new MyClassSpace.StringDeal().String2Uint16(date[10]), new ushort[] { (ushort)value });
         }
 
         /// <summary>
@@ -71,17 +105,32 @@ namespace ParameterControl
 
         private void SaveTheParameter(int[] Groud,string Path)
         {
+            List<string> lines = new List<string>();
+            for (int i = 0; i < Groud.Length; i++) {
+                for (int j = 0; j < Groud[i]; j++) {
+                    string[] date = GetDataListEvent(i, j);
+                    lines.Add(date[0] + "=" + date[2]);
+                }
+            }
+            File.WriteAllLines(Path, lines);
             MsgBoxEvent("导出完成！导出地址" +Path);
         }
 
         private void InputTheParameter(string Path)
         {
+            foreach (string line in File.ReadAllLines(Path)) {
+                string[] pair = line.Split('=');
+                if (pair.Length == 2) {
+                    UpdateDataEvent(pair[0], pair[1]);
+                }
+            }
             MsgBoxEvent("输入完成！输入地址"+Path);
         }
 
         private void WriteAllParametere(int[] groud)
         {
-            MsgBoxEvent("写全部参数");
+            writeAll = true;
+            ReadAllParameter(groud);
         }
 
         private void ReadAllParameter(int[] groud)
@@ -98,11 +147,10 @@ namespace ParameterControl
                 if (ReadIsbusy == false) {
                     if (GetDataListEvent !=null ) {
                         string [] date= GetDataListEvent(num,rows);
-                        if (ReadEvent!=null) {
-                            MyClassSpace.StringDeal String = new MyClassSpace.StringDeal();
-                            ushort Index = String.String2Uint16(date[12]);
-                            ushort num1 = 1;
-                            ReadEvent(Index, num1);
+                        if (writeAll) {
+                            WriteParameter(date, date[2]);
+                        } else if (ReadEvent!=null) {
+                            ReadParameter(date);
                         }
                         rows++;
                     }
@@ -113,6 +161,10 @@ namespace ParameterControl
                 }
                 if (num >= groud.Length) {
                     ReadIsbusy = false;
+                    if (writeAll) {
+                        writeAll = false;
+                        MsgBoxEvent("写全部参数");
+                    }
                     return;
                 }
                 
@@ -126,6 +178,7 @@ namespace ParameterControl
         /// <param name="Index">二级功能码</param>
         private void ReadOneParameter(string Value,string  Index)
         {
+            ReadParameter(GetRow(Index));
             MsgBoxEvent("读取一个参数");
         }
 
@@ -136,6 +189,7 @@ namespace ParameterControl
         /// <param name="Index">二级功能码</param>
         private void WriteOneParameter(string Value, string Index)
         {
+            WriteParameter(GetRow(Index), Value);
             MsgBoxEvent("写一个参数");
         }
         private void Root(int root, string Password)

@@ -99,7 +99,10 @@ namespace ParameterModule
         /// </summary>
         private void ParameterResponseOverTime()
         {
-
+            //超时也结束等待中的读写
+            if (CommResponeleEvent != null) {
+                CommResponeleEvent(null);
+            }
         }
 
         private void Parameter2Control_TableInitToModuleEvent()

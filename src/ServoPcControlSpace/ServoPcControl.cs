@@ -3,7 +3,8 @@
  * pairs three 16-bit status registers, described bit by bit in enums, with one bool per bit of the
  * first two; the third register's bits are named only by position. CommClass carries slave
  * address, start address, count, values and request type, sized to the same 125-register limit the
- * Modbus class uses.
+ * Modbus class uses. ServoPcControl is the MDI main window: it opens the screens from its menus and
+ * runs the one communication loop through which every screen reaches the drive.
  */
 using System;
 using System.ComponentModel;
@@ -14,10 +15,12 @@ using Microsoft.Win32;
 
 using ModbusTreatySpace;
 
-using Microsoft.Office.Interop;
-using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using PelsaRel.Source.Scop.Control;
+using System.Collections.Generic;
+using System.Threading;
+using Config;
+using MyClassSpace;
 
 namespace ServoPcControlSpace
 {
@@ -211,6 +214,361 @@ namespace ServoPcControlSpace
             set { commModel = value; }
         }
 
+    }
+    #endregion
+
+    #region 主窗体
+    /// <summary>
+    /// 主窗体与各界面之间的通信消息类型
+    /// </summary>
+    public enum ServoPcControlMessageType
+    {
+        MontorUpdata,       //监控
+        WarningUpdata,      //报警
+        ScopData,           //示波器
+        ParameterUpdata,    //参数
+        DebugUpdata         //调试助手
+    }
+
+    /// <summary>
+    /// MDI主窗体。通信线程依次询问等待中的界面：界面在发送事件里填好CommunicationCell并置位
+    /// CommunicationSendDataUpdata，主窗体发送请求、读取回复，再在界面线程上发出接收、校验错误
+    /// 或超时事件，以及上线、离线事件。
+    /// </summary>
+    public partial class ServoPcControl : Form
+    {
+        public delegate void ServoPcControlSendMessage(ServoPcControlMessageType msg);
+        public static event ServoPcControlSendMessage ServoPcControlSendMessageEven;                       //请求发送
+        public delegate void ServoPcControlReceiveMessage(ServoPcControlMessageType msg);
+        public static event ServoPcControlReceiveMessage ServoPcControlReceiveMessageEven;                 //正确回复
+        public delegate void ServoPcControlResponeOverTimeMessage();
+        public static event ServoPcControlResponeOverTimeMessage ServoPcControlResponseOverTimeMessageEven; //无回复
+        public delegate void ServoPcControlSystemOnLineMessage();
+        public static event ServoPcControlSystemOnLineMessage ServoPcControlSystemOnLineMessageEven;       //上线
+        public delegate void ServoPcControlSystemOffLineMessage();
+        public static event ServoPcControlSystemOffLineMessage ServoPcControlSystemOffLineMessageEven;     //离线
+        public delegate void ServoPcControlVerifyErrorMessage(ServoPcControlMessageType msg);
+        public static event ServoPcControlVerifyErrorMessage ServoPcControlVerifyMessageEven;              //CRC错误
+        public delegate void ServoPcControlLanguage();
+        public static event ServoPcControlLanguage ServoPcControlLanguageEvent;                            //语言切换
+
+        public CommClass CommunicationCell { get; set; }            //本次请求
+        public bool CommunicationSendDataUpdata { get; set; }       //界面已填好请求
+        public Modbus GetReturnForModbus { get; private set; }      //解析上一个回复的Modbus
+        public bool ScopSendApply { get; set; }
+        public bool ParameterSendApply { get; set; }
+        public bool ScopIsLoad { get; set; }
+        public bool MontorIsLoad { get; set; }
+        public bool WarninglIsLoad { get; set; }
+        public bool ConfigFormIsLoad { get; set; }
+        public bool DebugCmdIsLoad { get; set; }
+        public bool SystemOnLine { get; set; }
+        public bool ClientIsRead { get; set; }
+
+        private CommPort commPort = new CommPort();
+        private volatile bool running = true;
+        private string onLineText = "";
+        private string offLineText = "";
+        private string rootText = "";
+        private int root = 0;
+
+        public ServoPcControl()
+        {
+            InitializeComponent();
+            CommunicationCell = new CommClass();
+            GetReturnForModbus = new Modbus();
+            IniConfig setting = new IniConfig(Application.StartupPath + "\\Setting.ini");
+            commPort.PortName = setting.IniReadValue("Setting", "Port");
+            commPort.BaudRate = int.Parse(setting.IniReadValue("Setting", "BaudRate"));
+            commPort.DataBits = 8;
+            commPort.Parity = CommPort.MySerailParity.No;
+            commPort.StopBits = CommPort.MySerialStopBits.One;
+            LanguageInit();
+        }
+
+        private void LanguageInit()
+        {
+            string path = Application.StartupPath;
+            IniConfig setting = new IniConfig(path + "\\Setting.ini");
+            IniConfig ini = new IniConfig(path + "\\Language\\" + setting.IniReadValue("Setting", "Language") + ".ini");
+            Text = ini.IniReadValue("Main", "Title");
+            menuMontor.Text = ini.IniReadValue("Main", "Montor");
+            menuWarning.Text = ini.IniReadValue("Main", "Warning");
+            menuScop.Text = ini.IniReadValue("Main", "Scop");
+            menuParameter.Text = ini.IniReadValue("Main", "Parameter");
+            menuInitFile.Text = ini.IniReadValue("Main", "InitFile");
+            menuRoot.Text = ini.IniReadValue("Main", "Root");
+            menuLanguage.Text = ini.IniReadValue("Main", "Language");
+            menuChinese.Text = ini.IniReadValue("Main", "Chinese");
+            menuEnglish.Text = ini.IniReadValue("Main", "English");
+            onLineText = ini.IniReadValue("Main", "OnLine");
+            offLineText = ini.IniReadValue("Main", "OffLine");
+            rootText = ini.IniReadValue("Main", "RootLevel");
+            StatusDisplay();
+        }
+
+        private void StatusDisplay()
+        {
+            statusOnLine.Text = SystemOnLine ? onLineText : offLineText;
+            statusRoot.Text = rootText + root;
+        }
+
+        #region 通信
+        private void ServoPcControl_Load(object sender, EventArgs e)
+        {
+            Thread thread = new Thread(CommunicationLoop);
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        private void ServoPcControl_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            running = false;
+        }
+
+        /// <summary>
+        /// 通信线程：串口读取最长阻塞1.5秒，所以不在界面线程上
+        /// </summary>
+        private void CommunicationLoop()
+        {
+            while (running)
+            {
+                if (MontorIsLoad)
+                {
+                    Exchange(ServoPcControlMessageType.MontorUpdata);
+                }
+                if (WarninglIsLoad)
+                {
+                    Exchange(ServoPcControlMessageType.WarningUpdata);
+                }
+                if (ScopSendApply)
+                {
+                    ScopSendApply = false;
+                    Exchange(ServoPcControlMessageType.ScopData);
+                }
+                if (ParameterSendApply)
+                {
+                    ParameterSendApply = false;
+                    Exchange(ServoPcControlMessageType.ParameterUpdata);
+                }
+                if (DebugCmdIsLoad)
+                {
+                    Exchange(ServoPcControlMessageType.DebugUpdata);
+                }
+                Thread.Sleep(20);
+            }
+            if (commPort.IsOpen)
+            {
+                commPort.Close();
+            }
+        }
+
+        /// <summary>
+        /// 一次请求与回复
+        /// </summary>
+        private void Exchange(ServoPcControlMessageType msg)
+        {
+            //Parameter2Module换入自己的CommClass，Module换入自己的数组：每次请求从完整的CommClass开始
+            CommunicationCell = new CommClass();
+            CommunicationSendDataUpdata = false;
+            RaiseOnUi(delegate
+            {
+                if (ServoPcControlSendMessageEven != null)
+                {
+                    ServoPcControlSendMessageEven(msg);
+                }
+            });
+            if (!CommunicationSendDataUpdata)
+            {
+                return;
+            }
+            CommClass cell = CommunicationCell;
+            Modbus modbus = new Modbus();
+            byte[] frame;
+            if (cell.CommModel == CommModel.Write_06)
+            {
+                modbus.WriteSingleRegister_06(cell.MachineAddress, cell.FunctionCoderAddress, cell.RegistersValue[0]);
+                frame = modbus.DataBuff_06;
+            }
+            else if (cell.CommModel == CommModel.WriteMultiple_10)
+            {
+                modbus.WriteMultipleRegisters_10(cell.MachineAddress, cell.FunctionCoderAddress, cell.RwRegstersNumber, cell.RegistersValue);
+                frame = modbus.DataBuff_10;
+            }
+            else
+            {
+                modbus.ReadHoldRegisters_03(cell.MachineAddress, cell.FunctionCoderAddress, cell.RwRegstersNumber);
+                frame = modbus.DataBuff_03;
+            }
+            byte[] reply = new byte[0];
+            try
+            {
+                if (commPort.Open())
+                {
+                    commPort.Write(frame);
+                    reply = commPort.Read(modbus.ResponseNumber);
+                }
+            }
+            catch (ApplicationException)
+            {
+            }
+            if (reply.Length == 0)
+            {
+                //无回复：关闭串口，下次请求时重新打开
+                if (commPort.IsOpen)
+                {
+                    commPort.Close();
+                }
+                RaiseOnUi(delegate
+                {
+                    if (ServoPcControlResponseOverTimeMessageEven != null)
+                    {
+                        ServoPcControlResponseOverTimeMessageEven();
+                    }
+                    if (SystemOnLine)
+                    {
+                        SystemOnLine = false;
+                        StatusDisplay();
+                        if (ServoPcControlSystemOffLineMessageEven != null)
+                        {
+                            ServoPcControlSystemOffLineMessageEven();
+                        }
+                    }
+                });
+                return;
+            }
+            modbus.Receive(new List<byte>(reply));
+            if (modbus.ModbusError == ModbusError.ExceptionCrc)
+            {
+                RaiseOnUi(delegate
+                {
+                    if (ServoPcControlVerifyMessageEven != null)
+                    {
+                        ServoPcControlVerifyMessageEven(msg);
+                    }
+                });
+                return;
+            }
+            GetReturnForModbus = modbus;
+            RaiseOnUi(delegate
+            {
+                if (ServoPcControlReceiveMessageEven != null)
+                {
+                    ServoPcControlReceiveMessageEven(msg);
+                }
+                if (!SystemOnLine)
+                {
+                    SystemOnLine = true;
+                    StatusDisplay();
+                    if (ServoPcControlSystemOnLineMessageEven != null)
+                    {
+                        ServoPcControlSystemOnLineMessageEven();
+                    }
+                }
+            });
+        }
+
+        /// <summary>
+        /// 界面的处理函数修改控件，所以事件在界面线程上发出
+        /// </summary>
+        private void RaiseOnUi(MethodInvoker action)
+        {
+            try
+            {
+                Invoke(action);
+            }
+            catch (Exception)
+            {
+                if (IsDisposed)
+                {
+                    running = false;
+                }
+            }
+        }
+        #endregion
+
+        #region 菜单
+        private void menuMontor_Click(object sender, EventArgs e)
+        {
+            if (!MontorIsLoad)
+            {
+                MontorSpace.Montor montor = new MontorSpace.Montor(this);
+                montor.MdiParent = this;
+                montor.Show();
+                MontorIsLoad = true;
+            }
+        }
+
+        private void menuWarning_Click(object sender, EventArgs e)
+        {
+            if (!WarninglIsLoad)
+            {
+                WarningSpace.Warning warning = new WarningSpace.Warning(this);
+                warning.MdiParent = this;
+                warning.Show();
+                WarninglIsLoad = true;
+            }
+        }
+
+        private void menuScop_Click(object sender, EventArgs e)
+        {
+            if (!ScopIsLoad)
+            {
+                ScopSpace.Scop scop = new ScopSpace.Scop(this);
+                scop.MdiParent = this;
+                scop.Show();
+            }
+        }
+
+        private void menuParameter_Click(object sender, EventArgs e)
+        {
+            if (Array.Find(MdiChildren, child => child is PcConntrolSpaceParameter2.Parameter2) == null)
+            {
+                PcConntrolSpaceParameter2.Parameter2 parameter = new PcConntrolSpaceParameter2.Parameter2(this);
+                parameter.MdiParent = this;
+                parameter.Show();
+            }
+        }
+
+        private void menuInitFile_Click(object sender, EventArgs e)
+        {
+            if (!ConfigFormIsLoad)
+            {
+                InitFileSpace.InitFile initFile = new InitFileSpace.InitFile(this);
+                initFile.MdiParent = this;
+                initFile.Show();
+                ConfigFormIsLoad = true;
+            }
+        }
+
+        private void menuRoot_Click(object sender, EventArgs e)
+        {
+            RootSpace.WriteRoot writeRoot = new RootSpace.WriteRoot();
+            writeRoot.ShowDialog(this);
+            root = writeRoot.Root;
+            StatusDisplay();
+        }
+
+        private void menuChinese_Click(object sender, EventArgs e)
+        {
+            ChangeLanguage("Chinese");
+        }
+
+        private void menuEnglish_Click(object sender, EventArgs e)
+        {
+            ChangeLanguage("English");
+        }
+
+        private void ChangeLanguage(string language)
+        {
+            new IniConfig(Application.StartupPath + "\\Setting.ini").InitWriteValue("Setting", "Language", language);
+            if (ServoPcControlLanguageEvent != null)
+            {
+                ServoPcControlLanguageEvent();
+            }
+            LanguageInit();
+        }
+        #endregion
     }
     #endregion
 }

@@ -815,8 +815,8 @@ namespace WarningSpace
                 {
                     string s1 = doc.ChildNodes[1].ChildNodes[i].ChildNodes[0].Name + ":  " + doc.ChildNodes[1].ChildNodes[i].ChildNodes[0].InnerText;
                     string s2 = doc.ChildNodes[1].ChildNodes[i].ChildNodes[1].Name + ":  " + doc.ChildNodes[1].ChildNodes[i].ChildNodes[1].InnerText;
-                    string s3 = doc.ChildNodes[1].ChildNodes[i].ChildNodes[3].Name + ":  " + doc.ChildNodes[1].ChildNodes[i].ChildNodes[4].InnerText;
-                    string s4 = doc.ChildNodes[1].ChildNodes[i].ChildNodes[3].Name + ":  " + doc.ChildNodes[1].ChildNodes[i].ChildNodes[4].InnerText;
+                    string s3 = doc.ChildNodes[1].ChildNodes[i].ChildNodes[3].Name + ":  " + doc.ChildNodes[1].ChildNodes[i].ChildNodes[3].InnerText;
+                    string s4 = doc.ChildNodes[1].ChildNodes[i].ChildNodes[4].Name + ":  " + doc.ChildNodes[1].ChildNodes[i].ChildNodes[4].InnerText;
                     s1 = s1.Replace("_", " ");
                     s2 = s2.Replace("_", " ");
                     s3 = s3.Replace("_", " ");
@@ -872,6 +872,9 @@ namespace WarningSpace
         //点击报警信息第一列，显示报警详细解释
         private void dataGridView_Error_SelectionChanged(object sender, EventArgs e)
         {
+            //Mono在绑定时清除选择，此时还没有当前行
+            if (this.dataGridView_Error.CurrentRow == null)
+                return;
             int IndexCount = this.dataGridView_Error.CurrentRow.Index;
             Object b = new Object();
             b = this.dataGridView_Error.Rows[IndexCount].Cells[1].Value;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ConfigChannel;
-using Module;
 using ScopSpace;
 
 namespace PelsaRel.Source.Scop.Control
@@ -1133,10 +1132,10 @@ namespace PelsaRel.Source.Scop.Control
             {
                 ushort[] ads = new ushort[8];
                 scopModuel = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "ScopModule"));
-                channel1 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel1"));
-                channel2 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel2"));
-                channel3 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel3"));
-                channel4 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel4"));
+                channel1 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel1Measure"));
+                channel2 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel2Measure"));
+                channel3 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel3Measure"));
+                channel4 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel4Measure"));
                 samplePeriodIndex = smpleFrequencyIndex[int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "AutoModuleFrequency"))];
                 sampleFrequencyHz = sampleFrequencyArrayHz[int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "AutoModuleFrequency"))];
                 int data = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "TrigUnit"));
