@@ -60,20 +60,29 @@ namespace BLDC.Tests
         private static Control invoker;
         private static ServoPcControl main;
 
-        static Ui()
+        private static Control Invoker
         {
-            ManualResetEvent ready = new ManualResetEvent(false);
-            Thread thread = new Thread(() =>
+            get
             {
-                invoker = new Control();
-                invoker.CreateControl();
-                ready.Set();
-                Application.Run();
-            });
-            thread.IsBackground = true;
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            ready.WaitOne();
+                if (invoker == null)
+                {
+                    Control created = null;
+                    ManualResetEvent ready = new ManualResetEvent(false);
+                    Thread thread = new Thread(() =>
+                    {
+                        created = new Control();
+                        created.CreateControl();
+                        ready.Set();
+                        Application.Run();
+                    });
+                    thread.IsBackground = true;
+                    thread.SetApartmentState(ApartmentState.STA);
+                    thread.Start();
+                    ready.WaitOne();
+                    invoker = created;
+                }
+                return invoker;
+            }
         }
 
         /// <summary>
@@ -94,12 +103,12 @@ namespace BLDC.Tests
 
         public static T Run<T>(Func<T> func)
         {
-            return (T)invoker.Invoke(func);
+            return (T)Invoker.Invoke(func);
         }
 
         public static void Run(Action action)
         {
-            invoker.Invoke(action);
+            Invoker.Invoke(action);
         }
 
         /// <summary>
@@ -107,7 +116,7 @@ namespace BLDC.Tests
         /// </summary>
         public static void Post(Action action)
         {
-            invoker.BeginInvoke(action);
+            Invoker.BeginInvoke(action);
         }
 
         /// <summary>
