@@ -3,7 +3,7 @@
  * (enable, measure, div, offset, colour) and keeps each change in Config\ScopInit.ini through
  * Control, starts and stops sampling, opens the Config dialog, fits the traces (Auto), zooms into a
  * stopped capture and saves or opens a waveform file. Control and Module do the sampling; this
- * form answers their questions and draws what they hand over on a grid of 10 x 8 divisions, where
+ * form answers their questions and draws what they hand over on a grid of 10 x 10 divisions, where
  * 50 is one division and 1000 samples fill the width.
  */
 using System;
@@ -244,9 +244,9 @@ namespace ScopSpace
                 {
                     e.Graphics.DrawLine(grid, i * (w - 1) / 10, 0, i * (w - 1) / 10, h);
                 }
-                for (int i = 0; i <= 8; i++)
+                for (int i = 0; i <= 10; i++)
                 {
-                    e.Graphics.DrawLine(grid, 0, i * (h - 1) / 8, w, i * (h - 1) / 8);
+                    e.Graphics.DrawLine(grid, 0, i * (h - 1) / 10, w, i * (h - 1) / 10);
                 }
             }
             List<float>[] wave = waves;
@@ -259,7 +259,7 @@ namespace ScopSpace
                 PointF[] points = new PointF[wave[c].Count];
                 for (int i = 0; i < points.Length; i++)
                 {
-                    float y = h / 2f - wave[c][i] * (h / 8f) / 50f;
+                    float y = h / 2f - wave[c][i] * (h / 10f) / 50f;
                     points[i] = new PointF(i * w / 1000f, Math.Max(-h, Math.Min(2 * h, y)));
                 }
                 using (Pen pen = new Pen(colors[c]))
