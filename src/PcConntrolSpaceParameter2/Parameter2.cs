@@ -78,6 +78,14 @@ namespace PcConntrolSpaceParameter2
         }
 
         /// <summary>
+        /// 绑定后生成的列才能设置标题
+        /// </summary>
+        private void dataGridViewParameter_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            HeaderInit();
+        }
+
+        /// <summary>
         /// 每组的行数
         /// </summary>
         private int[] Groups()
@@ -92,7 +100,6 @@ namespace PcConntrolSpaceParameter2
             if (dataGridViewParameter.DataSource != table)
             {
                 dataGridViewParameter.DataSource = table;
-                HeaderInit();
             }
         }
 
@@ -279,6 +286,7 @@ namespace PcConntrolSpaceParameter2
             this.dataGridViewParameter.RowHeadersVisible = false;
             this.dataGridViewParameter.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridViewParameter.MultiSelect = false;
+            this.dataGridViewParameter.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.dataGridViewParameter_DataBindingComplete);
             // 
             // Parameter2
             // 

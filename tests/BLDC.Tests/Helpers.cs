@@ -171,45 +171,48 @@ namespace BLDC.Tests
         }
 
         /// <summary>
-        /// Reads the drive's registers through the main window's loop, as a screen would.
+        /// Reads the drive's registers through the main window's loop, as the debug assistant does.
         /// </summary>
         public static ushort[] ReadRegisters(ushort address, ushort count)
         {
             ServoPcControl f = Main;
             ushort[] result = null;
+            bool asked = false;
             ServoPcControl.ServoPcControlSendMessage send = msg =>
             {
-                if (msg == ServoPcControlMessageType.ParameterUpdata)
+                if (msg == ServoPcControlMessageType.DebugUpdata && !asked)
                 {
                     f.CommunicationCell.CommModel = CommModel.Read_03;
                     f.CommunicationCell.MachineAddress = 1;
                     f.CommunicationCell.FunctionCoderAddress = address;
                     f.CommunicationCell.RwRegstersNumber = count;
                     f.CommunicationSendDataUpdata = true;
+                    asked = true;
                 }
             };
             ServoPcControl.ServoPcControlReceiveMessage receive = msg =>
             {
-                if (msg == ServoPcControlMessageType.ParameterUpdata)
+                if (msg == ServoPcControlMessageType.DebugUpdata && asked)
                 {
                     result = new ushort[count];
                     Array.Copy(f.GetReturnForModbus.ReturnRegistersValue, result, count);
                 }
             };
+            ServoPcControl.ServoPcControlResponeOverTimeMessage overTime = () => asked = false;
             ServoPcControl.ServoPcControlSendMessageEven += send;
             ServoPcControl.ServoPcControlReceiveMessageEven += receive;
+            ServoPcControl.ServoPcControlResponseOverTimeMessageEven += overTime;
+            f.DebugCmdIsLoad = true;
             try
             {
-                Wait.Until(() =>
-                {
-                    f.ParameterSendApply = true;
-                    return result != null;
-                });
+                Wait.Until(() => result != null);
             }
             finally
             {
+                f.DebugCmdIsLoad = false;
                 ServoPcControl.ServoPcControlSendMessageEven -= send;
                 ServoPcControl.ServoPcControlReceiveMessageEven -= receive;
+                ServoPcControl.ServoPcControlResponseOverTimeMessageEven -= overTime;
             }
             return result;
         }

@@ -51,6 +51,8 @@ namespace BLDC.Tests
             {
                 WithScop((scop, control) =>
                 {
+                    //a timeout stops sampling, so the main window first finds the new drive
+                    Assert.Equal(new ushort[] { 0x30 }, Ui.ReadRegisters(2020, 1));
                     Ui.Run(() => Ui.Field<Button>(scop, "buttonStart").PerformClick());
                     Wait.Until(() => Buffer(control, 4).Count >= 5);
                     Assert.Equal(new float[] { 0, 100, 200, 300, 400 }, Buffer(control, 1).GetRange(0, 5));      //speed feedback x0.1
