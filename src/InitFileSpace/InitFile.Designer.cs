@@ -398,7 +398,7 @@ namespace InitFileSpace
             this.button1.TabIndex = 16;
             this.button1.Text = "调试助手";
             this.button1.UseVisualStyleBackColor = true;
-            this.button1.Visible = false;
+            this.button1.Visible = true;
             this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
             // groupBox4

@@ -41,6 +41,7 @@ namespace BLDC.Tests
             string[] expected = { "1", "10", "3", "45.5", "50", "300", "-500", "-0.01", "250", "2" };
             using (new Drive(0, 1, 1, 10, 2, 3, 3, 455, 4, 500, 5, 3000, 6, 65036, 7, 65535, 8, 250, 9, 2))
             {
+                Ui.ReadRegisters(0, 1);     //the main window finds the new drive first
                 WithParameter((screen, table) =>
                 {
                     Ui.Run(() => Ui.Field<Button>(screen, "buttonReadAll").PerformClick());
