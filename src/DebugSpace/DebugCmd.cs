@@ -87,11 +87,7 @@ namespace DebugSpace
         {
             if (msg == ServoPcControlMessageType.DebugUpdata && request != null)
             {
-                f.CommunicationCell.MachineAddress = request.MachineAddress;
-                f.CommunicationCell.FunctionCoderAddress = request.FunctionCoderAddress;
-                f.CommunicationCell.CommModel = request.CommModel;
-                f.CommunicationCell.RwRegstersNumber = request.RwRegstersNumber;
-                f.CommunicationCell.RegistersValue = request.RegistersValue;
+                f.CommunicationCell = request;
                 request = null;
                 waitResponse = true;
                 f.CommunicationSendDataUpdata = true;
