@@ -114,6 +114,14 @@ namespace ScopSpace
                 checkBoxEnable[i].Text = ini.IniReadValue("Scop", "Channel") + (i + 1);
             }
             initing = false;
+            ShowTimeScale();
+        }
+
+        /// <summary>
+        /// 每格100个采样点
+        /// </summary>
+        private void ShowTimeScale()
+        {
             labelTime.Text = timeText + " " + (period * 100) + " ms";
         }
 
@@ -126,7 +134,7 @@ namespace ScopSpace
             string language = new IniConfig(path + "\\Setting.ini").IniReadValue("Setting", "Language");
             labelStatus.Text = new IniConfig(path + "\\Config\\ScopInit.ini").IniReadValue("Setting", "Status" + language);
             period = UpDataTheViewEvent();
-            labelTime.Text = timeText + " " + (period * 100) + " ms";
+            ShowTimeScale();
             //局部放大只用于整段采集的模式
             panelZoom.Enabled = ScopModuleFormControlEvent() != 8;
         }
@@ -225,7 +233,7 @@ namespace ScopSpace
                 BeginInvoke((MethodInvoker)delegate
                 {
                     redrawPending = false;
-                    labelTime.Text = timeText + " " + (period * 100) + " ms";
+                    ShowTimeScale();
                     pictureBoxWave.Invalidate();
                 });
             }
