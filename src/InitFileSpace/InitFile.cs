@@ -377,6 +377,7 @@ namespace InitFileSpace
             {
                 filePath = filePath + "\\";
             }
+            Directory.CreateDirectory(Application.StartupPath + filePath);
             if(radioButtonParameter.Checked)
             {
                 filePath += "ParameterConfig";

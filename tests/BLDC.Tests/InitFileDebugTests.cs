@@ -55,7 +55,7 @@ namespace BLDC.Tests
 
         private static void WithInitFile(Action<InitFile> test)
         {
-            Directory.CreateDirectory(Dir513);
+            if (Directory.Exists(Application.StartupPath + "/File/_513")) Directory.Delete(Application.StartupPath + "/File/_513", true);
             Ui.Menu("menuInitFile");
             InitFile tool = Ui.Child<InitFile>();
             try
