@@ -438,14 +438,15 @@ namespace ModbusTreatySpace
                         sendBuff[1] = (byte)cmd;
                         sendBuff[2] = (byte)(dataAddr >> 8);
                         sendBuff[3] = (byte)(dataAddr);
-                        // Bytes 4-5 hold 2 × dataNum, and register values follow high byte first
-                        // from offset 6.
-                        sendBuff[4] = (byte)((2 * dataNum) >> 8);
-                        sendBuff[5] = (byte)((2 * dataNum) & 0xFF);
+                        // Bytes 4-5 hold the register count dataNum, byte 6 the byte count
+                        // 2 × dataNum, and register values follow high byte first from offset 7.
+                        sendBuff[4] = (byte)(dataNum >> 8);
+                        sendBuff[5] = (byte)(dataNum & 0xFF);
+                        sendBuff[6] = (byte)((2 * dataNum) & 0xFF);
                         for (int i = 0; i < dataNum; i++)
                         {
-                            sendBuff[6 + (2 * i)] = (byte)(dataBuff[i] >> 8);
-                            sendBuff[7 + (2 * i)] = (byte)(dataBuff[i]);
+                            sendBuff[7 + (2 * i)] = (byte)(dataBuff[i] >> 8);
+                            sendBuff[8 + (2 * i)] = (byte)(dataBuff[i]);
                         }
                         sendNum = (UInt16)(7 + (2 * dataNum));
                         responseNum = 8;

@@ -90,6 +90,10 @@ namespace BLDC.Tests
             modbus.send(buffer, ref length, 1, 0x06, 2001, new ushort[] { 1 }, 1);
             modbus.WriteSingleRegister_06(1, 2001, 1);
             Assert.Equal(modbus.DataBuff_06, new List<byte>(buffer).GetRange(0, length));
+
+            modbus.send(buffer, ref length, 1, 0x10, 2110, new ushort[] { 500, 77 }, 2);
+            modbus.WriteMultipleRegisters_10(1, 2110, 2, new ushort[] { 500, 77 });
+            Assert.Equal(modbus.DataBuff_10, new List<byte>(buffer).GetRange(0, length));
         }
 
         [Fact]
