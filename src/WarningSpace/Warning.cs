@@ -336,7 +336,7 @@ namespace WarningSpace
                         str_16 = str_2;
                         dataGridView_Error.Rows[i].Cells[8].Value = str_16;
 
-                        str_2 = Convert.ToString((warningInformationList2[j][9] >> 8) & 0xFF, 2);//di
+                        str_2 = Convert.ToString(warningInformationList2[j][9] & 0xFF, 2);//di
                         if (str_2.Length < 8)
                         {
                             for (int i1 = 0; str_2.Length < 8; i1++)

@@ -62,8 +62,8 @@ namespace BLDC.Tests
         [Fact]
         public void ReadHistoryWritesTheRecordAddressAndFillsTheTable()
         {
-            //one record, the drive is a plain memory: index 0, AL.005, 12.5 h, speed 300
-            using (new Drive(2055, 0, 2056, 5, 2058, 125, 2060, 300))
+            //one record, the drive is a plain memory: index 0, AL.005, 12.5 h, speed 300, DI in the low byte of 2068
+            using (new Drive(2055, 0, 2056, 5, 2058, 125, 2060, 300, 2068, 0xA5C3))
             {
                 Ui.Menu("menuWarning");
                 WarningSpace.Warning warning = Ui.Child<WarningSpace.Warning>();
@@ -74,6 +74,7 @@ namespace BLDC.Tests
                     Wait.Until(() => Ui.Run(() => "AL.005".Equals(grid.Rows[0].Cells[0].Value)));
                     Assert.Equal("12.5", Ui.Run(() => grid.Rows[0].Cells[1].Value));
                     Assert.Equal("300", Ui.Run(() => grid.Rows[0].Cells[2].Value));
+                    Assert.Equal("11000011", Ui.Run(() => grid.Rows[0].Cells[9].Value));
                     Assert.Equal(new ushort[] { 0x3D0, 0, 4 }, Ui.ReadRegisters(2050, 3));
                     Ui.Run(() => grid.CurrentCell = grid.Rows[0].Cells[0]);
                     Assert.Equal("超速", Ui.Run(() => Ui.Field<Label>(warning, "labelErrorHistoryDescribe").Text));
