@@ -120,7 +120,8 @@ namespace BLDC.Tests
                 Assert.Equal("2", ini.IniReadValue("Setting", "TrigCondition"));
                 Assert.Equal("12.5", ini.IniReadValue("Setting", "TrigLevel"));
                 Assert.Equal(ini.IniReadValue("Setting", "Channel2Measure"), ini.IniReadValue("Setting", "TrigUnit"));
-                Assert.StartsWith("触发模式", Ui.Run(() => Ui.Field<Label>(scop, "labelStatus").Text));
+                //the label is set once ShowDialog has returned, which may be after the dialog is hidden
+                Wait.Until(() => Ui.Run(() => Ui.Field<Label>(scop, "labelStatus").Text.StartsWith("触发模式")));
             });
         }
 
