@@ -144,7 +144,7 @@ namespace ParameterControl
             int num = 0, rows = 0;
 
             while (true) {
-                if (ReadIsbusy == false) {
+                if (ReadIsbusy == false && num < groud.Length && rows < groud[num]) {
                     if (GetDataListEvent !=null ) {
                         string [] date= GetDataListEvent(num,rows);
                         if (writeAll) {
@@ -155,7 +155,7 @@ namespace ParameterControl
                         rows++;
                     }
                 }
-                if (rows >= groud[num]) {
+                if (num < groud.Length && rows >= groud[num]) {
                     rows = 0;
                     num++;
                 }
@@ -194,7 +194,7 @@ namespace ParameterControl
         }
         private void Root(int root, string Password)
         {
-            if (root == 1) {
+            if (root == 1 && Password.ToLower() == RootSpace.WriteRoot.SuperRootString) {
                 if (RootResultEvent !=null) {
                     RootResultEvent(true);
                 }

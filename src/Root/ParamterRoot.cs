@@ -45,6 +45,15 @@ namespace Root
             Parameter2Control.RootResultEvent -= RootResult;
             Close();
         }
+
+        /// <summary>
+        /// 确认成功或标题栏关闭时也注销，已关闭的窗体不再收到结果
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Parameter2Control.RootResultEvent -= RootResult;
+            base.OnFormClosed(e);
+        }
        
     }
 }

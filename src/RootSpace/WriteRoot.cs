@@ -8,7 +8,7 @@ namespace RootSpace
     {
         string Error = "";
         private string firstRootString= "<first-root-password>";
-        private string SuperRootString = "<super-root-password>";
+        internal static readonly string SuperRootString = "<super-root-password>";
         int RootGrade;
 
         private void LanguageInit()

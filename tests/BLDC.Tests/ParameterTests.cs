@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using PcConntrolSpaceParameter2;
 using ServoPcControlSpace;
@@ -76,11 +77,17 @@ namespace BLDC.Tests
                     });
                     Assert.Equal("禁止访问！", Ui.Run(() => Ui.Field<Label>(root, "labelRootTitle").Text));
                     Assert.Equal(new ushort[] { 0 }, Ui.ReadRegisters(6, 1));
-                    Ui.Run(() =>
+                    Action<string> superRoot = password => Ui.Run(() =>
                     {
                         Ui.Field<RadioButton>(root, "radioButtonSuperRoot").Checked = true;
+                        Ui.Field<TextBox>(root, "textBoxRoot").Text = password;
                         Ui.Field<Button>(root, "buttonRootOk").PerformClick();
                     });
+                    superRoot("wrong");
+                    Assert.True(Ui.Run(() => root.Visible));
+                    Assert.Equal("禁止访问！", Ui.Run(() => Ui.Field<Label>(root, "labelRootTitle").Text));
+                    Assert.Equal(new ushort[] { 0 }, Ui.ReadRegisters(6, 1));
+                    superRoot(RootSpace.WriteRoot.SuperRootString);
                     CloseMessageBox();
                     Wait.Until(() => Ui.ReadRegisters(6, 1)[0] == unchecked((ushort)-1000));
                 });
@@ -101,6 +108,17 @@ namespace BLDC.Tests
                 Ui.Post(() => Ui.Call(control, "InputTheParameter", path));
                 CloseMessageBox();
                 Assert.Equal("40.0", Setting(table, 3));
+            });
+        }
+
+        [Fact]
+        public void ReadAllOfAnEmptyGroupListEndsAtOnce()
+        {
+            WithParameter((screen, table) =>
+            {
+                object control = Ui.Field<object>(screen, "control");
+                MethodInfo readAll = control.GetType().GetMethod("ReadAllParameter", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(object) }, null);
+                readAll.Invoke(control, new object[] { new int[0] });
             });
         }
 

@@ -253,9 +253,10 @@ namespace PelsaRel.Source.Parameter.parameter
         public string GetValue(string parameteNname,int index)
         {
             string ReturnValue="";
+            FileStream AlgorithmTableStream = null;
             try 
             {
-                FileStream AlgorithmTableStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
+                AlgorithmTableStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.Load(AlgorithmTableStream);
                 int tempCount = xmlDoc.ChildNodes[1].ChildNodes.Count;
@@ -279,7 +280,13 @@ namespace PelsaRel.Source.Parameter.parameter
                 AlgorithmTableStream.Close();
                 AlgorithmTableStream.Dispose();
             }
-            catch { }
+            catch
+            {
+                if (AlgorithmTableStream != null)
+                {
+                    AlgorithmTableStream.Close();
+                }
+            }
             return ReturnValue;
         }
 
