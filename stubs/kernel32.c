@@ -402,7 +402,7 @@ static long long NowMs(void)
 }
 
 /* Waits for the requested count until the total read timeout passes; TRUE with the count that came. */
-int ReadFile(int handle, unsigned char *buffer, int count, int *bytesRead, int *overlapped)
+int ReadFile(int handle, unsigned char *buffer, int count, int *bytesRead, void *overlapped)
 {
     COMMTIMEOUTS ct = (handle >= 0 && handle < MAX_HANDLES) ? timeouts[handle] : (COMMTIMEOUTS){0};
     long long deadline = NowMs() + ct.ReadTotalTimeoutConstant + (long long)ct.ReadTotalTimeoutMultiplier * count;

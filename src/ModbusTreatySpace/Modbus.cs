@@ -500,6 +500,13 @@ namespace ModbusTreatySpace
                 }
                 machineAddress = (serialbuff[0]);
                 cmd = (CommModel)serialbuff[1];
+                // An exception reply sets the function code's high bit and holds the exception
+                // code in byte 2.
+                if ((serialbuff[1] & 0x80) != 0)
+                {
+                    modbusErrorCode = (ModbusError)serialbuff[2];
+                    return;
+                }
                 // 06 and 10 replies need bytes 2-5, so shorter ones stop after address and command
                 // are stored.
                 if (cmd != CommModel.Read_03 && num < 6)
@@ -570,6 +577,13 @@ namespace ModbusTreatySpace
                 // address of the last built request.
                 ReturnFunctionCoderAddress = functionCodeAddress;
                 cmd = (CommModel)serialbuff[1];
+                // An exception reply sets the function code's high bit and holds the exception
+                // code in byte 2.
+                if ((serialbuff[1] & 0x80) != 0)
+                {
+                    modbusErrorCode = (ModbusError)serialbuff[2];
+                    return;
+                }
                 if (cmd != CommModel.Read_03 && num < 6)
                 {
                     return;
@@ -624,6 +638,13 @@ namespace ModbusTreatySpace
             machineAddress = (serialbuff[0]);
             ReturnFunctionCoderAddress = functionCodeAddress;
             cmd = (CommModel)serialbuff[1];
+            // An exception reply sets the function code's high bit and holds the exception
+            // code in byte 2.
+            if ((serialbuff[1] & 0x80) != 0)
+            {
+                modbusErrorCode = (ModbusError)serialbuff[2];
+                return;
+            }
             if (cmd != CommModel.Read_03 && num < 6)
             {
                 return;

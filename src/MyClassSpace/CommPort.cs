@@ -48,7 +48,7 @@ private int baudRate;
 private int byteSize;
 private byte parity;
 private byte stopBits;
-private int readTimeout;
+private int readTimeout = 1500;
 public int ReadBuffSize { set { readBuffSize = value; } }
 private int readBuffSize;
 private int machineNumber;
@@ -157,7 +157,7 @@ int hFile, // handle to file
 byte[] lpBuffer, // data buffer
 int nNumberOfBytesToRead, // number of bytes to read
 ref int lpNumberOfBytesRead, // number of bytes read
-ref int lpOverlapped // overlapped buffer
+ref OVERLAPPED lpOverlapped // overlapped buffer
 );
 
 [DllImport("kernel32.dll")]
@@ -342,10 +342,10 @@ else
 {
 //同步IO方式
 GetCommTimeouts(hComm, ref ct);
-// With interval and multiplier at 0 and the constant at 1500, a ReadFile waits up to 1500 ms in
-// total, whatever the count; zero write fields mean writes have no time limit.
+// With interval and multiplier at 0 and the constant at ReadTimeout (1500 unless set), a ReadFile
+// waits up to that many ms in total, whatever the count; zero write fields mean writes have no time limit.
 ct.ReadIntervalTimeout = 0;
-ct.ReadTotalTimeoutConstant = 1500;
+ct.ReadTotalTimeoutConstant = readTimeout;
 ct.ReadTotalTimeoutMultiplier = 0;
 ct.WriteTotalTimeoutMultiplier = 0;
 ct.WriteTotalTimeoutConstant = 0;
@@ -375,6 +375,7 @@ uint ErrorCode = GetLastError();
 retValue = false;
 if (hComm != INVALID_HANDLE_VALUE)
 CloseHandle(hComm);
+hComm = INVALID_HANDLE_VALUE;
 // The handle is already closed here, but Open throws instead of returning false, so callers must
 // handle both outcomes.
 throw new ApplicationException("Comm Port Not Open");
@@ -387,6 +388,7 @@ else
 retValue = false;
 if (hComm != INVALID_HANDLE_VALUE)
 CloseHandle(hComm);
+hComm = INVALID_HANDLE_VALUE;
 throw new ApplicationException("Comm Port Not Open");
 }
 
@@ -403,11 +405,12 @@ return true;
 /// </summary>
 public void Close()
 {
-// Only a held handle value leads to closing; calling Close before Open does nothing.
+// Only a held handle value leads to closing; calling Close before Open, or again, does nothing.
 if (hComm != INVALID_HANDLE_VALUE)
 {
 Opened = false;
 CloseHandle(hComm);
+hComm = INVALID_HANDLE_VALUE;
 }
 }
 #endregion
@@ -429,11 +432,11 @@ byte[] ReadBytes;
 // ReadFile writes into this 2048-byte scratch buffer, so a request must not exceed 2048 bytes.
 byte[] Tmp123 = new byte[2048];
 int realRead = 0;
-int overlapped = 0;
-// Blocks until Bytes bytes arrive or the 1500 ms total timeout set in Open runs out.
+OVERLAPPED overlapped = new OVERLAPPED();
+// Blocks until Bytes bytes arrive or the ReadTimeout total set in Open runs out.
 ReadFile(hComm, Tmp123, Bytes, ref realRead, ref overlapped);
 // A short read, a timeout included, returns an empty array instead of partial data. Example:
-// Read(8) with only 5 bytes after 1500 ms yields Length 0.
+// Read(8) with only 5 bytes after the timeout yields Length 0.
 if (Bytes != realRead)
 {
 ReadBytes = new byte[0];
@@ -465,8 +468,9 @@ int BytesWritten = 0;
 // as the reply to this command.
 PurgeComm(hComm, PURGE_RXCLEAR);
 // The handle was opened without FILE_FLAG_OVERLAPPED, so this call is synchronous and, with no
-// write timeout, returns once the bytes are written.
-WriteFile(hComm, WriteBytes, WriteBytes.Length, ref BytesWritten, ref Overlapped_t);
+// write timeout, returns once the bytes are written; a failed or short write throws.
+if (!WriteFile(hComm, WriteBytes, WriteBytes.Length, ref BytesWritten, ref Overlapped_t) || BytesWritten != WriteBytes.Length)
+throw new ApplicationException("Comm Port Write Failed");
 // Discards anything still waiting in the output queue after WriteFile returns.
 PurgeComm(hComm, PURGE_TXCLEAR);
 vvv = GetLastError();

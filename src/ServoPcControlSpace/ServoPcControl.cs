@@ -248,7 +248,7 @@ namespace ServoPcControlSpace
         public delegate void ServoPcControlSystemOffLineMessage();
         public static event ServoPcControlSystemOffLineMessage ServoPcControlSystemOffLineMessageEven;     //离线
         public delegate void ServoPcControlVerifyErrorMessage(ServoPcControlMessageType msg);
-        public static event ServoPcControlVerifyErrorMessage ServoPcControlVerifyMessageEven;              //CRC错误
+        public static event ServoPcControlVerifyErrorMessage ServoPcControlVerifyMessageEven;              //CRC错误或异常回复
         public delegate void ServoPcControlLanguage();
         public static event ServoPcControlLanguage ServoPcControlLanguageEvent;                            //语言切换
 
@@ -438,7 +438,7 @@ namespace ServoPcControlSpace
                 return;
             }
             modbus.Receive(new List<byte>(reply));
-            if (modbus.ModbusError == ModbusError.ExceptionCrc)
+            if (modbus.ModbusError != ModbusError.ExceptionNull)
             {
                 RaiseOnUi(delegate
                 {

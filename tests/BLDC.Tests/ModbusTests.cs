@@ -61,7 +61,7 @@ namespace BLDC.Tests
         }
 
         [Fact]
-        public void ReceiveKeepsEarlierValuesOnWrongCrcAndReportsShortFrames()
+        public void ReceiveKeepsEarlierValuesOnWrongCrcAndReportsExceptionRepliesAndShortFrames()
         {
             Modbus modbus = new Modbus();
             modbus.ReadHoldRegisters_03(1, 2100, 1);
@@ -71,6 +71,9 @@ namespace BLDC.Tests
             modbus.Receive(bad);
             Assert.Equal(ModbusError.ExceptionCrc, modbus.ModbusError);
             Assert.Equal(42, modbus.ReturnRegistersValue[0]);
+
+            modbus.Receive(WithCrc(0x01, 0x83, 0x03));
+            Assert.Equal(ModbusError.RegistersError, modbus.ModbusError);
 
             modbus.Receive(new byte[] { 0x02 });
             Assert.Equal(ModbusError.AddressError, modbus.ModbusError);

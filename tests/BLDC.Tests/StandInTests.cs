@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -106,6 +107,25 @@ namespace BLDC.Tests
                 Assert.Empty(reply);
                 Assert.InRange(watch.ElapsedMilliseconds, 1400, 2500);
             }
+        }
+
+        [Fact]
+        public void WriteAfterCloseOrAFailedOpenFindsNoPort()
+        {
+            Modbus modbus = new Modbus();
+            modbus.ReadHoldRegisters_03(1, 2100, 1);
+            byte[] frame = modbus.DataBuff_03;
+            using (new Drive())
+            {
+                CommPort port = Port(Drive.Link);
+                Assert.True(port.Open());
+                port.Close();
+                port.Close();
+                Assert.Equal("Comm Port Not Open", Assert.Throws<ApplicationException>(() => port.Write(frame)).Message);
+            }
+            CommPort file = Port(Path.GetTempFileName());      //not a serial port, so SetCommState fails
+            Assert.Throws<ApplicationException>(() => file.Open());
+            Assert.Equal("Comm Port Not Open", Assert.Throws<ApplicationException>(() => file.Write(frame)).Message);
         }
 
         [Fact]
