@@ -83,6 +83,7 @@ namespace MontorSpace
             ServoPcControl.ServoPcControlSendMessageEven += new ServoPcControl.ServoPcControlSendMessage(MontorSend);
             ServoPcControl.ServoPcControlReceiveMessageEven += new ServoPcControl.ServoPcControlReceiveMessage(CommResponseDeal);
             ServoPcControl.ServoPcControlResponseOverTimeMessageEven += new ServoPcControl.ServoPcControlResponeOverTimeMessage(MontorResponseOverTime);
+            ServoPcControl.ServoPcControlVerifyMessageEven += new ServoPcControl.ServoPcControlVerifyErrorMessage(MontorVerifyError);
             ServoPcControl.ServoPcControlLanguageEvent += new ServoPcControl.ServoPcControlLanguage(ServoPcControl_ServoPcControlLanguageEvent);
             LabelDisplayEven += new labelDisplay(LabelDisplayUpdata);
             FileCopy();
@@ -491,12 +492,24 @@ namespace MontorSpace
             montorWaitResponse = false;
         }
 
+        /// <summary>
+        /// 回复校验错误：同超时一样结束等待，下次请求不在界面线程上空等
+        /// </summary>
+        private void MontorVerifyError(ServoPcControlMessageType msg)
+        {
+            if (msg == ServoPcControlMessageType.MontorUpdata)
+            {
+                montorWaitResponse = false;
+            }
+        }
+
         private void Montor_FormClosed(object sender, FormClosedEventArgs e)
         {
             f.MontorIsLoad = false;
             ServoPcControl.ServoPcControlSendMessageEven -= new ServoPcControl.ServoPcControlSendMessage(MontorSend);
             ServoPcControl.ServoPcControlReceiveMessageEven -= new ServoPcControl.ServoPcControlReceiveMessage(CommResponseDeal);
             ServoPcControl.ServoPcControlResponseOverTimeMessageEven -= new ServoPcControl.ServoPcControlResponeOverTimeMessage(MontorResponseOverTime);
+            ServoPcControl.ServoPcControlVerifyMessageEven -= new ServoPcControl.ServoPcControlVerifyErrorMessage(MontorVerifyError);
             ServoPcControl.ServoPcControlLanguageEvent -= new ServoPcControl.ServoPcControlLanguage(ServoPcControl_ServoPcControlLanguageEvent);
             LabelDisplayEven -= new labelDisplay(LabelDisplayUpdata);
         }

@@ -1,4 +1,7 @@
+using System;
+using System.Reflection;
 using System.Windows.Forms;
+using ServoPcControlSpace;
 using Xunit;
 
 namespace BLDC.Tests
@@ -29,6 +32,35 @@ namespace BLDC.Tests
                 {
                     Ui.Run(() => montor.Close());
                 }
+            }
+        }
+
+        [Fact]
+        public void AfterACrcErrorTheNextPollGoesOutWithoutWaiting()
+        {
+            Ui.Menu("menuMontor");
+            MontorSpace.Montor montor = Ui.Child<MontorSpace.Montor>();
+            ServoPcControl main = Ui.Main;
+            Delegate verify = (Delegate)typeof(ServoPcControl).GetField("ServoPcControlVerifyMessageEven", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            try
+            {
+                main.MontorIsLoad = false;      //the main window's loop leaves the monitor to the test
+                Ui.Run(() =>
+                {
+                    Ui.Call(montor, "MontorSend", ServoPcControlMessageType.MontorUpdata);
+                    verify.DynamicInvoke(ServoPcControlMessageType.MontorUpdata);
+                });
+                Assert.False(Ui.Field<bool>(montor, "montorWaitResponse"));     //else the next poll spins on the UI thread
+                Assert.True(Ui.Run(() =>
+                {
+                    main.CommunicationSendDataUpdata = false;
+                    Ui.Call(montor, "MontorSend", ServoPcControlMessageType.MontorUpdata);
+                    return main.CommunicationSendDataUpdata;
+                }));
+            }
+            finally
+            {
+                Ui.Run(() => montor.Close());
             }
         }
 
