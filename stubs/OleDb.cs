@@ -48,6 +48,11 @@ namespace System.Data.OleDb
             }
         }
 
+        public void Close()
+        {
+            workbook = null;
+        }
+
         public DataTable GetOleDbSchemaTable(Guid schema, object[] restrictions)
         {
             DataTable table = new DataTable("Tables");

@@ -101,6 +101,7 @@ namespace InitFileSpace
 
         public void ReadData(string path)
         {
+            OleDbConnection objConn = null;
             try
             {
                 DataSet ds = new DataSet();
@@ -111,7 +112,7 @@ namespace InitFileSpace
                     ds.Clear();
                     DataTable dt = new DataTable();
                     XmlDocument xd = new XmlDocument();
-                    OleDbConnection objConn = new OleDbConnection();
+                    objConn = new OleDbConnection();
                     //连接excel和exml 
                     objConn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0; Data Source = " + path + ";Extended Properties='Excel 8.0;HDR=no;MEX=1';";
                     objConn.Open();
@@ -178,7 +179,7 @@ namespace InitFileSpace
                             tableName = tableName.Replace("'", "");
                             tableName = tableName.Replace(" ", "_");
                             //转换xml文件
-                            if (ds.Tables[row].Rows[0][row].ToString() != "")
+                            if (ds.Tables[row].Rows[0][0].ToString() != "")
                             {
                                 XmlElement elem = xd.CreateElement(tableName);
                                 elem_root.AppendChild(elem);
@@ -220,7 +221,7 @@ namespace InitFileSpace
                     ds.Clear();
                     DataTable dt = new DataTable();
                     XmlDocument xd = new XmlDocument();
-                    OleDbConnection objConn = new OleDbConnection();
+                    objConn = new OleDbConnection();
                     objConn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0; Data Source = " + path + ";Extended Properties='Excel 8.0;HDR=NO;MEX=1';";
                     objConn.Open();
 
@@ -277,7 +278,7 @@ namespace InitFileSpace
                     ds.Clear();
                     DataTable dt = new DataTable();
                     XmlDocument xd = new XmlDocument();
-                    OleDbConnection objConn = new OleDbConnection();
+                    objConn = new OleDbConnection();
                     objConn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0; Data Source = " + path + ";Extended Properties='Excel 8.0;HDR=NO;MEX=1';";
                     objConn.Open();
 
@@ -300,16 +301,24 @@ namespace InitFileSpace
                         OleDbDataAdapter myData = new OleDbDataAdapter(strCom, objConn);
 
                         myData.Fill(ds, tableName);      //将dataset给object一张表的数据
-                        if (ds.Tables[i].Rows[0][i].ToString() != "")
+                        if (ds.Tables[i].Rows[0][0].ToString() != "")
                         {
                             #region 创建子节点
                             for (int j = 1; j < ds.Tables[i].Rows.Count; j++)
                             {
+                                if (ds.Tables[i].Rows[j][0].ToString() == "")
+                                {
+                                    continue;
+                                }
                                 XmlElement elem_table = xd.CreateElement(ds.Tables[i].Rows[j][0].ToString());
                                 elem_root.AppendChild(elem_table);
                                 for (int k = 0; k < ds.Tables[i].Columns.Count; k++)
                                 {
                                     string Title = ds.Tables[i].Rows[0][k].ToString();
+                                    if (Title == "")
+                                    {
+                                        continue;
+                                    }
                                     Title = Title.Replace(" ","_");
                                     XmlElement title = xd.CreateElement(Title);
                                     title.InnerText = ds.Tables[i].Rows[j][k].ToString();
@@ -336,6 +345,14 @@ namespace InitFileSpace
             {
                 labelMessage.ForeColor = Color.Red;
                 labelMessage.Text = messageString[1];
+            }
+            finally
+            {
+                //转换成功或失败都关闭工作簿连接
+                if (objConn != null)
+                {
+                    objConn.Close();
+                }
             }
         }
         

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
@@ -18,14 +19,22 @@ namespace BLDC.Tests
 
         /// <summary>
         /// A workbook laid out the way ReadData reads it: titles in the first row, an item a row.
+        /// Several sheets are named "A,B", and a null row starts the next one.
         /// </summary>
-        private static string Workbook(string sheet, params string[][] rows)
+        private static string Workbook(string sheets, params string[][] rows)
         {
             IWorkbook workbook = new HSSFWorkbook();
-            ISheet s = workbook.CreateSheet(sheet);
-            for (int r = 0; r < rows.Length; r++)
+            string[] names = sheets.Split(',');
+            ISheet s = workbook.CreateSheet(names[0]);
+            for (int r = 0, at = 0; r < rows.Length; r++, at++)
             {
-                IRow row = s.CreateRow(r);
+                if (rows[r] == null)
+                {
+                    s = workbook.CreateSheet(names[workbook.NumberOfSheets]);
+                    at = -1;
+                    continue;
+                }
+                IRow row = s.CreateRow(at);
                 for (int c = 0; c < rows[r].Length; c++)
                 {
                     row.CreateCell(c).SetCellValue(rows[r][c]);
@@ -78,10 +87,15 @@ namespace BLDC.Tests
                     new[] { "d00.spd", "0", "电机速度", "r/min", "2100", "实际转速", "True", "0", "False" },
                     new[] { "d01.ic", "0", "电机电流", "A", "2101", "电流有效值", "False", "2", "False" });
                 Assert.Equal(Ui.Language("Init", "Message1"), Convert(tool, "radioButtonMontor", montor));
-                string warning = Workbook("Warning",
+                //a blank row, and a second sheet with a blank title
+                string warning = Workbook("Warning,More",
                     new[] { "代码", "报警内容", "报警等级", "报警原因", "处理方法" },
                     new[] { "AL.001", "过流", "故障", "电流过大", "检查接线" },
-                    new[] { "AL.002", "过压", "故障", "电压过高", "检查电源" });
+                    new string[0],
+                    new[] { "AL.002", "过压", "故障", "电压过高", "检查电源" },
+                    null,
+                    new[] { "代码", "", "报警内容" },
+                    new[] { "AL.003", "-", "欠压" });
                 Assert.Equal(Ui.Language("Init", "Message1"), Convert(tool, "radioButtonWarning", warning));
             });
 
@@ -102,8 +116,9 @@ namespace BLDC.Tests
                 setting.InitWriteValue("Setting", "Machine", "512");
             }
             XmlOperation information = new XmlOperation(Dir513 + "WarnInformation_513_Chinese.xml");
-            Assert.Equal("2", information.XmlReadFileValueNode("WarningInformation").Attributes["Number"].Value);
+            Assert.Equal("3", information.XmlReadFileValueNode("WarningInformation").Attributes["Number"].Value);
             Assert.Equal("过压", information.XmlReadFileValueString("WarningInformation", "AL.002", "报警内容"));
+            Assert.Equal("欠压", information.XmlReadFileValueString("WarningInformation", "AL.003", "报警内容"));
         }
 
         [Fact]
@@ -132,6 +147,19 @@ namespace BLDC.Tests
             compare.GetXmlTable(file, 10);
             DataTable all = compare.DataTabelList.Tables["PA"];
             Assert.Equal(new object[] { "PA_02", "5" }, all.Rows[2].ItemArray);
+
+            //18 groups, more sheets than a sheet has columns
+            List<string> groups = new List<string>();
+            List<string[]> rows = new List<string[]>();
+            for (char g = 'A'; g <= 'R'; g++)
+            {
+                groups.Add("P" + g);
+                rows.AddRange(new[] { null, titles, row("P" + g + "_00", "0", "False") });
+            }
+            workbook = Workbook(string.Join(",", groups), rows.GetRange(1, rows.Count - 1).ToArray());
+            WithInitFile(tool => Assert.Equal(Ui.Language("Init", "Message1"), Convert(tool, "radioButtonParameter", workbook)));
+            table.GetXmlTable(file, 0);
+            Assert.Equal(18, table.DataTabelList.Tables.Count);
         }
 
         [Fact]
