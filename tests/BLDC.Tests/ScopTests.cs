@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Config;
 using ScopSpace;
@@ -31,6 +32,9 @@ namespace BLDC.Tests
             }
         }
 
+        /// <summary>
+        /// The channel's live list: the scope's timers change it, so compare a copy (ToArray, GetRange).
+        /// </summary>
         private static List<float> Buffer(object control, int channel)
         {
             return Ui.Field<List<float>>(control, "buffChannel" + channel);
@@ -93,9 +97,87 @@ namespace BLDC.Tests
                 });
                 for (int c = 0; c < 4; c++)
                 {
-                    Assert.Equal(wave[c], Buffer(control, c + 1));
+                    Assert.Equal(wave[c], Buffer(control, c + 1).ToArray());
                 }
+
+                //a last row without channels 3 and 4 is left out of every channel
+                NpoiExcel.Excel shortRow = new NpoiExcel.Excel();
+                shortRow.CreadWorkBook2003();
+                shortRow.AddSheet("Sheet1");
+                for (int column = 5; column <= 8; column++)
+                {
+                    shortRow.Write(0, 1, column, 1f);
+                    if (column < 7)
+                    {
+                        shortRow.Write(0, 2, column, 2f);
+                    }
+                }
+                shortRow.SaveAs(path);
+                Ui.Run(() => Ui.Call(control, "ReadDataScop", path));
+                for (int c = 1; c <= 4; c++)
+                {
+                    Assert.Equal(new float[] { 1 }, Buffer(control, c).ToArray());
+                }
+
+                //a wave that can't be saved says so
+                Ui.Post(() => Ui.Call(control, "SaveData", new List<string[]>(), "/no-such-folder/wave.xls"));
+                Form box = Ui.WaitForm("MessageBoxForm");
+                Ui.Run(() => box.Close());
             });
+        }
+
+        [Fact]
+        public void On514TheTriggerLevelIsScaledAsThatChannelsSamplesAre()
+        {
+            IniConfig setting = new IniConfig(Application.StartupPath + "\\Setting.ini");
+            setting.InitWriteValue("Setting", "Machine", "514");
+            try
+            {
+                using (new Drive(2020, 0x30))
+                {
+                    WithScop((scop, control) =>
+                    {
+                        IniConfig ini = new IniConfig(ScopInit);
+                        ini.InitWriteValue("Setting", "TrigUnit", "3");         //position command, sampled /1000
+                        ini.InitWriteValue("Setting", "TrigLevel", "1.5");
+                        Ui.ReadRegisters(2020, 1);      //the main window finds the new drive first
+                        Ui.Run(() => Ui.Field<Button>(scop, "buttonStart").PerformClick());
+                        try
+                        {
+                            Wait.Until(() => Ui.ReadRegisters(2214, 1)[0] != 0);
+                            Assert.Equal(new ushort[] { 0, 1500 }, Ui.ReadRegisters(2213, 2));
+                        }
+                        finally
+                        {
+                            Ui.Run(() => Ui.Field<Button>(scop, "buttonStart").PerformClick());
+                        }
+                    });
+                }
+            }
+            finally
+            {
+                setting.InitWriteValue("Setting", "Machine", "512");
+            }
+        }
+
+        [Fact]
+        public void ClosingTheScopeFailsARequestStillWaitingAfterAnEarlierSuccess()
+        {
+            using (new Drive(2020, 0x30))
+            {
+                Ui.ReadRegisters(2020, 1);      //the main window finds the new drive first
+                Ui.Menu("menuScop");
+                Scop scop = Ui.Child<Scop>();
+                object module = Ui.Field<object>(Ui.Field<object>(scop, "control"), "ModuleLevel");
+                Assert.Equal(new ushort[] { 0x30 }, (ushort[])Ui.Call(module, "Control_ReadDataEven", (ushort)1, (ushort)2020, 1));
+                ushort[] late = null;
+                Thread read = new Thread(() => late = (ushort[])Ui.Call(module, "Control_ReadDataEven", (ushort)2, (ushort)2020, 1));      //no drive has address 2
+                read.Start();
+                Wait.Until(() => Ui.Field<bool>(module, "waittingResponse"));
+                Ui.Run(() => scop.Close());
+                Assert.True(read.Join(1000));
+                Assert.Empty(late);
+            }
         }
 
         [Fact]

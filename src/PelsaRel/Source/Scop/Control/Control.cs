@@ -82,19 +82,23 @@ namespace PelsaRel.Source.Scop.Control
             excel.Write(0, 0, 6, "Channel2");
             excel.Write(0, 0, 7, "Channel3");
             excel.Write(0, 0, 8, "Channel4");
-            for (int i = 0; i < buffChannel1.Count; i++)
+            lock (buffChannel1)
             {
-                excel.Write(0, i + 1, 5, buffChannel1[i]);
-                excel.Write(0, i + 1, 6, buffChannel2[i]);
-                excel.Write(0, i + 1, 7, buffChannel3[i]);
-                excel.Write(0, i + 1, 8, buffChannel4[i]);
+                for (int i = 0; i < buffChannel1.Count; i++)
+                {
+                    excel.Write(0, i + 1, 5, buffChannel1[i]);
+                    excel.Write(0, i + 1, 6, buffChannel2[i]);
+                    excel.Write(0, i + 1, 7, buffChannel3[i]);
+                    excel.Write(0, i + 1, 8, buffChannel4[i]);
+                }
             }
             try
             {
                 excel.SaveAs(path);
             }
-            catch
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 
@@ -107,27 +111,31 @@ namespace PelsaRel.Source.Scop.Control
             float s = 0.0f;
             if (excel.SheetNumber > 0)
             {
-                buffChannel1.Clear();
-                buffChannel2.Clear();
-                buffChannel3.Clear();
-                buffChannel4.Clear();
-                try
+                lock (buffChannel1)
                 {
-                    for (int i = 1; i > 0; i++)
+                    buffChannel1.Clear();
+                    buffChannel2.Clear();
+                    buffChannel3.Clear();
+                    buffChannel4.Clear();
+                    try
                     {
-                        s = (float)excel.ReadValue(0, i, 5);
-                        buffChannel1.Add(s);
-                        s = (float)excel.ReadValue(0, i, 6);
-                        buffChannel2.Add(s);
-                        s = (float)excel.ReadValue(0, i, 7);
-                        buffChannel3.Add(s);
-                        s = (float)excel.ReadValue(0, i, 8);
-                        buffChannel4.Add(s);
+                        //一行的四个值都读到后才加入，末行不全时各通道仍一样长
+                        for (int i = 1; i > 0; i++)
+                        {
+                            s = (float)excel.ReadValue(0, i, 5);
+                            float s2 = (float)excel.ReadValue(0, i, 6);
+                            float s3 = (float)excel.ReadValue(0, i, 7);
+                            float s4 = (float)excel.ReadValue(0, i, 8);
+                            buffChannel1.Add(s);
+                            buffChannel2.Add(s2);
+                            buffChannel3.Add(s3);
+                            buffChannel4.Add(s4);
+                        }
                     }
-                }
-                catch
-                {
+                    catch
+                    {
 
+                    }
                 }
             }
             return str;
@@ -433,10 +441,13 @@ namespace PelsaRel.Source.Scop.Control
                                 (ushort)trigChannel,
                                 (ushort)scopModuel
                             };
-                        buffChannel1.Clear();
-                        buffChannel2.Clear();
-                        buffChannel3.Clear();
-                        buffChannel4.Clear();
+                        lock (buffChannel1)
+                        {
+                            buffChannel1.Clear();
+                            buffChannel2.Clear();
+                            buffChannel3.Clear();
+                            buffChannel4.Clear();
+                        }
                         if (WriteDataEvent(1, (ushort)ScopAddr.SampleAddr, nums.Length, nums))
                         {
                             switchStatus = StatusNum.Check;
@@ -597,38 +608,42 @@ namespace PelsaRel.Source.Scop.Control
             float[] Buff2 = DataChange(e.buff2, e.channel2Index);
             float[] Buff3 = DataChange(e.buff3, e.channel3Index);
             float[] Buff4 = DataChange(e.buff4, e.channel4Index);
-            try
+            //显示、保存、自动调整与导入在别的线程上用这些列表，都先锁buffChannel1
+            lock (buffChannel1)
             {
-                buffChannel1.AddRange(Buff1);
-                buffChannel2.AddRange(Buff2);
-                buffChannel3.AddRange(Buff3);
-                buffChannel4.AddRange(Buff4);
-
-                List<float> initData = new List<float>();
-                //根据扫描方式， 设置一次性显示的数量
-                if (scopModuel == 8)
+                try
                 {
-                    if (buffChannel1.Count > 1000)
+                    buffChannel1.AddRange(Buff1);
+                    buffChannel2.AddRange(Buff2);
+                    buffChannel3.AddRange(Buff3);
+                    buffChannel4.AddRange(Buff4);
+
+                    List<float> initData = new List<float>();
+                    //根据扫描方式， 设置一次性显示的数量
+                    if (scopModuel == 8)
                     {
-                        buffChannel1.RemoveRange(0, buffChannel1.Count - 1000);
-                    }
-                    if (buffChannel2.Count > 1000)
-                    {
-                        buffChannel2.RemoveRange(0, buffChannel2.Count - 1000);
-                    }
-                    if (buffChannel3.Count > 1000)
-                    {
-                        buffChannel3.RemoveRange(0, buffChannel3.Count - 1000);
-                    }
-                    if (buffChannel4.Count > 1000)
-                    {
-                        buffChannel4.RemoveRange(0, buffChannel4.Count - 1000);
+                        if (buffChannel1.Count > 1000)
+                        {
+                            buffChannel1.RemoveRange(0, buffChannel1.Count - 1000);
+                        }
+                        if (buffChannel2.Count > 1000)
+                        {
+                            buffChannel2.RemoveRange(0, buffChannel2.Count - 1000);
+                        }
+                        if (buffChannel3.Count > 1000)
+                        {
+                            buffChannel3.RemoveRange(0, buffChannel3.Count - 1000);
+                        }
+                        if (buffChannel4.Count > 1000)
+                        {
+                            buffChannel4.RemoveRange(0, buffChannel4.Count - 1000);
+                        }
                     }
                 }
-            }
-            catch
-            {
+                catch
+                {
 
+                }
             }
         }
         #endregion
@@ -652,10 +667,14 @@ namespace PelsaRel.Source.Scop.Control
                 float Offset3 = GetOffsetEvent(3);
                 float Offset4 = GetOffsetEvent(4);
 
-                List<float> initData = Float2Init(buffChannel1, y1, Offset1);
-                List<float> initData2 = Float2Init(buffChannel2, y2, Offset2);
-                List<float> initData3 = Float2Init(buffChannel3, y3, Offset3);
-                List<float> initData4 = Float2Init(buffChannel4, y4, Offset4);
+                List<float> initData, initData2, initData3, initData4;
+                lock (buffChannel1)
+                {
+                    initData = Float2Init(buffChannel1, y1, Offset1);
+                    initData2 = Float2Init(buffChannel2, y2, Offset2);
+                    initData3 = Float2Init(buffChannel3, y3, Offset3);
+                    initData4 = Float2Init(buffChannel4, y4, Offset4);
+                }
                 Xtime.Clear();
                 for (int i = 0; i < initData.Count; i++)
                 {
@@ -682,10 +701,13 @@ namespace PelsaRel.Source.Scop.Control
         {
             Set.ChannelSet[] ret = new Set.ChannelSet[4];
             List<float>[] buff = new List<float>[4];
-            buff[0] = buffChannel1;
-            buff[1] = buffChannel2;
-            buff[2] = buffChannel3;
-            buff[3] = buffChannel4;
+            lock (buffChannel1)
+            {
+                buff[0] = new List<float>(buffChannel1);
+                buff[1] = new List<float>(buffChannel2);
+                buff[2] = new List<float>(buffChannel3);
+                buff[3] = new List<float>(buffChannel4);
+            }
             List<float[]> aa = new List<float[]>();
             for (int j = 0; j < 4; j++)
             {
@@ -752,10 +774,13 @@ namespace PelsaRel.Source.Scop.Control
         /// <param name="e"></param>
         void Control_DataResetEvent(object sender, EventArgs e)
         {
-            buffChannel1.Clear();
-            buffChannel2.Clear();
-            buffChannel3.Clear();
-            buffChannel4.Clear();
+            lock (buffChannel1)
+            {
+                buffChannel1.Clear();
+                buffChannel2.Clear();
+                buffChannel3.Clear();
+                buffChannel4.Clear();
+            }
         }
         #region 数据转换
         /// <summary>
@@ -1018,34 +1043,39 @@ namespace PelsaRel.Source.Scop.Control
             int ret = 0;
             switch (index)
             {
+                //与DataChange_514同一序号，取其倒数
+                //主轴编码器位置
+                case 0: ret = (int)(value); break;
+                //负载编码器位置
+                case 1: ret = (int)(value); break;
                 //电机电流
-                case 0: ret = (int)(value * 10); break;
-                //位置指令
-                case 1: ret = (int)(value * 5); break;
-                //位置反馈
                 case 2: ret = (int)(value * 5); break;
+                //位置指令
+                case 3: ret = (int)(value * 1000); break;
+                //位置反馈
+                case 4: ret = (int)(value * 1000); break;
                 //位置误差
-                case 3: ret = (int)(value * 5); break;
-                //速度指令
-                case 4: ret = (int)(value * 10); break;
-                //速度反馈
-                case 5: ret = (int)(value * 10); break;
-                //速度误差
-                case 6: ret = (int)(value * 100); break;
-                //电流指令
-                case 7: ret = (int)(value); break;
-                //电流反馈
-                case 8: ret = (int)(value * 100); break;
-                //位置脉冲计数
-                case 9: ret = (int)(value * 100); break;
-                //位置反馈(半闭环)
-                case 10: ret = (int)(value * 100); break;
-                //速度增益
-                case 11: ret = (int)(value * 100); break;
-                //位置增益
-                case 12: ret = (int)(value * 100); break;
+                case 5: ret = (int)(value * 1000); break;
                 //跟随误差
-                case 13: ret = (int)(value * 5); break;
+                case 6: ret = (int)(value * 1000); break;
+                //速度指令
+                case 7: ret = (int)(value); break;
+                //速度反馈
+                case 8: ret = (int)(value); break;
+                //速度误差
+                case 9: ret = (int)(value * 100); break;
+                //电流指令
+                case 10: ret = (int)(value); break;
+                //电流反馈
+                case 11: ret = (int)(value * 100); break;
+                //位置脉冲计数
+                case 12: ret = (int)(value); break;
+                //位置反馈(半闭环)
+                case 13: ret = (int)(value); break;
+                //速度增益
+                case 14: ret = (int)(value); break;
+                //位置增益
+                case 15: ret = (int)(value); break;
                 default: ret = (int)(value); break;
             }
             return ret;
@@ -1214,6 +1244,7 @@ namespace PelsaRel.Source.Scop.Control
             ContorlCloseEvent.Invoke();
             DelegateEventRemove();
             controlTick.Dispose();
+            dataToViewTick.Dispose();
         }
         #endregion
     }

@@ -86,9 +86,10 @@ namespace PelsaRel.Source.Scop.Module
 
         /// <summary>
         /// waittingResponse and responseSuccessfuly form the handshake between the requesting call
-        /// and the event handlers.
+        /// and the event handlers; a request sets both before ScopSendApply, so no reply can come
+        /// first, and a reply sets responseSuccessfuly before it ends the wait.
         /// </summary>
-        bool waittingResponse = false;              //等待回复
+        volatile bool waittingResponse = false;     //等待回复
         bool responseSuccessfuly = false;           //是否回复正确标识符
         ushort[] responseBuff = new ushort[125];    //接受到的数据
         private int R = 0, S = 0, c = 0;
@@ -102,7 +103,6 @@ namespace PelsaRel.Source.Scop.Module
         bool GetResponseStatus()
         {
             bool ok = false;
-            waittingResponse = true;
             while (waittingResponse)
             {
                 if (!fServoPcControl.ScopIsLoad)
@@ -170,8 +170,8 @@ namespace PelsaRel.Source.Scop.Module
                 responseBuff = fServoPcControl.GetReturnForModbus.ReturnRegistersValue;
                 R_CmdCode = (ushort)fServoPcControl.GetReturnForModbus.ReturnCmd;
 
-                waittingResponse = false;
                 responseSuccessfuly = true;
+                waittingResponse = false;
             }
         }
 

@@ -2,9 +2,9 @@
  * Connects the oscilloscope module to the servo controller's and the scope control's static
  * events, and answers the scope control's requests. INI reads and writes open the file under the
  * application's startup folder on every call. Register reads and writes fill the shared
- * sendInformation request, set ScopSendApply and then block in GetResponseStatus until a reply,
- * timeout, reconnect or close releases them. Closing clears ScopIsLoad and the wait flag before it
- * detaches every handler, so no waiting call stays blocked.
+ * sendInformation request, mark it unanswered and awaited, set ScopSendApply and then block in
+ * GetResponseStatus until a reply, timeout, reconnect or close releases them. Closing clears
+ * ScopIsLoad and the wait flag before it detaches every handler, so no waiting call stays blocked.
  */
 using PelsaRel.Source.Scop.Control;
 using ConfigChannel;
@@ -112,6 +112,8 @@ namespace PelsaRel.Source.Scop.Module
             // The cast is unchecked by default, so num 65536 wraps to 0.
             sendInformation.RwRegstersNumber = (ushort)num;
             sendInformation.MachineAddress = (ushort)machineNum;
+            responseSuccessfuly = false;
+            waittingResponse = true;
             fServoPcControl.ScopSendApply = true;
             ushort[] buff;
             // Blocks until a reply, timeout, reconnect or close clears waittingResponse.
@@ -134,7 +136,7 @@ namespace PelsaRel.Source.Scop.Module
         }
 
         /// <summary>
-        /// Returns true only if CommResponseDeal ended the wait; a timeout, reconnect or
+        /// Returns true only if CommResponseDeal ended the wait; a timeout, reconnect, close or
         /// SetOverTime makes it false.
         /// </summary>
         private bool Control_WriteDataEvent(ushort machineNum, ushort addr, int num, ushort[] buff)
@@ -150,6 +152,8 @@ namespace PelsaRel.Source.Scop.Module
             }
             // Set only after the whole request is filled, because ScopSend copies sendInformation
             // as it stands.
+            responseSuccessfuly = false;
+            waittingResponse = true;
             fServoPcControl.ScopSendApply = true;
             bool ok = GetResponseStatus();
             return ok;
@@ -157,7 +161,7 @@ namespace PelsaRel.Source.Scop.Module
 
         /// <summary>
         /// The wait is released before the handlers are detached, and the waiting GetResponseStatus
-        /// returns whatever responseSuccessfuly already holds.
+        /// returns false, as the request cleared responseSuccessfuly.
         /// </summary>
         void Control_ContorlCloseEvent()
         {
