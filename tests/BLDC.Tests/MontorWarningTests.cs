@@ -45,6 +45,8 @@ namespace BLDC.Tests
             try
             {
                 main.MontorIsLoad = false;      //the main window's loop leaves the monitor to the test
+                main.ParameterSendApply = true;     //once the loop takes this, its own monitor request has been answered
+                Wait.Until(() => !main.ParameterSendApply);
                 Ui.Run(() =>
                 {
                     Ui.Call(montor, "MontorSend", ServoPcControlMessageType.MontorUpdata);
