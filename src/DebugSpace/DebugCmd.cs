@@ -16,7 +16,7 @@ namespace DebugSpace
 {
     public class DebugCmd : Form
     {
-        private ServoPcControl f;
+        private ServoPcControl mainForm;
         private CommClass request;          //用户要发送的请求
         private bool waitResponse = false;
         private string noAnswerText = "", inputErrorText = "";
@@ -24,8 +24,8 @@ namespace DebugSpace
         public DebugCmd(ServoPcControl mdiName)
         {
             InitializeComponent();
-            f = mdiName;
-            f.DebugCmdIsLoad = true;
+            mainForm = mdiName;
+            mainForm.DebugCmdIsLoad = true;
             ServoPcControl.ServoPcControlSendMessageEven += DebugSend;
             ServoPcControl.ServoPcControlReceiveMessageEven += CommResponseDeal;
             ServoPcControl.ServoPcControlResponseOverTimeMessageEven += DebugResponseOverTime;
@@ -87,10 +87,10 @@ namespace DebugSpace
         {
             if (msg == ServoPcControlMessageType.DebugUpdata && request != null)
             {
-                f.CommunicationCell = request;
+                mainForm.CommunicationCell = request;
                 request = null;
                 waitResponse = true;
-                f.CommunicationSendDataUpdata = true;
+                mainForm.CommunicationSendDataUpdata = true;
             }
         }
 
@@ -99,7 +99,7 @@ namespace DebugSpace
             if (msg == ServoPcControlMessageType.DebugUpdata && waitResponse)
             {
                 waitResponse = false;
-                Modbus modbus = f.GetReturnForModbus;
+                Modbus modbus = mainForm.GetReturnForModbus;
                 string text = ((int)modbus.ReturnCmd).ToString("X2") + "  " + modbus.ReturnFunctionCoderAddress + ":";
                 if (modbus.ReturnCmd == CommModel.WriteMultiple_10)
                 {
@@ -127,7 +127,7 @@ namespace DebugSpace
 
         private void DebugCmd_FormClosed(object sender, FormClosedEventArgs e)
         {
-            f.DebugCmdIsLoad = false;
+            mainForm.DebugCmdIsLoad = false;
             ServoPcControl.ServoPcControlSendMessageEven -= DebugSend;
             ServoPcControl.ServoPcControlReceiveMessageEven -= CommResponseDeal;
             ServoPcControl.ServoPcControlResponseOverTimeMessageEven -= DebugResponseOverTime;

@@ -14,7 +14,7 @@ namespace InitFileSpace
         /// <summary>
         /// 定义主窗体
         /// </summary>
-        private ServoPcControl f = null;
+        private ServoPcControl mainForm = null;
         string[] messageString = new string[2];
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace InitFileSpace
         {
             InitializeComponent();
             ServoPcControl.ServoPcControlLanguageEvent += new ServoPcControl.ServoPcControlLanguage(ServoPcControl_ServoPcControlLanguageEvent);
-            f = mdiName;
+            mainForm = mdiName;
             LanguageInt();
             string path = Application.StartupPath;
             Config.IniConfig ic = new Config.IniConfig(path + "\\Setting.ini");
@@ -422,10 +422,10 @@ namespace InitFileSpace
         /// <param name="e"></param>
         private void button1_Click(object sender, EventArgs e)
         {
-            if (!f.DebugCmdIsLoad)
+            if (!mainForm.DebugCmdIsLoad)
             {
-                DebugSpace.DebugCmd d = new DebugSpace.DebugCmd(f);
-                d.MdiParent = f;
+                DebugSpace.DebugCmd d = new DebugSpace.DebugCmd(mainForm);
+                d.MdiParent = mainForm;
                 d.Show();
                 Close();
             }
@@ -438,7 +438,7 @@ namespace InitFileSpace
         /// <param name="e"></param>
         private void InitFile_FormClosed(object sender, FormClosedEventArgs e)
         {
-            f.ConfigFormIsLoad = false;
+            mainForm.ConfigFormIsLoad = false;
             ServoPcControl.ServoPcControlLanguageEvent -= new ServoPcControl.ServoPcControlLanguage(ServoPcControl_ServoPcControlLanguageEvent);
         }
 

@@ -17,7 +17,7 @@ namespace MontorSpace
     public class Montor :Form
     {
         XmlNode montorRoot;
-        ServoPcControl f;
+        ServoPcControl mainForm;
         XmlOperation MontorXml;
         string fileName = "MontorConfig.xml";
         string[] titleString = new string[10];
@@ -79,7 +79,7 @@ namespace MontorSpace
         public Montor(ServoPcControl mdiName)
         {
             InitializeComponent();
-            f = mdiName;
+            mainForm = mdiName;
             ServoPcControl.ServoPcControlSendMessageEven += new ServoPcControl.ServoPcControlSendMessage(MontorSend);
             ServoPcControl.ServoPcControlReceiveMessageEven += new ServoPcControl.ServoPcControlReceiveMessage(CommResponseDeal);
             ServoPcControl.ServoPcControlResponseOverTimeMessageEven += new ServoPcControl.ServoPcControlResponeOverTimeMessage(MontorResponseOverTime);
@@ -161,7 +161,7 @@ namespace MontorSpace
                     unit = D_unit.HeaderText + "：" + dataGridView_Montor.Rows[0].Cells[4].Value.ToString() + "\r\n\r\n";
                     value = D_Value.HeaderText + "：" + tmpValueUint + "\r\n\r\n";
                 }
-                else if (dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d01.f.pu_h(d04.f.pe_h)" || dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d01.f.pu_l(d04.f.pe_l)")//编码器脉冲
+                else if (dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d01.mainForm.pu_h(d04.mainForm.pe_h)" || dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d01.mainForm.pu_l(d04.mainForm.pe_l)")//编码器脉冲
                 {
                     tmpValueUint = uint.Parse(dataGridView_Montor.Rows[2].Cells[2].Value.ToString()) + uint.Parse(dataGridView_Montor.Rows[3].Cells[2].Value.ToString());
                     project = D_project.HeaderText + "：" + DescriceString[1] + "\r\n\r\n";
@@ -380,13 +380,13 @@ namespace MontorSpace
                     setModel = CommModel.Read_03;
                     setCoder = 2100;
                     setMachine = 1;
-                    f.CommunicationCell.CommModel = setModel;
-                    f.CommunicationCell.FunctionCoderAddress = setCoder;
-                    f.CommunicationCell.MachineAddress = setMachine;
-                    f.CommunicationCell.RwRegstersNumber = 38;
+                    mainForm.CommunicationCell.CommModel = setModel;
+                    mainForm.CommunicationCell.FunctionCoderAddress = setCoder;
+                    mainForm.CommunicationCell.MachineAddress = setMachine;
+                    mainForm.CommunicationCell.RwRegstersNumber = 38;
                     while (montorWaitResponse) ;
                     montorWaitResponse = true;
-                    f.CommunicationSendDataUpdata = true;
+                    mainForm.CommunicationSendDataUpdata = true;
                 }
             }
         }
@@ -409,10 +409,10 @@ namespace MontorSpace
                         StringDeal strDeal = new StringDeal();
                         long monitorValue=0;
                         int returnValueCount = 0;
-                        returnWriteCountOrReadCount = f.GetReturnForModbus.ReturnRegistersCount;
-                        returnFunctionCoderAddress = f.GetReturnForModbus.ReturnFunctionCoderAddress;
-                        returnMachineAddress = f.GetReturnForModbus.ReturnMachineAddress;
-                        f.ClientIsRead = true;
+                        returnWriteCountOrReadCount = mainForm.GetReturnForModbus.ReturnRegistersCount;
+                        returnFunctionCoderAddress = mainForm.GetReturnForModbus.ReturnFunctionCoderAddress;
+                        returnMachineAddress = mainForm.GetReturnForModbus.ReturnMachineAddress;
+                        mainForm.ClientIsRead = true;
                         try
                         {
                             for (int i = 0; i < returnWriteCountOrReadCount; i++)
@@ -427,7 +427,7 @@ namespace MontorSpace
                                     pointNum = int.Parse(dataGridView_Montor.Rows[returnValueCount].Cells[8].Value.ToString());//小数点位数
                                     if (bool.Parse(dataGridView_Montor.Rows[returnValueCount].Cells[9].Value.ToString()) == true)
                                     {
-                                        uint tmpValue = (uint)((f.GetReturnForModbus.ReturnRegistersValue[i] << 16) + f.GetReturnForModbus.ReturnRegistersValue[++i]);
+                                        uint tmpValue = (uint)((mainForm.GetReturnForModbus.ReturnRegistersValue[i] << 16) + mainForm.GetReturnForModbus.ReturnRegistersValue[++i]);
                                         if (symbol)
                                         {
                                             monitorValue = (int)tmpValue;
@@ -439,7 +439,7 @@ namespace MontorSpace
                                     }
                                     else
                                     {
-                                        ushort tmpValue = (ushort)f.GetReturnForModbus.ReturnRegistersValue[i];
+                                        ushort tmpValue = (ushort)mainForm.GetReturnForModbus.ReturnRegistersValue[i];
                                         if (symbol)
                                         {
                                             monitorValue = (short)tmpValue;
@@ -505,7 +505,7 @@ namespace MontorSpace
 
         private void Montor_FormClosed(object sender, FormClosedEventArgs e)
         {
-            f.MontorIsLoad = false;
+            mainForm.MontorIsLoad = false;
             ServoPcControl.ServoPcControlSendMessageEven -= new ServoPcControl.ServoPcControlSendMessage(MontorSend);
             ServoPcControl.ServoPcControlReceiveMessageEven -= new ServoPcControl.ServoPcControlReceiveMessage(CommResponseDeal);
             ServoPcControl.ServoPcControlResponseOverTimeMessageEven -= new ServoPcControl.ServoPcControlResponeOverTimeMessage(MontorResponseOverTime);

@@ -27,7 +27,7 @@ namespace ParameterControl
         /// <summary>
         /// 构造函数，绑定参数功能界面
         /// </summary>
-        public Parameter2Control(ServoPcControl mdiNane)
+        public Parameter2Control(ServoPcControl mdiName)
         {
             PcConntrolSpaceParameter2.Parameter2.OutputTheParameterListEvent += SaveTheParameter;//参数输出到文件
             PcConntrolSpaceParameter2.Parameter2.InputTheParameterListEvent += InputTheParameter;//类内函数，将文件的参数导入
@@ -39,8 +39,8 @@ namespace ParameterControl
             global::Root.ParamterRoot.CheckRootEvent += Root;//检查权限
             ParameterModule.Parameter2Module.CommResponeleEvent += this.Parameter2Module_CommResponeleEvent;
             ParameterModule.Parameter2Module.TableInitEvent+= this.Parameter2Module_TableInitEvent;
-            Parameter_M = new ParameterModule.Parameter2Module(mdiNane);
-            f = mdiNane;
+            Parameter_M = new ParameterModule.Parameter2Module(mdiName);
+            mainForm = mdiName;
             if(TableInitToModuleEvent !=null) {
                 TableInitToModuleEvent();
             }
@@ -205,7 +205,7 @@ namespace ParameterControl
             }
         }
 
-        private ServoPcControl f;
+        private ServoPcControl mainForm;
         private ParameterModule.Parameter2Module Parameter_M;
         public delegate void MsgBox(string msg);
         public delegate void TableInitToView(System.Data.DataSet Data);

@@ -15,7 +15,7 @@ namespace ParameterModule
         public static  event  DataInitTable TableInitEvent;
         public static event CommRespone CommResponeleEvent;
         string path = "SetpperCloseParameterConfig.xml";
-        ServoPcControl f;
+        ServoPcControl mainForm;
 
         /// <summary>
         /// 构造函数
@@ -30,7 +30,7 @@ namespace ParameterModule
             ParameterControl.Parameter2Control.WriteEvent += Parameter2Control_WriteEvent;
             ParameterControl.Parameter2Control.ReadEvent += Parameter2Control_ReadEvent;
             ParameterControl.Parameter2Control.TableInitToModuleEvent +=Parameter2Control_TableInitToModuleEvent;
-            f = mdiName;
+            mainForm = mdiName;
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace ParameterModule
         {
             if (ServoPcControlMessageType.ParameterUpdata==msg) {
                 Modbus buff = new Modbus();
-                buff = f.GetReturnForModbus;
+                buff = mainForm.GetReturnForModbus;
                 if (CommResponeleEvent!=null) {
                     CommResponeleEvent(buff);
                 }
@@ -69,7 +69,7 @@ namespace ParameterModule
             parameterData.RwRegstersNumber=(ushort)Value.Length;
             parameterData.MachineAddress=1;
             parameterData.RegistersValue=Value;
-            f.ParameterSendApply=true;
+            mainForm.ParameterSendApply=true;
         }
 
         private void Parameter2Control_ReadEvent(ushort Index, ushort Num)
@@ -78,7 +78,7 @@ namespace ParameterModule
             parameterData.FunctionCoderAddress=Index;
             parameterData.RwRegstersNumber=(ushort)Num;
             parameterData.MachineAddress=1;
-            f.ParameterSendApply=true;
+            mainForm.ParameterSendApply=true;
 
         }
 
@@ -89,8 +89,8 @@ namespace ParameterModule
         private void ParameterSend(ServoPcControlMessageType msg)
         {
             if (ServoPcControlMessageType.ParameterUpdata==msg) {
-                f.CommunicationCell=parameterData;
-                f.CommunicationSendDataUpdata=true;    
+                mainForm.CommunicationCell=parameterData;
+                mainForm.CommunicationSendDataUpdata=true;    
             }
         }
 

@@ -43,7 +43,7 @@ namespace ScopSpace
         public static event InputWave InputWaveEvent;                           //打开波形
         #endregion
 
-        private ServoPcControl f;
+        private ServoPcControl mainForm;
         private ScopControl control;
         private float[] divs = new float[4];
         private float[] offsets = new float[4];
@@ -61,7 +61,7 @@ namespace ScopSpace
         public Scop(ServoPcControl mdiName)
         {
             InitializeComponent();
-            f = mdiName;
+            mainForm = mdiName;
             LanguageInit();
             ScopControl.ChannelValueInitEven += Control_ChannelValueInitEven;
             ScopControl.GetMachineEvent += Control_GetMachineEvent;
@@ -71,7 +71,7 @@ namespace ScopSpace
             ScopControl.DataUpAdjustEvent += Control_DataUpAdjustEvent;
             ScopControl.StopEvent += Control_StopEvent;
             ServoPcControl.ServoPcControlLanguageEvent += LanguageInit;
-            control = new ScopControl(f);
+            control = new ScopControl(mainForm);
             ShowConfig();
         }
 

@@ -12,7 +12,7 @@ namespace WarningSpace
 {
     public partial class Warning : Form
     {
-        ServoPcControl f;
+        ServoPcControl mainForm;
         private XmlOperation WarningInformationXml;
         private XmlOperation WarningConfig;
         string path = "WarnInformation.xml";
@@ -99,7 +99,7 @@ namespace WarningSpace
         {
             InitializeComponent();
 
-            f = mdiName;
+            mainForm = mdiName;
             WarningInformationXml = new XmlOperation(System.Windows.Forms.Application.StartupPath + "\\Init\\" + path);
             WarningConfig = new XmlOperation(System.Windows.Forms.Application.StartupPath + "\\Init\\" + path2);
 
@@ -111,7 +111,7 @@ namespace WarningSpace
             ServoPcControlSpace.ServoPcControl.ServoPcControlSystemOnLineMessageEven += WarningSystemOnLineDeal;
             ServoPcControlSpace.ServoPcControl.ServoPcControlLanguageEvent += ServoPcControl_ServoPcControlLanguageEvent;
 
-            if (f.SystemOnLine)
+            if (mainForm.SystemOnLine)
             {
                 this.labelSystemError.ForeColor = Color.Green;
                 this.labelSystemError.Text = "- - -";
@@ -381,11 +381,11 @@ namespace WarningSpace
             {
                 if (clearError)
                 {
-                    f.CommunicationCell.FunctionCoderAddress = 2001;
-                    f.CommunicationCell.CommModel = CommModel.Write_06;
-                    f.CommunicationCell.MachineAddress = 1;
-                    f.CommunicationCell.RegistersValue[0] = 0x0001;
-                    f.CommunicationCell.RwRegstersNumber = 1;
+                    mainForm.CommunicationCell.FunctionCoderAddress = 2001;
+                    mainForm.CommunicationCell.CommModel = CommModel.Write_06;
+                    mainForm.CommunicationCell.MachineAddress = 1;
+                    mainForm.CommunicationCell.RegistersValue[0] = 0x0001;
+                    mainForm.CommunicationCell.RwRegstersNumber = 1;
                     clearError = false;//只让它清除一次
                 }
                 else if (readTheOldError)
@@ -393,31 +393,31 @@ namespace WarningSpace
                     if (!flag)
                     {
                         flag = true;
-                        f.CommunicationCell.FunctionCoderAddress = 2050;
-                        f.CommunicationCell.CommModel = CommModel.WriteMultiple_10;
-                        f.CommunicationCell.MachineAddress = 1;
-                        f.CommunicationCell.RegistersValue[0] = warningAddr[addrRows];
-                        f.CommunicationCell.RegistersValue[1] = 0;
-                        f.CommunicationCell.RegistersValue[2] = 0x4;
-                        f.CommunicationCell.RwRegstersNumber = 3;
+                        mainForm.CommunicationCell.FunctionCoderAddress = 2050;
+                        mainForm.CommunicationCell.CommModel = CommModel.WriteMultiple_10;
+                        mainForm.CommunicationCell.MachineAddress = 1;
+                        mainForm.CommunicationCell.RegistersValue[0] = warningAddr[addrRows];
+                        mainForm.CommunicationCell.RegistersValue[1] = 0;
+                        mainForm.CommunicationCell.RegistersValue[2] = 0x4;
+                        mainForm.CommunicationCell.RwRegstersNumber = 3;
                     }
                     else
                     {
                         flag = false;
-                        f.CommunicationCell.FunctionCoderAddress = 2055;
-                        f.CommunicationCell.CommModel = CommModel.Read_03;
-                        f.CommunicationCell.MachineAddress = 1;
-                        f.CommunicationCell.RwRegstersNumber = 16;
+                        mainForm.CommunicationCell.FunctionCoderAddress = 2055;
+                        mainForm.CommunicationCell.CommModel = CommModel.Read_03;
+                        mainForm.CommunicationCell.MachineAddress = 1;
+                        mainForm.CommunicationCell.RwRegstersNumber = 16;
                     }
                 }
                 else
                 {
-                    f.CommunicationCell.FunctionCoderAddress = 2020;
-                    f.CommunicationCell.CommModel = CommModel.Read_03;
-                    f.CommunicationCell.MachineAddress = 1;
-                    f.CommunicationCell.RwRegstersNumber = 12;
+                    mainForm.CommunicationCell.FunctionCoderAddress = 2020;
+                    mainForm.CommunicationCell.CommModel = CommModel.Read_03;
+                    mainForm.CommunicationCell.MachineAddress = 1;
+                    mainForm.CommunicationCell.RwRegstersNumber = 12;
                 }
-                f.CommunicationSendDataUpdata = true;
+                mainForm.CommunicationSendDataUpdata = true;
                 warningWartResponse = true;
             }
         }
@@ -437,9 +437,9 @@ namespace WarningSpace
                     if (warningWartResponse)
                     {
                         InformationEventArgs e = new InformationEventArgs();
-                        e.rwRegstersNumber = f.GetReturnForModbus.ReturnRegistersCount;
-                        e.returnValueBuff = f.GetReturnForModbus.ReturnRegistersValue;
-                        e.functionCoder = f.GetReturnForModbus.ReturnFunctionCoderAddress;
+                        e.rwRegstersNumber = mainForm.GetReturnForModbus.ReturnRegistersCount;
+                        e.returnValueBuff = mainForm.GetReturnForModbus.ReturnRegistersValue;
+                        e.functionCoder = mainForm.GetReturnForModbus.ReturnFunctionCoderAddress;
                         e.rows = addrRows;
 
                         if (e.functionCoder == 2055)
@@ -485,7 +485,7 @@ namespace WarningSpace
 
         private void Warning_FormClosed(object sender, FormClosedEventArgs e)
         {
-            f.WarninglIsLoad = false;
+            mainForm.WarninglIsLoad = false;
             ServoPcControlSpace.ServoPcControl.ServoPcControlSendMessageEven -= WarningSend;
             ServoPcControlSpace.ServoPcControl.ServoPcControlReceiveMessageEven -= CommResponseDeal;
             ServoPcControlSpace.ServoPcControl.ServoPcControlResponseOverTimeMessageEven -= WarningResponseOverTime;

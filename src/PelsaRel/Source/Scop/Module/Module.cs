@@ -18,7 +18,7 @@ namespace PelsaRel.Source.Scop.Module
 {
     public partial class Module
     {
-        ServoPcControl fServoPcControl;
+        ServoPcControl mainForm;
 
         /// <summary>
         /// The single pending request: read, write and ScopSend share it, so only one request can
@@ -28,10 +28,10 @@ namespace PelsaRel.Source.Scop.Module
 
         public Module(ServoPcControl mdiName)
         {
-            fServoPcControl = mdiName;
+            mainForm = mdiName;
             // Set before the handlers attach, because GetResponseStatus keeps waiting only while
             // ScopIsLoad is true.
-            fServoPcControl.ScopIsLoad = true;
+            mainForm.ScopIsLoad = true;
             DelegateEventAdd();
             ConfigInit();
         }
@@ -105,7 +105,7 @@ namespace PelsaRel.Source.Scop.Module
             bool ok = false;
             while (waittingResponse)
             {
-                if (!fServoPcControl.ScopIsLoad)
+                if (!mainForm.ScopIsLoad)
                 {
                     waittingResponse = false;
                 }
@@ -130,13 +130,13 @@ namespace PelsaRel.Source.Scop.Module
             if (msg == ServoPcControlMessageType.ScopData)
             {
                 S++;
-                fServoPcControl.CommunicationCell.CommModel = sendInformation.CommModel;
-                fServoPcControl.CommunicationCell.FunctionCoderAddress = sendInformation.FunctionCoderAddress;
-                fServoPcControl.CommunicationCell.MachineAddress = sendInformation.MachineAddress;
-                fServoPcControl.CommunicationCell.RegistersValue = sendInformation.RegistersValue;
-                fServoPcControl.CommunicationCell.RwRegstersNumber = sendInformation.RwRegstersNumber;
+                mainForm.CommunicationCell.CommModel = sendInformation.CommModel;
+                mainForm.CommunicationCell.FunctionCoderAddress = sendInformation.FunctionCoderAddress;
+                mainForm.CommunicationCell.MachineAddress = sendInformation.MachineAddress;
+                mainForm.CommunicationCell.RegistersValue = sendInformation.RegistersValue;
+                mainForm.CommunicationCell.RwRegstersNumber = sendInformation.RwRegstersNumber;
                 // Set last, after every field of CommunicationCell has been filled.
-                fServoPcControl.CommunicationSendDataUpdata = true;
+                mainForm.CommunicationSendDataUpdata = true;
             }
         }
 
@@ -164,11 +164,11 @@ namespace PelsaRel.Source.Scop.Module
                 R++;
                 c++;
 
-                R_RegistersCount = fServoPcControl.GetReturnForModbus.ReturnRegistersCount;
-                R_RegistersAddress = fServoPcControl.GetReturnForModbus.ReturnFunctionCoderAddress;
-                R_MachineAddress = fServoPcControl.GetReturnForModbus.ReturnMachineAddress;
-                responseBuff = fServoPcControl.GetReturnForModbus.ReturnRegistersValue;
-                R_CmdCode = (ushort)fServoPcControl.GetReturnForModbus.ReturnCmd;
+                R_RegistersCount = mainForm.GetReturnForModbus.ReturnRegistersCount;
+                R_RegistersAddress = mainForm.GetReturnForModbus.ReturnFunctionCoderAddress;
+                R_MachineAddress = mainForm.GetReturnForModbus.ReturnMachineAddress;
+                responseBuff = mainForm.GetReturnForModbus.ReturnRegistersValue;
+                R_CmdCode = (ushort)mainForm.GetReturnForModbus.ReturnCmd;
 
                 responseSuccessfuly = true;
                 waittingResponse = false;
@@ -207,7 +207,7 @@ namespace PelsaRel.Source.Scop.Module
         {
             if (msg == ServoPcControlMessageType.ScopData)
             {
-                fServoPcControl.ScopSendApply = true;
+                mainForm.ScopSendApply = true;
             }
         }
     }

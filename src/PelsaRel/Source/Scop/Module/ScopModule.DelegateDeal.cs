@@ -114,7 +114,7 @@ namespace PelsaRel.Source.Scop.Module
             sendInformation.MachineAddress = (ushort)machineNum;
             responseSuccessfuly = false;
             waittingResponse = true;
-            fServoPcControl.ScopSendApply = true;
+            mainForm.ScopSendApply = true;
             ushort[] buff;
             // Blocks until a reply, timeout, reconnect or close clears waittingResponse.
             bool ok = GetResponseStatus();
@@ -154,7 +154,7 @@ namespace PelsaRel.Source.Scop.Module
             // as it stands.
             responseSuccessfuly = false;
             waittingResponse = true;
-            fServoPcControl.ScopSendApply = true;
+            mainForm.ScopSendApply = true;
             bool ok = GetResponseStatus();
             return ok;
         }
@@ -165,7 +165,7 @@ namespace PelsaRel.Source.Scop.Module
         /// </summary>
         void Control_ContorlCloseEvent()
         {
-            fServoPcControl.ScopIsLoad = false;
+            mainForm.ScopIsLoad = false;
             waittingResponse = false;
             DelegateEventRemove();
         }
