@@ -64,10 +64,9 @@ namespace Config
             byte[] tmpBuffer = new byte[validLen];
             for (int i = 0; i < validLen; i++)
             {
-                tmpBuffer[i] = Convert.ToByte(buffer[i]);
+                tmpBuffer[i] = buffer[i];
             }
-            string iniValue = Convert.ToString(Encoding.Default.GetString(tmpBuffer));
-            return iniValue;
+            return Encoding.Default.GetString(tmpBuffer);
         }//function
         #endregion
 

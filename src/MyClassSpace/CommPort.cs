@@ -7,7 +7,6 @@
  * Close.
  */
 using System;
-using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Timers;
 
@@ -102,7 +101,7 @@ private int f;
 private int cbInQue;
 private int cbOutQue;
 }
-private struct _SECURITY_ATTRBUSTES
+private struct _SECURITY_ATTRIBUTES
 {
 int nLength;
 int lpSecurityDescriptor;
@@ -191,7 +190,7 @@ int lpOverlapped // pointer to structure for overlapped I/O
 private static extern bool SetupComm(
 int hFile, // handle to communications device
 int dwInQueue, // size of input queue
-int dwOjutQueue // size of output queue
+int dwOutQueue // size of output queue
 );
 
 [DllImport("kernel32.dll")]
@@ -226,7 +225,7 @@ int OverTime // time-out interval in milliseconds
 
 [DllImport("kernel32.dll")]
 private static extern int CreateEvent(
-_SECURITY_ATTRBUSTES lpEventAttributes, // pointer to security attributes
+_SECURITY_ATTRIBUTES lpEventAttributes, // pointer to security attributes
 bool bManualreset, // flag for manual-reset event
 bool bInitialState, // flag for initial state
 string lpName // pointer to event-object name
@@ -289,13 +288,8 @@ public bool IsOpen
 get { return Opened; }
 }
 
-uint vvv;
+uint lastError;
 public event EventHandler<EventArgs> SerialReceiveFinish;
-List<byte> readBuff1 = new List<byte>();
-List<byte> readBuff2 = new List<byte>();
-List<byte> readBuff3 = new List<byte>();
-byte[][] Tmp = new byte[1000000][];
-int[] countTmp = new int[100000];
 /// <summary>
 /// 读取达到指定长度触发
 /// </summary>
@@ -426,15 +420,14 @@ public byte[] Read(int Bytes)
 COMSTAT ComStat = new COMSTAT();
 int BytesRead = 0;
 int dwErrorFlags = 0;
-_SECURITY_ATTRBUSTES attr = new _SECURITY_ATTRBUSTES();
 ClearCommError(hComm, ref dwErrorFlags, ref ComStat);
 byte[] ReadBytes;
 // ReadFile writes into this 2048-byte scratch buffer, so a request must not exceed 2048 bytes.
-byte[] Tmp123 = new byte[2048];
+byte[] readBuffer = new byte[2048];
 int realRead = 0;
 OVERLAPPED overlapped = new OVERLAPPED();
 // Blocks until Bytes bytes arrive or the ReadTimeout total set in Open runs out.
-ReadFile(hComm, Tmp123, Bytes, ref realRead, ref overlapped);
+ReadFile(hComm, readBuffer, Bytes, ref realRead, ref overlapped);
 // A short read, a timeout included, returns an empty array instead of partial data. Example:
 // Read(8) with only 5 bytes after the timeout yields Length 0.
 if (Bytes != realRead)
@@ -444,7 +437,7 @@ ReadBytes = new byte[0];
 else
 {
 ReadBytes = new byte[realRead];
-Array.Copy(Tmp123, ReadBytes, realRead);
+Array.Copy(readBuffer, ReadBytes, realRead);
 }
 // Bytes already queued beyond the requested count are discarded. Example: with 10 bytes waiting,
 // Read(8) returns the first 8 and drops 2.
@@ -473,7 +466,7 @@ if (!WriteFile(hComm, WriteBytes, WriteBytes.Length, ref BytesWritten, ref Overl
 throw new ApplicationException("Comm Port Write Failed");
 // Discards anything still waiting in the output queue after WriteFile returns.
 PurgeComm(hComm, PURGE_TXCLEAR);
-vvv = GetLastError();
+lastError = GetLastError();
 
 }
 else
