@@ -196,7 +196,7 @@ namespace ModbusTreatySpace
             // Remembered so a later Receive can report which address a 03 reply belongs to.
             functionCodeAddress = startAddress;
             buff[0] = (byte)machineAddress;
-            buff[1] = (byte)0x03;
+            buff[1] = (byte)Cmd.Read;
             // Address and count go out high byte first; e.g. start address 0x0102 gives bytes 0x01
             // then 0x02.
             buff[2] = (byte)(startAddress >> 8);
@@ -205,9 +205,9 @@ namespace ModbusTreatySpace
             buff[5] = (byte)(registersQuantity & 0xFF);
             // The CRC covers the six header bytes and is appended low byte first, the opposite
             // order to the data fields.
-            UInt16 temp = CRC16(ref buff, 6);
-            buff[6] = (byte)(temp & 0xFF);
-            buff[7] = (byte)(temp >> 8);
+            UInt16 crc = CRC16(ref buff, 6);
+            buff[6] = (byte)(crc & 0xFF);
+            buff[7] = (byte)(crc >> 8);
 
             buffNum = 8;
             // The reply is address, function code, byte count, two bytes per register and two CRC
@@ -229,15 +229,15 @@ namespace ModbusTreatySpace
             functionCodeAddress = startAddress;
 
             buff[0] = (byte)machineAddress;
-            buff[1] = (byte)0x06;
+            buff[1] = (byte)Cmd.Write;
             buff[2] = (byte)(startAddress >> 8);
             buff[3] = (byte)(startAddress & 0xFF);
             // Bytes 4-5 carry the value to write instead of a register count.
             buff[4] = (byte)(registersValue >> 8);
             buff[5] = (byte)(registersValue & 0xFF);
-            UInt16 temp = CRC16(ref buff, 6);
-            buff[6] = (byte)(temp & 0xFF);
-            buff[7] = (byte)(temp >> 8);
+            UInt16 crc = CRC16(ref buff, 6);
+            buff[6] = (byte)(crc & 0xFF);
+            buff[7] = (byte)(crc >> 8);
 
             buffNum = 8;
             // A single write is answered with an echo of the same eight bytes, so eight are
@@ -276,13 +276,13 @@ namespace ModbusTreatySpace
             // With the header at 0-6, data from 7 and two CRC bytes, 9 + 2 × registersNumber must
             // not exceed 132, so at most 61 registers fit; more throws IndexOutOfRangeException.
             byte[] buff = new byte[132];
-            UInt16 temp;
+            UInt16 crc;
             // Byte count of the data; e.g. 2 registers give 4 bytes.
             UInt16 quantity = (UInt16)(2 * registersNumber);
             functionCodeAddress = startAddress;
 
             buff[0] = (byte)machineAddress;
-            buff[1] = (byte)0x10;
+            buff[1] = (byte)Cmd.WriteMultiple;
             buff[2] = (byte)(startAddress >> 8);
             buff[3] = (byte)(startAddress & 0xFF);
             buff[4] = (byte)(registersNumber >> 8);
@@ -297,9 +297,9 @@ namespace ModbusTreatySpace
             }
             // For 2 registers the CRC covers 4 + 7 = 11 bytes and lands at offsets 11 and 12,
             // giving a 13-byte frame.
-            temp = CRC16(ref buff, (UInt16)(quantity + 7));
-            buff[7 + quantity] = (byte)(temp & 0xFF);
-            buff[8 + quantity] = (byte)(temp >> 8);
+            crc = CRC16(ref buff, (UInt16)(quantity + 7));
+            buff[7 + quantity] = (byte)(crc & 0xFF);
+            buff[8 + quantity] = (byte)(crc >> 8);
             buffNum = (UInt16)(9 + quantity);
             dataBuff_10 = new byte[buffNum];
             // The reply to a multiple write echoes address, start and count in 8 bytes, not the
@@ -403,10 +403,10 @@ namespace ModbusTreatySpace
         /// </summary>
         public void send(byte[] sendBuff, ref UInt16 sendNum, UInt16 slaverAddr, UInt16 cmd, UInt16 dataAddr, UInt16[] dataBuff, UInt16 dataNum)
         {
-            UInt16 temp;
+            UInt16 crc;
             switch (cmd)
             {
-                case 0x03:
+                case (UInt16)Cmd.Read:
                     {
                         sendBuff[0] = (byte)slaverAddr;
                         sendBuff[1] = (byte)cmd;
@@ -419,7 +419,7 @@ namespace ModbusTreatySpace
                         responseNum = (2 * dataNum) + 5;
                     }
                     break;
-                case 0x06:
+                case (UInt16)Cmd.Write:
                     {
                         sendBuff[0] = (byte)slaverAddr;
                         sendBuff[1] = (byte)cmd;
@@ -432,7 +432,7 @@ namespace ModbusTreatySpace
                         responseNum = 8;
                     }
                     break;
-                case 0x10:
+                case (UInt16)Cmd.WriteMultiple:
                     {
                         sendBuff[0] = (byte)slaverAddr;
                         sendBuff[1] = (byte)cmd;
@@ -459,9 +459,9 @@ namespace ModbusTreatySpace
             }
             // The CRC goes right after the frame, low byte first, and the two increments count
             // those bytes into sendNum.
-            temp = CRC16(ref sendBuff, sendNum);
-            sendBuff[sendNum] = (byte)temp;
-            sendBuff[sendNum + 1] = (byte)(temp >> 8);
+            crc = CRC16(ref sendBuff, sendNum);
+            sendBuff[sendNum] = (byte)crc;
+            sendBuff[sendNum + 1] = (byte)(crc >> 8);
             sendNum++;
             sendNum++;
         }
