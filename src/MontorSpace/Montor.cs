@@ -7,7 +7,6 @@ using System.Xml;
 using System.IO;
 using XmlSpace;
 using ModbusTreatySpace;
-using MyClassSpace;
 using ServoPcControlSpace;
 
 
@@ -21,10 +20,7 @@ namespace MontorSpace
         XmlOperation MontorXml;
         string fileName = "MontorConfig.xml";
         string[] titleString = new string[10];
-        string[] DescriceString=new string[8];
-
-        uint TimeH;
-        uint TimeAll;
+        string[] describeString=new string[8];
 
 
         bool montorWaitResponse = false;
@@ -58,12 +54,12 @@ namespace MontorSpace
             titleString[8] = iniFile.IniReadValue("Montor", "Header8");
             titleString[9] = iniFile.IniReadValue("Montor", "Header9");
             /********************/
-            for(int i=0;i<DescriceString.Length;i++)
+            for(int i=0;i<describeString.Length;i++)
             {
                 string tmpString = iniFile.IniReadValue("Montor", "Message"+i.ToString());
                 if (tmpString == "")
                     return;
-                DescriceString[i] = tmpString;
+                describeString[i] = tmpString;
             }
         }
         private void ServoPcControl_ServoPcControlLanguageEvent()
@@ -92,13 +88,13 @@ namespace MontorSpace
         }
         private void FileCopy() 
         {
-            string tmpFileName = Application.StartupPath;
-            Config.IniConfig iniFile = new Config.IniConfig(tmpFileName + "\\Setting.ini");
+            string path = Application.StartupPath;
+            Config.IniConfig iniFile = new Config.IniConfig(path + "\\Setting.ini");
             ushort machine = ushort.Parse(iniFile.IniReadValue("Setting", "Machine"));
             string language = iniFile.IniReadValue("Setting", "Language");
             //文件复制
-            FileInfo file = new FileInfo(tmpFileName + "\\File\\_" + machine + "\\" + language + "\\MontorConfig_" + machine + "_" + language + ".xml");
-            file.CopyTo(tmpFileName + "\\Init\\MontorConfig.xml", true);
+            FileInfo file = new FileInfo(path + "\\File\\_" + machine + "\\" + language + "\\MontorConfig_" + machine + "_" + language + ".xml");
+            file.CopyTo(path + "\\Init\\MontorConfig.xml", true);
         }
         private void MontorInit()
         {
@@ -116,21 +112,20 @@ namespace MontorSpace
                 if (i == 15)
                     continue;
 
-                XmlNode tmp = MontorXml.XmlReadFileValueNode(montorRoot, "MontorSequence" + i);
-                string temp_set = titleString[2].Replace(" ", "_");
-                string temp = MontorXml.XmlReadFileValueString(tmp, temp_set);
-                if (temp != "" && temp != titleString[9])
+                XmlNode sequence = MontorXml.XmlReadFileValueNode(montorRoot, "MontorSequence" + i);
+                string project = MontorXml.XmlReadFileValueString(sequence, titleString[2].Replace(" ", "_"));
+                if (project != "" && project != titleString[9])
                 {
                     dataGridView_Montor.Rows.Add(1);
-                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[1].Value = MontorXml.XmlReadFileValueString(tmp, titleString[0].Replace(" ", "_"));
-                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[2].Value = MontorXml.XmlReadFileValueString(tmp, titleString[1].Replace(" ", "_"));
-                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[3].Value = MontorXml.XmlReadFileValueString(tmp, titleString[2].Replace(" ", "_"));
-                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[4].Value = MontorXml.XmlReadFileValueString(tmp, titleString[3].Replace(" ", "_"));
-                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[5].Value = MontorXml.XmlReadFileValueString(tmp, titleString[4].Replace(" ", "_"));
-                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[6].Value = MontorXml.XmlReadFileValueString(tmp, titleString[5].Replace(" ", "_"));
-                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[7].Value = MontorXml.XmlReadFileValueString(tmp, titleString[6].Replace(" ", "_"));
-                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[8].Value = MontorXml.XmlReadFileValueString(tmp, titleString[7].Replace(" ", "_"));
-                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[9].Value = MontorXml.XmlReadFileValueString(tmp, titleString[8].Replace(" ", "_"));
+                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[1].Value = MontorXml.XmlReadFileValueString(sequence, titleString[0].Replace(" ", "_"));
+                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[2].Value = MontorXml.XmlReadFileValueString(sequence, titleString[1].Replace(" ", "_"));
+                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[3].Value = MontorXml.XmlReadFileValueString(sequence, titleString[2].Replace(" ", "_"));
+                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[4].Value = MontorXml.XmlReadFileValueString(sequence, titleString[3].Replace(" ", "_"));
+                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[5].Value = MontorXml.XmlReadFileValueString(sequence, titleString[4].Replace(" ", "_"));
+                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[6].Value = MontorXml.XmlReadFileValueString(sequence, titleString[5].Replace(" ", "_"));
+                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[7].Value = MontorXml.XmlReadFileValueString(sequence, titleString[6].Replace(" ", "_"));
+                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[8].Value = MontorXml.XmlReadFileValueString(sequence, titleString[7].Replace(" ", "_"));
+                    dataGridView_Montor.Rows[dataGridView_Montor.Rows.Count - 1].Cells[9].Value = MontorXml.XmlReadFileValueString(sequence, titleString[8].Replace(" ", "_"));
                 }
             }
             dataGridView_Montor.SelectionChanged += new EventHandler(dataGridView_Montor_SelectionChanged);
@@ -157,28 +152,28 @@ namespace MontorSpace
                 if (dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d00.c.pu_h(d03.c.pe_h)" || dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d00.c.pu_l(d03.c.pe_l)")//估算脉冲
                 {
                     tmpValueUint = uint.Parse(dataGridView_Montor.Rows[0].Cells[2].Value.ToString()) + uint.Parse(dataGridView_Montor.Rows[1].Cells[2].Value.ToString());
-                    project = D_project.HeaderText + "：" + DescriceString[0] + "\r\n\r\n";
+                    project = D_project.HeaderText + "：" + describeString[0] + "\r\n\r\n";
                     unit = D_unit.HeaderText + "：" + dataGridView_Montor.Rows[0].Cells[4].Value.ToString() + "\r\n\r\n";
                     value = D_Value.HeaderText + "：" + tmpValueUint + "\r\n\r\n";
                 }
-                else if (dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d01.mainForm.pu_h(d04.mainForm.pe_h)" || dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d01.mainForm.pu_l(d04.mainForm.pe_l)")//编码器脉冲
+                else if (dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d01.f.pu_h(d04.f.pe_h)" || dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d01.f.pu_l(d04.f.pe_l)")//编码器脉冲
                 {
                     tmpValueUint = uint.Parse(dataGridView_Montor.Rows[2].Cells[2].Value.ToString()) + uint.Parse(dataGridView_Montor.Rows[3].Cells[2].Value.ToString());
-                    project = D_project.HeaderText + "：" + DescriceString[1] + "\r\n\r\n";
+                    project = D_project.HeaderText + "：" + describeString[1] + "\r\n\r\n";
                     unit = D_unit.HeaderText + "：" + dataGridView_Montor.Rows[0].Cells[4].Value.ToString() + "\r\n\r\n";
                     value = D_Value.HeaderText + "：" + tmpValueUint + "\r\n\r\n";
                 }
                 else if (dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d02.e.pu_h(d05.e.pe_h)" || dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d02.e.pu_l(d05.e.pe_l)")
                 {
                     tmpValueUint = uint.Parse(dataGridView_Montor.Rows[4].Cells[2].Value.ToString()) + uint.Parse(dataGridView_Montor.Rows[5].Cells[2].Value.ToString());
-                    project = D_project.HeaderText + "：" + DescriceString[2] + "\r\n\r\n";
+                    project = D_project.HeaderText + "：" + describeString[2] + "\r\n\r\n";
                     unit = D_unit.HeaderText + "：" + dataGridView_Montor.Rows[0].Cells[4].Value.ToString() + "\r\n\r\n";
                     value = D_Value.HeaderText + "：" + tmpValueUint + "\r\n\r\n";
                 }
                 else if (dataGridView_Montor.Rows[index].Cells[1].Value.ToString().ToLower() == "d16.i.io")//输入端子
                 {
                     project = D_project.HeaderText + "：" + dataGridView_Montor.Rows[index].Cells[3].Value.ToString() + "\r\n\r\n";
-                    unit = DescriceString[7] + "\r\n\r\n";
+                    unit = describeString[7] + "\r\n\r\n";
                     tmpValueUint = uint.Parse(dataGridView_Montor.Rows[index].Cells[2].Value.ToString());
                     if ((tmpValueUint & 0x0001) == 0x0001)
                     {
@@ -249,7 +244,7 @@ namespace MontorSpace
                 {
                     tmpValueUint = uint.Parse(dataGridView_Montor.Rows[index].Cells[2].Value.ToString());
                     project = D_project.HeaderText + "：" + dataGridView_Montor.Rows[index].Cells[3].Value.ToString() + "\r\n\r\n";
-                    unit = DescriceString[7] + "\r\n\r\n";
+                    unit = describeString[7] + "\r\n\r\n";
                     if ((tmpValueUint & 0x0001) == 0x0001)
                     {
                         value += "DO1    ON\r\n\r\n";
@@ -302,7 +297,7 @@ namespace MontorSpace
                     {
                         tmpValueFloat = float.Parse(dataGridView_Montor.Rows[index - 1].Cells[2].Value.ToString()) + float.Parse(dataGridView_Montor.Rows[index].Cells[2].Value.ToString());
                     }
-                    project = D_project.HeaderText + "：" + DescriceString[5] + "\r\n\r\n";
+                    project = D_project.HeaderText + "：" + describeString[5] + "\r\n\r\n";
                     unit = D_unit.HeaderText + "：" + dataGridView_Montor.Rows[index].Cells[4].Value.ToString() + "\r\n\r\n";
                     value = D_Value.HeaderText + "：" + tmpValueFloat + "\r\n\r\n";
                 }
@@ -312,7 +307,7 @@ namespace MontorSpace
                     project= D_project.HeaderText + "：" + dataGridView_Montor.Rows[index].Cells[3].Value.ToString() + "\r\n\r\n";
                     unit = "      U   V  W\r\n\r\n";
                     
-                    value = DescriceString[6] + "\r\n\r\n";
+                    value = describeString[6] + "\r\n\r\n";
                     if (tmpValueUint == 1)
                     {
                         value += "0   0  1";
@@ -367,22 +362,12 @@ namespace MontorSpace
         {
             if (msg == ServoPcControlMessageType.MontorUpdata)
             {
-                StringDeal strDeal = new StringDeal();
-                //定义变量
-                CommModel setModel;
-                ushort setCoder;
-                ushort setMachine;
-
-                int timeOut = 20;
                 int count = dataGridView_Montor.RowCount;                
                 if (count > 0)
                 {
-                    setModel = CommModel.Read_03;
-                    setCoder = 2100;
-                    setMachine = 1;
-                    mainForm.CommunicationCell.CommModel = setModel;
-                    mainForm.CommunicationCell.FunctionCoderAddress = setCoder;
-                    mainForm.CommunicationCell.MachineAddress = setMachine;
+                    mainForm.CommunicationCell.CommModel = CommModel.Read_03;
+                    mainForm.CommunicationCell.FunctionCoderAddress = 2100;
+                    mainForm.CommunicationCell.MachineAddress = 1;
                     mainForm.CommunicationCell.RwRegstersNumber = 38;
                     while (montorWaitResponse) ;
                     montorWaitResponse = true;
@@ -404,14 +389,12 @@ namespace MontorSpace
                     if (montorWaitResponse == true)
                     {
                         montorWaitResponse = false;
-                        ushort returnFunctionCoderAddress, returnMachineAddress;
+                        ushort returnFunctionCoderAddress;
                         ushort returnWriteCountOrReadCount = 0;
-                        StringDeal strDeal = new StringDeal();
                         long monitorValue=0;
                         int returnValueCount = 0;
                         returnWriteCountOrReadCount = mainForm.GetReturnForModbus.ReturnRegistersCount;
                         returnFunctionCoderAddress = mainForm.GetReturnForModbus.ReturnFunctionCoderAddress;
-                        returnMachineAddress = mainForm.GetReturnForModbus.ReturnMachineAddress;
                         mainForm.ClientIsRead = true;
                         try
                         {
@@ -422,8 +405,7 @@ namespace MontorSpace
 
                                 try
                                 {
-                                    string str = dataGridView_Montor.Rows[returnValueCount].Cells[7].Value.ToString();
-                                    symbol = bool.Parse(str);//是否带符号
+                                    symbol = bool.Parse(dataGridView_Montor.Rows[returnValueCount].Cells[7].Value.ToString());//是否带符号
                                     pointNum = int.Parse(dataGridView_Montor.Rows[returnValueCount].Cells[8].Value.ToString());//小数点位数
                                     if (bool.Parse(dataGridView_Montor.Rows[returnValueCount].Cells[9].Value.ToString()) == true)
                                     {
@@ -439,7 +421,7 @@ namespace MontorSpace
                                     }
                                     else
                                     {
-                                        ushort tmpValue = (ushort)mainForm.GetReturnForModbus.ReturnRegistersValue[i];
+                                        ushort tmpValue = mainForm.GetReturnForModbus.ReturnRegistersValue[i];
                                         if (symbol)
                                         {
                                             monitorValue = (short)tmpValue;
