@@ -65,7 +65,7 @@ namespace WarningSpace
             this.labelErrorHistoryDescribe = new System.Windows.Forms.Label();
             this.panel1 = new System.Windows.Forms.Panel();
             this.labelwarning = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonReadHistory = new System.Windows.Forms.Button();
             this.buttonErrorClear = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_Error)).BeginInit();
             this.groupBox2.SuspendLayout();
@@ -482,7 +482,7 @@ namespace WarningSpace
             // 
             this.panel1.Anchor = System.Windows.Forms.AnchorStyles.None;
             this.panel1.Controls.Add(this.labelwarning);
-            this.panel1.Controls.Add(this.button1);
+            this.panel1.Controls.Add(this.buttonReadHistory);
             this.panel1.Controls.Add(this.buttonErrorClear);
             this.panel1.Controls.Add(this.groupBox2);
             this.panel1.Controls.Add(this.groupBox3);
@@ -499,16 +499,16 @@ namespace WarningSpace
             this.labelwarning.Size = new System.Drawing.Size(0, 12);
             this.labelwarning.TabIndex = 10;
             // 
-            // button1
+            // buttonReadHistory
             // 
-            this.button1.Location = new System.Drawing.Point(618, 351);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(89, 28);
-            this.button1.TabIndex = 9;
-            this.button1.Text = "读取历史故障";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Visible = false;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonReadHistory.Location = new System.Drawing.Point(618, 351);
+            this.buttonReadHistory.Name = "buttonReadHistory";
+            this.buttonReadHistory.Size = new System.Drawing.Size(89, 28);
+            this.buttonReadHistory.TabIndex = 9;
+            this.buttonReadHistory.Text = "读取历史故障";
+            this.buttonReadHistory.UseVisualStyleBackColor = true;
+            this.buttonReadHistory.Visible = false;
+            this.buttonReadHistory.Click += new System.EventHandler(this.buttonReadHistory_Click);
             // 
             // buttonErrorClear
             // 
@@ -564,7 +564,7 @@ namespace WarningSpace
         private System.Windows.Forms.Label labelSystemError;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Button buttonErrorClear;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button buttonReadHistory;
         private System.Windows.Forms.Label labelwarning;
         private System.Windows.Forms.Label labelError9;
         private System.Windows.Forms.Label labelError7;

@@ -15,8 +15,8 @@ namespace WarningSpace
         ServoPcControl mainForm;
         private XmlOperation WarningInformationXml;
         private XmlOperation WarningConfig;
-        string path = "WarnInformation.xml";
-        string path2 = "WarnConfig.xml";
+        string informationFileName = "WarnInformation.xml";
+        string configFileName = "WarnConfig.xml";
 
         #region 变量
         private event EventHandler<InformationEventArgs> InformationDealEven;
@@ -30,16 +30,16 @@ namespace WarningSpace
             public ushort rows;
         }
 
-        private bool warningWartResponse = false;
+        private bool warningWaitResponse = false;
         private ushort[] warningAddr = { 0x360, 0x370, 0x380, 0x390, 0x3A0, 0x3B0, 0x3C0, 0x3D0 };   //新报警地址
         private ushort[] warningAddr2 = { 0x0C8, 0x0CE, 0x0D4, 0x0DA, 0x0E0, 0x0E6, 0x0EC, 0x0F2 };    //旧报警地址
         private ushort[] warningInformation = new ushort[16];
         private ushort addrRows = 0;
-        bool flag = false;
+        bool recordAddressWritten = false;
         bool readTheOldError = false;
         bool clearError = false;    //消除故障指示
         private uint[,] warningInformationList = new uint[8, 10];
-        private List<uint[]> warningInformationList2 = new List<uint[]>();//报警历史信息列表
+        private List<uint[]> warningHistoryList = new List<uint[]>();//报警历史信息列表
         ushort[] ErrorTypeRegister = new ushort[7];         //报警报警寄存器15、17、19、21、23、25
         ushort warningInformationListRows = 0;
         ushort warningInformationListNum = 0;               //报警数量
@@ -59,7 +59,7 @@ namespace WarningSpace
             readString = setting.IniReadValue("Warning", "ReadHistor");
             this.groupBox2.Text = setting.IniReadValue("Warning", "ErrorNew");
             this.groupBox3.Text = setting.IniReadValue("Warning", "ErrorOld");
-            this.button1.Text = setting.IniReadValue("Warning", "ReadError");
+            this.buttonReadHistory.Text = setting.IniReadValue("Warning", "ReadError");
             this.buttonErrorClear.Text = setting.IniReadValue("Warning", "ClearError");
             this.dataGridView_Error.Columns[0].HeaderText = setting.IniReadValue("Warning", "ErrorOld_Coder");
             this.dataGridView_Error.Columns[1].HeaderText = setting.IniReadValue("Warning", "ErrorOld_Time");
@@ -100,8 +100,8 @@ namespace WarningSpace
             InitializeComponent();
 
             mainForm = mdiName;
-            WarningInformationXml = new XmlOperation(System.Windows.Forms.Application.StartupPath + "\\Init\\" + path);
-            WarningConfig = new XmlOperation(System.Windows.Forms.Application.StartupPath + "\\Init\\" + path2);
+            WarningInformationXml = new XmlOperation(System.Windows.Forms.Application.StartupPath + "\\Init\\" + informationFileName);
+            WarningConfig = new XmlOperation(System.Windows.Forms.Application.StartupPath + "\\Init\\" + configFileName);
 
 
             ServoPcControlSpace.ServoPcControl.ServoPcControlSendMessageEven += WarningSend;
@@ -145,7 +145,7 @@ namespace WarningSpace
             UInt16 machine = UInt16.Parse(setting.IniReadValue("Setting", "Machine"));
             if (machine == 512)
             {
-                button1.Visible = true;
+                buttonReadHistory.Visible = true;
                 groupBox3.Visible = true;
             }
             #endregion
@@ -175,7 +175,7 @@ namespace WarningSpace
             if (e.rows == 0)
             {
                 warningInformationListRows = 0;
-                warningInformationList2.Clear();
+                warningHistoryList.Clear();
             }
 
             warningInformationList[warningInformationListRows, 0] = e.returnValueBuff[0];
@@ -192,21 +192,21 @@ namespace WarningSpace
             warningInformationListRows++;
             warningInformationListNum = warningInformationListRows;
 
-            uint[] a = new uint[12];
-            a[0] = e.returnValueBuff[0];
-            a[1] = e.returnValueBuff[1];
-            a[2] = (uint)(e.returnValueBuff[4] << 16) + e.returnValueBuff[3];
-            a[3] = (uint)(e.returnValueBuff[6] << 16) + e.returnValueBuff[5];
-            a[4] = e.returnValueBuff[7];
-            a[5] = e.returnValueBuff[8];
-            a[6] = e.returnValueBuff[9];
-            a[7] = e.returnValueBuff[10];
-            a[8] = e.returnValueBuff[11];
-            a[9] = e.returnValueBuff[13];
-            a[10] = e.returnValueBuff[14];
-            a[11] = e.returnValueBuff[15];
+            uint[] record = new uint[12];
+            record[0] = e.returnValueBuff[0];
+            record[1] = e.returnValueBuff[1];
+            record[2] = (uint)(e.returnValueBuff[4] << 16) + e.returnValueBuff[3];
+            record[3] = (uint)(e.returnValueBuff[6] << 16) + e.returnValueBuff[5];
+            record[4] = e.returnValueBuff[7];
+            record[5] = e.returnValueBuff[8];
+            record[6] = e.returnValueBuff[9];
+            record[7] = e.returnValueBuff[10];
+            record[8] = e.returnValueBuff[11];
+            record[9] = e.returnValueBuff[13];
+            record[10] = e.returnValueBuff[14];
+            record[11] = e.returnValueBuff[15];
 
-            warningInformationList2.Add(a);
+            warningHistoryList.Add(record);
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace WarningSpace
         private void Warning_DisplayErrorStatus(object sender, EventArgs e)
         {
             UInt16 wErrorBitsNum = 0;
-            string[] s = new string[7 * 16];
+            string[] codes = new string[7 * 16];
 
             for (int RegisterNum = 0; RegisterNum < 6; RegisterNum++)
             {
@@ -225,7 +225,7 @@ namespace WarningSpace
                 {
                     if ((ErrorTypeRegister[RegisterNum] & (1 << j)) != 0)
                     {
-                        s[wErrorBitsNum] = WarningConfig.XmlReadFileAttributesString("WarningConfig", "Register" + (RegisterNum + 1).ToString(), "bit" + j.ToString(), "Code");
+                        codes[wErrorBitsNum] = WarningConfig.XmlReadFileAttributesString("WarningConfig", "Register" + (RegisterNum + 1).ToString(), "bit" + j.ToString(), "Code");
                         wErrorBitsNum++;
                     }
                 }
@@ -236,34 +236,34 @@ namespace WarningSpace
                     ErrorLabelDisplay();
                     break;
                 case 1:
-                    ErrorLabelDisplay(s[0]);
+                    ErrorLabelDisplay(codes[0]);
                     break;
                 case 2:
-                    ErrorLabelDisplay(s[0], s[1]);
+                    ErrorLabelDisplay(codes[0], codes[1]);
                     break;
                 case 3:
-                    ErrorLabelDisplay(s[0], s[1], s[2]);
+                    ErrorLabelDisplay(codes[0], codes[1], codes[2]);
                     break;
                 case 4:
-                    ErrorLabelDisplay(s[0], s[1], s[2], s[3]);
+                    ErrorLabelDisplay(codes[0], codes[1], codes[2], codes[3]);
                     break;
                 case 5:
-                    ErrorLabelDisplay(s[0], s[1], s[2], s[3], s[4]);
+                    ErrorLabelDisplay(codes[0], codes[1], codes[2], codes[3], codes[4]);
                     break;
                 case 6:
-                    ErrorLabelDisplay(s[0], s[1], s[2], s[3], s[4], s[5]);
+                    ErrorLabelDisplay(codes[0], codes[1], codes[2], codes[3], codes[4], codes[5]);
                     break;
                 case 7:
-                    ErrorLabelDisplay(s[0], s[1], s[2], s[3], s[4], s[5], s[6]);
+                    ErrorLabelDisplay(codes[0], codes[1], codes[2], codes[3], codes[4], codes[5], codes[6]);
                     break;
                 case 8:
-                    ErrorLabelDisplay(s[0], s[1], s[2], s[3], s[4], s[5], s[6], s[7]);
+                    ErrorLabelDisplay(codes[0], codes[1], codes[2], codes[3], codes[4], codes[5], codes[6], codes[7]);
                     break;
                 case 9:
-                    ErrorLabelDisplay(s[0], s[1], s[2], s[3], s[4], s[5], s[6], s[7], s[8]);
+                    ErrorLabelDisplay(codes[0], codes[1], codes[2], codes[3], codes[4], codes[5], codes[6], codes[7], codes[8]);
                     break;
                 default:
-                    ErrorLabelDisplay(s[0], s[1], s[2], s[3], s[4], s[5], s[6], s[7], s[8]);
+                    ErrorLabelDisplay(codes[0], codes[1], codes[2], codes[3], codes[4], codes[5], codes[6], codes[7], codes[8]);
                     break;
             }
         }
@@ -285,67 +285,57 @@ namespace WarningSpace
             }
 
             int k = 0;
-            for (int i = 0; i < warningInformationList2.Count; i++)
+            for (int i = 0; i < warningHistoryList.Count; i++)
             {
-                for (j = 0; j < warningInformationList2.Count; j++)
+                for (j = 0; j < warningHistoryList.Count; j++)
                 {
-                    if (warningInformationList2[j][0] == (uint)i)//下位机将故障按时间的升序写入flash。位接收时，故障信息从1开始。这里有所冲突，这里将1改为0，后续代码自动做了统一
+                    if (warningHistoryList[j][0] == i)//下位机将故障按时间的升序写入flash。位接收时，故障信息从1开始。这里有所冲突，这里将1改为0，后续代码自动做了统一
                     {
                         string s = "";
-                        if (warningInformationList2[j][1] < 10)
+                        if (warningHistoryList[j][1] < 10)
                         {
-                            s = "00" + warningInformationList2[j][1].ToString();
+                            s = "00" + warningHistoryList[j][1].ToString();
                         }
-                        else if (warningInformationList2[j][1] < 100)
+                        else if (warningHistoryList[j][1] < 100)
                         {
-                            s = "0" + warningInformationList2[j][1].ToString();
+                            s = "0" + warningHistoryList[j][1].ToString();
                         }
                         else
                         {
-                            s = warningInformationList2[j][1].ToString();
+                            s = warningHistoryList[j][1].ToString();
                         }
                         dataGridView_Error.Rows[i].Cells[0].Value = "AL." + s;
-                        dataGridView_Error.Rows[i].Cells[1].Value = ((float)warningInformationList2[j][2] / 10f).ToString();
-                        dataGridView_Error.Rows[i].Cells[2].Value = warningInformationList2[j][3].ToString();
-                        dataGridView_Error.Rows[i].Cells[3].Value = warningInformationList2[j][4].ToString();
-                        dataGridView_Error.Rows[i].Cells[4].Value = warningInformationList2[j][5].ToString();
-                        dataGridView_Error.Rows[i].Cells[5].Value = warningInformationList2[j][6].ToString();
-                        dataGridView_Error.Rows[i].Cells[6].Value = warningInformationList2[j][7].ToString();
+                        dataGridView_Error.Rows[i].Cells[1].Value = ((float)warningHistoryList[j][2] / 10f).ToString();
+                        dataGridView_Error.Rows[i].Cells[2].Value = warningHistoryList[j][3].ToString();
+                        dataGridView_Error.Rows[i].Cells[3].Value = warningHistoryList[j][4].ToString();
+                        dataGridView_Error.Rows[i].Cells[4].Value = warningHistoryList[j][5].ToString();
+                        dataGridView_Error.Rows[i].Cells[5].Value = warningHistoryList[j][6].ToString();
+                        dataGridView_Error.Rows[i].Cells[6].Value = warningHistoryList[j][7].ToString();
 
-                        string str_16 = "";
-                        string str_2 = Convert.ToString(warningInformationList2[j][9] >> 13, 2);//uvw
-                        if (str_2.Length < 2)
+                        string bits = Convert.ToString(warningHistoryList[j][9] >> 13, 2);//uvw
+                        if (bits.Length < 2)
                         {
-                            str_2 = "00" + str_2;
+                            bits = "00" + bits;
                         }
-                        else if (str_2.Length < 3)
+                        else if (bits.Length < 3)
                         {
-                            str_2 = "0" + str_2;
+                            bits = "0" + bits;
                         }
-                        str_16 = str_2;
-                        dataGridView_Error.Rows[i].Cells[7].Value = str_16;
+                        dataGridView_Error.Rows[i].Cells[7].Value = bits;
 
-                        str_2 = Convert.ToString((warningInformationList2[j][9] >> 8) & 0x1F, 2);//do
-                        if (str_2.Length < 5)
+                        bits = Convert.ToString((warningHistoryList[j][9] >> 8) & 0x1F, 2);//do
+                        while (bits.Length < 5)
                         {
-                            for (int i1 = 0; str_2.Length < 5; i1++)
-                            {
-                                str_2 = "0" + str_2;
-                            }
+                            bits = "0" + bits;
                         }
-                        str_16 = str_2;
-                        dataGridView_Error.Rows[i].Cells[8].Value = str_16;
+                        dataGridView_Error.Rows[i].Cells[8].Value = bits;
 
-                        str_2 = Convert.ToString(warningInformationList2[j][9] & 0xFF, 2);//di
-                        if (str_2.Length < 8)
+                        bits = Convert.ToString(warningHistoryList[j][9] & 0xFF, 2);//di
+                        while (bits.Length < 8)
                         {
-                            for (int i1 = 0; str_2.Length < 8; i1++)
-                            {
-                                str_2 = "0" + str_2;
-                            }
+                            bits = "0" + bits;
                         }
-                        str_16 = str_2;
-                        dataGridView_Error.Rows[i].Cells[9].Value = str_16;
+                        dataGridView_Error.Rows[i].Cells[9].Value = bits;
                         break;
                     }
                 }
@@ -354,12 +344,12 @@ namespace WarningSpace
 
         private void WarningResponseOverTime()
         {
-            warningWartResponse = false;
+            warningWaitResponse = false;
         }
 
         private void WarningSystemOffLineDeal()
         {
-            warningWartResponse = false;
+            warningWaitResponse = false;
             this.labelSystemError.ForeColor = Color.Red;
         }
 
@@ -390,9 +380,9 @@ namespace WarningSpace
                 }
                 else if (readTheOldError)
                 {
-                    if (!flag)
+                    if (!recordAddressWritten)
                     {
-                        flag = true;
+                        recordAddressWritten = true;
                         mainForm.CommunicationCell.FunctionCoderAddress = 2050;
                         mainForm.CommunicationCell.CommModel = CommModel.WriteMultiple_10;
                         mainForm.CommunicationCell.MachineAddress = 1;
@@ -403,7 +393,7 @@ namespace WarningSpace
                     }
                     else
                     {
-                        flag = false;
+                        recordAddressWritten = false;
                         mainForm.CommunicationCell.FunctionCoderAddress = 2055;
                         mainForm.CommunicationCell.CommModel = CommModel.Read_03;
                         mainForm.CommunicationCell.MachineAddress = 1;
@@ -418,7 +408,7 @@ namespace WarningSpace
                     mainForm.CommunicationCell.RwRegstersNumber = 12;
                 }
                 mainForm.CommunicationSendDataUpdata = true;
-                warningWartResponse = true;
+                warningWaitResponse = true;
             }
         }
         #endregion
@@ -434,7 +424,7 @@ namespace WarningSpace
             {
                 try
                 {
-                    if (warningWartResponse)
+                    if (warningWaitResponse)
                     {
                         InformationEventArgs e = new InformationEventArgs();
                         e.rwRegstersNumber = mainForm.GetReturnForModbus.ReturnRegistersCount;
@@ -467,7 +457,7 @@ namespace WarningSpace
                         {
 
                         }
-                      warningWartResponse = false;
+                      warningWaitResponse = false;
                     }
 
                 }
@@ -502,7 +492,7 @@ namespace WarningSpace
             clearError = true;
         }
         //读取旧的报警
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonReadHistory_Click(object sender, EventArgs e)
         {
             readTheOldError = true;
             this.labelwarning.ForeColor = Color.Green;
@@ -801,7 +791,7 @@ namespace WarningSpace
 
         private void labelErrorDescribe(string label)
         {
-            string strPath = Application.StartupPath + "\\Init\\" + path;
+            string strPath = Application.StartupPath + "\\Init\\" + informationFileName;
 
             FileStream aFile = new FileStream(strPath, FileMode.Open, FileAccess.ReadWrite);
             System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
@@ -875,18 +865,15 @@ namespace WarningSpace
             //Mono在绑定时清除选择，此时还没有当前行
             if (this.dataGridView_Error.CurrentRow == null)
                 return;
-            int IndexCount = this.dataGridView_Error.CurrentRow.Index;
-            Object b = new Object();
-            b = this.dataGridView_Error.Rows[IndexCount].Cells[1].Value;
-            if (b == null)
+            int index = this.dataGridView_Error.CurrentRow.Index;
+            if (this.dataGridView_Error.Rows[index].Cells[1].Value == null)
             {
                 this.labelErrorHistoryDescribe.Text = null;
             }
             else
             {
-                string a = this.dataGridView_Error.Rows[IndexCount].Cells[0].Value.ToString();
-                a = WarningInformationXml.XmlReadFileValueString("WarningInformation", a, "报警内容");
-                this.labelErrorHistoryDescribe.Text = a;
+                string code = this.dataGridView_Error.Rows[index].Cells[0].Value.ToString();
+                this.labelErrorHistoryDescribe.Text = WarningInformationXml.XmlReadFileValueString("WarningInformation", code, "报警内容");
             }
         }
 

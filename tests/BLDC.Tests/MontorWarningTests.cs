@@ -104,7 +104,7 @@ namespace BLDC.Tests
                 DataGridView grid = Ui.Field<DataGridView>(warning, "dataGridView_Error");
                 try
                 {
-                    Ui.Run(() => Ui.Field<Button>(warning, "button1").PerformClick());
+                    Ui.Run(() => Ui.Field<Button>(warning, "buttonReadHistory").PerformClick());
                     Wait.Until(() => Ui.Run(() => "AL.005".Equals(grid.Rows[0].Cells[0].Value)));
                     Assert.Equal("12.5", Ui.Run(() => grid.Rows[0].Cells[1].Value));
                     Assert.Equal("300", Ui.Run(() => grid.Rows[0].Cells[2].Value));
