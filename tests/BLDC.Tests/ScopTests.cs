@@ -173,7 +173,7 @@ namespace BLDC.Tests
                 ushort[] late = null;
                 Thread read = new Thread(() => late = (ushort[])Ui.Call(module, "Control_ReadDataEven", (ushort)2, (ushort)2020, 1));      //no drive has address 2
                 read.Start();
-                Wait.Until(() => Ui.Field<bool>(module, "waittingResponse"));
+                Wait.Until(() => Ui.Field<bool>(module, "waitingResponse"));
                 Ui.Run(() => scop.Close());
                 Assert.True(read.Join(1000));
                 Assert.Empty(late);

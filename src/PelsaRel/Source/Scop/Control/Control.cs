@@ -46,8 +46,8 @@ namespace PelsaRel.Source.Scop.Control
             dataToViewTick.Enabled = true;
             //  获取机器类型
             machine = GetMachineEvent();
-            SaveTest.CreadWorkBook2003();
-            SaveTest.AddSheet("Sheel");
+            scopWorkbook.CreadWorkBook2003();
+            scopWorkbook.AddSheet("Sheel");
 
         }
 
@@ -107,7 +107,7 @@ namespace PelsaRel.Source.Scop.Control
             List<float> str = new List<float>();
             NpoiExcel.Excel excel = new NpoiExcel.Excel();
             excel.Path = path;
-            bool ret = excel.Open();
+            excel.Open();
             float s = 0.0f;
             if (excel.SheetNumber > 0)
             {
@@ -140,13 +140,13 @@ namespace PelsaRel.Source.Scop.Control
             }
             return str;
         }
-        private NpoiExcel.Excel SaveTest = new NpoiExcel.Excel();
+        private NpoiExcel.Excel scopWorkbook = new NpoiExcel.Excel();
         private void SaveScop(int row, int A, int B, int C, int D)
         {
-            SaveTest.Write(0, row, 0, A);
-            SaveTest.Write(0, row, 2, B);
-            SaveTest.Write(0, row, 4, C);
-            SaveTest.Write(0, row, 6, D);
+            scopWorkbook.Write(0, row, 0, A);
+            scopWorkbook.Write(0, row, 2, B);
+            scopWorkbook.Write(0, row, 4, C);
+            scopWorkbook.Write(0, row, 6, D);
         }
         #endregion
 
@@ -169,8 +169,8 @@ namespace PelsaRel.Source.Scop.Control
         public delegate bool WriteData(ushort machineNum, ushort addr, int num, ushort[] buff);
         public static event WriteData WriteDataEvent;
 
-        public delegate void ContorlClose();
-        public static event ContorlClose ContorlCloseEvent;
+        public delegate void ControlClose();
+        public static event ControlClose ControlCloseEvent;
 
         public delegate void Stop();
         public static event Stop StopEvent;
@@ -255,7 +255,7 @@ namespace PelsaRel.Source.Scop.Control
         /// <summary>
         /// excel存储
         /// </summary>
-        private int testRow = 0;
+        private int scopWorkbookRow = 0;
         #endregion
         #region 波形数据
         private List<float> buffChannel1 = new List<float>();
@@ -272,7 +272,7 @@ namespace PelsaRel.Source.Scop.Control
         /// <summary>
         /// 等待信号
         /// </summary>
-        private bool waitting = false;
+        private bool waiting = false;
         /// <summary>
         /// 单次触发信号
         /// </summary>
@@ -288,12 +288,12 @@ namespace PelsaRel.Source.Scop.Control
         /// <summary>
         /// 采样索引设置
         /// </summary>
-        ushort[] smpleFrequencyIndex = new ushort[] { 0, 1, 3, 7, 9, 15, 19, 24, 31, 49, 63, 79, 127, 159, 319 };
+        ushort[] sampleFrequencyIndex = new ushort[] { 0, 1, 3, 7, 9, 15, 19, 24, 31, 49, 63, 79, 127, 159, 319 };
         int[] sampleFrequencyArrayHz = new int[] { 16000, 8000, 4000, 2000, 1600, 1000, 800, 640, 500, 320, 250, 200, 125, 100, 50 };
         #region 示波器参数变量
         int channel1 = 0, channel2 = 0, channel3 = 0, channel4 = 0;
         int sampleFrequencyGlobalHz = 16000;
-        int scopModuel;
+        int scopModule;
         ushort samplePeriodIndex;
         int sampleFrequencyHz;
         int ContinuationSamplePeriod;
@@ -317,11 +317,11 @@ namespace PelsaRel.Source.Scop.Control
             if (statusSystem)
             {
                 timeCount++;
-                if (!waitting)
+                if (!waiting)
                 {
-                    waitting = true;
+                    waiting = true;
                     StatusModule();
-                    waitting = false;
+                    waiting = false;
                 }
                 else
                 {
@@ -336,7 +336,7 @@ namespace PelsaRel.Source.Scop.Control
             }
             else
             {
-                waitting = false;
+                waiting = false;
             }
             Control_CommDataDealEven(this, new CommEventArgs());
         }
@@ -349,7 +349,7 @@ namespace PelsaRel.Source.Scop.Control
             CommEventArgs com;
             int data1, data2;
             short data3, data4;
-            if (scopModuel == 8)
+            if (scopModule == 8)
             {
                 if (tickCount % (ContinuationSamplePeriod / 50) == 0)
                 {
@@ -377,9 +377,9 @@ namespace PelsaRel.Source.Scop.Control
                                 (ushort)((trigLevel & 0xffff)),
                                 (ushort)((ushort)(trigCondition) + (ushort)(trigPresent<<3)),
                                 (ushort)trigChannel,
-                                (ushort)scopModuel
+                                (ushort)scopModule
                             };
-                            testRow = 0;
+                            scopWorkbookRow = 0;
                             if (WriteDataEvent(1, (ushort)ScopAddr.SampleAddr, nums.Length, nums))
                             {
                                 switchStatus = StatusNum.Read;
@@ -404,8 +404,8 @@ namespace PelsaRel.Source.Scop.Control
                                 com.buff2.Add(data2);
                                 com.buff3.Add(data3);
                                 com.buff4.Add(data4);
-                                SaveScop(testRow, data1, data2, data3, data4);
-                                testRow++;
+                                SaveScop(scopWorkbookRow, data1, data2, data3, data4);
+                                scopWorkbookRow++;
                             }
                             CommDataDealEven.Invoke(this, com);
                             break;//读取数据 
@@ -439,7 +439,7 @@ namespace PelsaRel.Source.Scop.Control
                                 (ushort)((trigLevel & 0xffff)),
                                 (ushort)((ushort)(trigCondition) + (ushort)(trigPresent<<3)),
                                 (ushort)trigChannel,
-                                (ushort)scopModuel
+                                (ushort)scopModule
                             };
                         lock (buffChannel1)
                         {
@@ -461,7 +461,7 @@ namespace PelsaRel.Source.Scop.Control
                         {
                             if ((nums[0] & 0x0030) == 0x0030)
                             {
-                                testRow = 0;
+                                scopWorkbookRow = 0;
                                 DataResetEvent.Invoke(this, new EventArgs());
                                 switchStatus = StatusNum.Read;
                             }
@@ -488,8 +488,8 @@ namespace PelsaRel.Source.Scop.Control
                                 com.buff2.Add(data2);
                                 com.buff3.Add(data3);
                                 com.buff4.Add(data4);
-                                SaveScop(testRow, data1, data2, data3, data4);
-                                testRow++;
+                                SaveScop(scopWorkbookRow, data1, data2, data3, data4);
+                                scopWorkbookRow++;
                             }
                             CommDataDealEven.Invoke(this, com);
                             count++;
@@ -528,8 +528,8 @@ namespace PelsaRel.Source.Scop.Control
                                 com.buff2.Add(data2);
                                 com.buff3.Add(data3);
                                 com.buff4.Add(data4);
-                                SaveScop(testRow, data1, data2, data3, data4);
-                                testRow++;
+                                SaveScop(scopWorkbookRow, data1, data2, data3, data4);
+                                scopWorkbookRow++;
                             }
                             CommDataDealEven.Invoke(this, com);
                             count++;
@@ -561,37 +561,33 @@ namespace PelsaRel.Source.Scop.Control
         {
             if (!statusSystem)
             {
-                float Ttime = 1000 / (float)sampleFrequencyGlobalHz;
+                float samplePeriod = 1000 / (float)sampleFrequencyGlobalHz;
                 //时间间隔
-                float X = (Ttime * index);
-                float Apri = (X / (float)1000);
-                float STtime = Ttime * start;
-                List<Int32> buffB1 = new List<Int32>();
-                List<Int32> buffB2 = new List<Int32>();
-                List<Int32> buffB3 = new List<Int32>();
-                List<Int32> buffB4 = new List<Int32>();
+                float viewSpan = samplePeriod * index;
+                float viewPeriod = viewSpan / 1000;
+                float startTime = samplePeriod * start;
                 List<float> buffC1 = new List<float>();
                 List<float> buffC2 = new List<float>();
                 List<float> buffC3 = new List<float>();
                 List<float> buffC4 = new List<float>();
-                List<Int32> YTIME = new List<Int32>();
+                List<Int32> time = new List<Int32>();
                 for (int i = 0; i < 1000; i++)
                 {
-                    int index_of_coefficient = (int)(Apri * i / Ttime);
-                    if (start + index_of_coefficient < buffChannel1.Count)
+                    int offset = (int)(viewPeriod * i / samplePeriod);
+                    if (start + offset < buffChannel1.Count)
                     {
-                        YTIME.Add(i);
-                        buffC1.Add(buffChannel1[(start + index_of_coefficient)]);
-                        buffC2.Add(buffChannel2[(start + index_of_coefficient)]);
-                        buffC3.Add(buffChannel3[(start + index_of_coefficient)]);
-                        buffC4.Add(buffChannel4[(start + index_of_coefficient)]);
+                        time.Add(i);
+                        buffC1.Add(buffChannel1[(start + offset)]);
+                        buffC2.Add(buffChannel2[(start + offset)]);
+                        buffC3.Add(buffChannel3[(start + offset)]);
+                        buffC4.Add(buffChannel4[(start + offset)]);
                     }
                     else
                     {
                         break;
                     }
                 }
-                DataUpAdjustEvent(YTIME, buffC1, buffC2, buffC3, buffC4, STtime, Apri);
+                DataUpAdjustEvent(time, buffC1, buffC2, buffC3, buffC4, startTime, viewPeriod);
             }
         }
         #endregion
@@ -618,9 +614,8 @@ namespace PelsaRel.Source.Scop.Control
                     buffChannel3.AddRange(Buff3);
                     buffChannel4.AddRange(Buff4);
 
-                    List<float> initData = new List<float>();
                     //根据扫描方式， 设置一次性显示的数量
-                    if (scopModuel == 8)
+                    if (scopModule == 8)
                     {
                         if (buffChannel1.Count > 1000)
                         {
@@ -708,33 +703,29 @@ namespace PelsaRel.Source.Scop.Control
                 buff[2] = new List<float>(buffChannel3);
                 buff[3] = new List<float>(buffChannel4);
             }
-            List<float[]> aa = new List<float[]>();
             for (int j = 0; j < 4; j++)
             {
                 float max = 0;
                 float min = 0;
-                float sum = 0;
                 if (buff[j].Count > 0)
                 {
                     max = buff[j][0];
                     min = buff[j][0];
                     foreach (float value in buff[j])
                     {
-                        float rr = value;
-                        if (rr > max)
+                        if (value > max)
                         {
-                            max = rr;
+                            max = value;
                         }
-                        if (rr < min)
+                        if (value < min)
                         {
-                            min = rr;
+                            min = value;
                         }
-                        sum = sum + rr;
                     }
                     ret[j] = new Set.ChannelSet();
                     ret[j].Offset = (-(max + min) / 2);
                     max = max - min;
-                    ret[j].Div = (float)(max / 9);
+                    ret[j].Div = max / 9;
                     if (ret[j].Div < 0.01)
                     {
                         ret[j].Div = 0.01f;
@@ -1160,13 +1151,12 @@ namespace PelsaRel.Source.Scop.Control
         {
             if (status)
             {
-                ushort[] ads = new ushort[8];
-                scopModuel = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "ScopModule"));
+                scopModule = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "ScopModule"));
                 channel1 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel1Measure"));
                 channel2 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel2Measure"));
                 channel3 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel3Measure"));
                 channel4 = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "Channel4Measure"));
-                samplePeriodIndex = smpleFrequencyIndex[int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "AutoModuleFrequency"))];
+                samplePeriodIndex = sampleFrequencyIndex[int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "AutoModuleFrequency"))];
                 sampleFrequencyHz = sampleFrequencyArrayHz[int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "AutoModuleFrequency"))];
                 int data = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "TrigUnit"));
                 if (machine == 512)
@@ -1186,7 +1176,7 @@ namespace PelsaRel.Source.Scop.Control
                 trigChannel = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "TrigChannel"));
                 trigOnlyOne = bool.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "TrigOne"));
                 ContinuationSamplePeriod = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "ContinuationFrequency"));
-                if (scopModuel == 8)
+                if (scopModule == 8)
                 {
                     sampleFrequencyGlobalHz = 1000 / ContinuationSamplePeriod;
                 }
@@ -1202,17 +1192,17 @@ namespace PelsaRel.Source.Scop.Control
             else
             {
                 statusSystem = status;
-                SaveTest.SaveAs(System.Windows.Forms.Application.StartupPath + "\\scop.xls");
+                scopWorkbook.SaveAs(System.Windows.Forms.Application.StartupPath + "\\scop.xls");
             }
 
         }
 
         private float Scop_UpDataTheViewEvent()
         {
-            scopModuel = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "ScopModule"));
+            scopModule = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "ScopModule"));
             ContinuationSamplePeriod = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "ContinuationFrequency"));
             sampleFrequencyHz = sampleFrequencyArrayHz[int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "AutoModuleFrequency"))];
-            if (scopModuel == 8)
+            if (scopModule == 8)
             {
                 sampleFrequencyGlobalHz = 1000 / ContinuationSamplePeriod;
             }
@@ -1225,8 +1215,7 @@ namespace PelsaRel.Source.Scop.Control
 
         private int Scop_UpDataStatusStringTheViewEvent()
         {
-            int channel = int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "ScopModule"));
-            return channel;
+            return int.Parse(ReadConfigEvent("\\Config\\ScopInit.ini", "Setting", "ScopModule"));
         }
 
         private void Scop_SaveWaveEvent(List<string[]> msgString, string path)
@@ -1241,7 +1230,7 @@ namespace PelsaRel.Source.Scop.Control
 
         private void Scop_ScopCloseEven()
         {
-            ContorlCloseEvent.Invoke();
+            ControlCloseEvent.Invoke();
             DelegateEventRemove();
             controlTick.Dispose();
             dataToViewTick.Dispose();

@@ -3,8 +3,8 @@
  * loaded, subscribes the event handlers and passes four channel settings from Config\ScopInit.ini
  * to ChannelValueInitEven handlers. A request is held in sendInformation and is copied into the
  * controller's CommunicationCell when the controller raises a ScopData send message. Callers then
- * wait in GetResponseStatus on waittingResponse, which the reply, timeout, reconnect and close
- * handlers clear. responseSuccessfuly tells them how the wait ended, and a successful read leaves
+ * wait in GetResponseStatus on waitingResponse, which the reply, timeout, reconnect and close
+ * handlers clear. responseSuccessful tells them how the wait ended, and a successful read leaves
  * the registers in responseBuff.
  */
 using System;
@@ -85,33 +85,28 @@ namespace PelsaRel.Source.Scop.Module
         }
 
         /// <summary>
-        /// waittingResponse and responseSuccessfuly form the handshake between the requesting call
+        /// waitingResponse and responseSuccessful form the handshake between the requesting call
         /// and the event handlers; a request sets both before ScopSendApply, so no reply can come
-        /// first, and a reply sets responseSuccessfuly before it ends the wait.
+        /// first, and a reply sets responseSuccessful before it ends the wait.
         /// </summary>
-        volatile bool waittingResponse = false;     //等待回复
-        bool responseSuccessfuly = false;           //是否回复正确标识符
+        volatile bool waitingResponse = false;     //等待回复
+        bool responseSuccessful = false;           //是否回复正确标识符
         ushort[] responseBuff = new ushort[125];    //接受到的数据
-        private int R = 0, S = 0, c = 0;
-
-        bool isOverTime = false;
         /// <summary>
-        /// Polls without yielding. It stops only when another handler clears waittingResponse or
-        /// ScopIsLoad is found false, and it returns whatever responseSuccessfuly holds at that
+        /// Polls without yielding. It stops only when another handler clears waitingResponse or
+        /// ScopIsLoad is found false, and it returns whatever responseSuccessful holds at that
         /// moment.
         /// </summary>
         bool GetResponseStatus()
         {
-            bool ok = false;
-            while (waittingResponse)
+            while (waitingResponse)
             {
                 if (!mainForm.ScopIsLoad)
                 {
-                    waittingResponse = false;
+                    waitingResponse = false;
                 }
             }
-            ok = responseSuccessfuly;
-            return ok;
+            return responseSuccessful;
         }
 
         /// <summary>
@@ -120,8 +115,8 @@ namespace PelsaRel.Source.Scop.Module
         /// </summary>
         public void SetOverTime()
         {
-            responseSuccessfuly = false;
-            waittingResponse = false;
+            responseSuccessful = false;
+            waitingResponse = false;
         }
 
         private void ScopSend(ServoPcControlMessageType msg)//通讯发送数据
@@ -129,7 +124,6 @@ namespace PelsaRel.Source.Scop.Module
             // Any message type other than ScopData returns without touching CommunicationCell.
             if (msg == ServoPcControlMessageType.ScopData)
             {
-                S++;
                 mainForm.CommunicationCell.CommModel = sendInformation.CommModel;
                 mainForm.CommunicationCell.FunctionCoderAddress = sendInformation.FunctionCoderAddress;
                 mainForm.CommunicationCell.MachineAddress = sendInformation.MachineAddress;
@@ -153,25 +147,13 @@ namespace PelsaRel.Source.Scop.Module
 
         private void CommResponseDeal(ServoPcControlMessageType msg)//通讯返回数据处理
         {
-            ushort R_RegistersCount;      //读写寄存器个数
-            ushort R_RegistersAddress;    //起始地址
-            ushort R_MachineAddress;      //机器地址
-            ushort R_CmdCode;             //指令码
-
             // Only ScopData replies end the wait; other message types are ignored.
             if (msg == ServoPcControlMessageType.ScopData)
             {
-                R++;
-                c++;
-
-                R_RegistersCount = mainForm.GetReturnForModbus.ReturnRegistersCount;
-                R_RegistersAddress = mainForm.GetReturnForModbus.ReturnFunctionCoderAddress;
-                R_MachineAddress = mainForm.GetReturnForModbus.ReturnMachineAddress;
                 responseBuff = mainForm.GetReturnForModbus.ReturnRegistersValue;
-                R_CmdCode = (ushort)mainForm.GetReturnForModbus.ReturnCmd;
 
-                responseSuccessfuly = true;
-                waittingResponse = false;
+                responseSuccessful = true;
+                waitingResponse = false;
             }
         }
 
@@ -182,8 +164,8 @@ namespace PelsaRel.Source.Scop.Module
         private void ScopResponseOverTime()//设备无响应
         {
             ResponseOverTimeEvent();
-            responseSuccessfuly = false;
-            waittingResponse = false;
+            responseSuccessful = false;
+            waitingResponse = false;
         }
 
         /// <summary>
@@ -191,8 +173,8 @@ namespace PelsaRel.Source.Scop.Module
         /// </summary>
         private void SystemOnLineReadAll()//连接上线
         {
-            waittingResponse = false;
-            responseSuccessfuly = false;
+            waitingResponse = false;
+            responseSuccessful = false;
         }
 
         private void ScopSystemOffLine()//系统离线

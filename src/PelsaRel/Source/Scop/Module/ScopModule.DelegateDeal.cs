@@ -51,7 +51,7 @@ namespace PelsaRel.Source.Scop.Module
             PelsaRel.Source.Scop.Control.Control.ReadDataEven += new Source.Scop.Control.Control.ReadData(Control_ReadDataEven);
             PelsaRel.Source.Scop.Control.Control.OverTimeEven += new Source.Scop.Control.Control.OverTime(Control_OverTimeEven);
             PelsaRel.Source.Scop.Control.Control.WriteDataEvent += new Source.Scop.Control.Control.WriteData(Control_WriteDataEvent);
-            PelsaRel.Source.Scop.Control.Control.ContorlCloseEvent += new Source.Scop.Control.Control.ContorlClose(Control_ContorlCloseEvent);
+            PelsaRel.Source.Scop.Control.Control.ControlCloseEvent += new Source.Scop.Control.Control.ControlClose(Control_ControlCloseEvent);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace PelsaRel.Source.Scop.Module
             PelsaRel.Source.Scop.Control.Control.ReadDataEven -= new Source.Scop.Control.Control.ReadData(Control_ReadDataEven);
             PelsaRel.Source.Scop.Control.Control.OverTimeEven -= new Source.Scop.Control.Control.OverTime(Control_OverTimeEven);
             PelsaRel.Source.Scop.Control.Control.WriteDataEvent -= new Source.Scop.Control.Control.WriteData(Control_WriteDataEvent);
-            PelsaRel.Source.Scop.Control.Control.ContorlCloseEvent -= new Source.Scop.Control.Control.ContorlClose(Control_ContorlCloseEvent);
+            PelsaRel.Source.Scop.Control.Control.ControlCloseEvent -= new Source.Scop.Control.Control.ControlClose(Control_ControlCloseEvent);
         }
 
         /// <summary>
@@ -96,9 +96,7 @@ namespace PelsaRel.Source.Scop.Module
         {
             string dir = Application.StartupPath;
             IniConfig ini = new IniConfig(dir + path);
-            string value = ini.IniReadValue(section, key);
-
-            return value;
+            return ini.IniReadValue(section, key);
         }
 
         /// <summary>
@@ -111,14 +109,13 @@ namespace PelsaRel.Source.Scop.Module
             sendInformation.FunctionCoderAddress = addr;
             // The cast is unchecked by default, so num 65536 wraps to 0.
             sendInformation.RwRegstersNumber = (ushort)num;
-            sendInformation.MachineAddress = (ushort)machineNum;
-            responseSuccessfuly = false;
-            waittingResponse = true;
+            sendInformation.MachineAddress = machineNum;
+            responseSuccessful = false;
+            waitingResponse = true;
             mainForm.ScopSendApply = true;
             ushort[] buff;
-            // Blocks until a reply, timeout, reconnect or close clears waittingResponse.
-            bool ok = GetResponseStatus();
-            if (ok == true)
+            // Blocks until a reply, timeout, reconnect or close clears waitingResponse.
+            if (GetResponseStatus())
             {
                 buff = GetResponseData(num);
             }
@@ -144,7 +141,7 @@ namespace PelsaRel.Source.Scop.Module
             sendInformation.CommModel = ModbusTreatySpace.CommModel.WriteMultiple_10;
             sendInformation.FunctionCoderAddress = addr;
             sendInformation.RwRegstersNumber = (ushort)num;
-            sendInformation.MachineAddress = (ushort)machineNum;
+            sendInformation.MachineAddress = machineNum;
             // buff and sendInformation.RegistersValue must each hold at least num entries.
             for (int i = 0; i < num; i++)
             {
@@ -152,21 +149,20 @@ namespace PelsaRel.Source.Scop.Module
             }
             // Set only after the whole request is filled, because ScopSend copies sendInformation
             // as it stands.
-            responseSuccessfuly = false;
-            waittingResponse = true;
+            responseSuccessful = false;
+            waitingResponse = true;
             mainForm.ScopSendApply = true;
-            bool ok = GetResponseStatus();
-            return ok;
+            return GetResponseStatus();
         }
 
         /// <summary>
         /// The wait is released before the handlers are detached, and the waiting GetResponseStatus
-        /// returns false, as the request cleared responseSuccessfuly.
+        /// returns false, as the request cleared responseSuccessful.
         /// </summary>
-        void Control_ContorlCloseEvent()
+        void Control_ControlCloseEvent()
         {
             mainForm.ScopIsLoad = false;
-            waittingResponse = false;
+            waitingResponse = false;
             DelegateEventRemove();
         }
     }
