@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Config;
-using XmlSpace;
 using ScopSpace;
 
 namespace ScopConfigSpace
@@ -12,8 +11,6 @@ namespace ScopConfigSpace
     public class ScopConfig : System.Windows.Forms.Form
     {
         #region 窗体设置
-        private XmlOperation xmlTmp;
-        private Scop f;
         #endregion
 
         #region 界面设计
@@ -78,8 +75,8 @@ namespace ScopConfigSpace
         private void InitLanguage()
         {
             string filepath = Application.StartupPath;
-            IniConfig ExeIni = new IniConfig(@filepath + "\\Setting.ini");
-            string language = ExeIni.IniReadValue("Setting", "Language");
+            IniConfig setting = new IniConfig(filepath + "\\Setting.ini");
+            string language = setting.IniReadValue("Setting", "Language");
             filepath = Application.StartupPath + "\\Language\\" + language + ".ini";
 
 
@@ -152,7 +149,7 @@ namespace ScopConfigSpace
         void InitConfig()
         {
             string filepath = Application.StartupPath;
-            IniConfig ini = new IniConfig(@filepath + "\\Config\\ScopInit.ini");
+            IniConfig ini = new IniConfig(filepath + "\\Config\\ScopInit.ini");
             int module = int.Parse(ini.IniReadValue("Setting", "ScopModule"));
             if (module == 2)
             {
@@ -190,32 +187,32 @@ namespace ScopConfigSpace
 
 
         //确定按钮
-        private void button1_Click(object sender, System.EventArgs e)
+        private void buttonOk_Click(object sender, System.EventArgs e)
         {
 
 
             //获取应用程序的当前工作目录
             string filepath = Application.StartupPath;
-            IniConfig ini = new IniConfig(@filepath + "\\Config\\ScopInit.ini");
+            IniConfig ini = new IniConfig(filepath + "\\Config\\ScopInit.ini");
 
 
-            IniConfig iniEXE = new IniConfig(@filepath + "\\setting.ini");
-            string language = iniEXE.IniReadValue("Setting", "Language");
-            iniEXE = new IniConfig(@filepath + "\\language\\" + language + ".ini");
+            IniConfig setting = new IniConfig(filepath + "\\setting.ini");
+            string language = setting.IniReadValue("Setting", "Language");
+            IniConfig languageIni = new IniConfig(filepath + "\\language\\" + language + ".ini");
             string status = "";
 
 
             if (radioButtonAuto.Checked == true)
             {
                 ini.InitWriteValue("Setting", "ScopModule", "2");
-                status = iniEXE.IniReadValue("Scop", "Status2");
+                status = languageIni.IniReadValue("Scop", "Status2");
                 status = string.Format(status, comboBoxSampleFrequency2.Text, checkBoxOneTrig.Checked ? checkBoxOneTrig.Text : "");
                 ini.InitWriteValue("Setting", "Status" + language, status);//输出到界面的状态显示
             }
             else if (radioButtonTrig.Checked == true)
             {
                 ini.InitWriteValue("Setting", "ScopModule", "4");
-                status = iniEXE.IniReadValue("Scop", "Status4");
+                status = languageIni.IniReadValue("Scop", "Status4");
                 status = string.Format(status, comboBoxSampleFrequency2.Text,
                     checkBoxOneTrig.Checked ? checkBoxOneTrig.Text : "", comboBoxTrigChannel.Text,
                     comboBoxTrigSet.Text, numericUpDownTrigThreshold.Value.ToString(), numericUpDownTrigPercent.Value.ToString());
@@ -224,7 +221,7 @@ namespace ScopConfigSpace
             else if (radioButtonContinuation.Checked == true)
             {
                 ini.InitWriteValue("Setting", "ScopModule", "8");
-                status = iniEXE.IniReadValue("Scop", "Status8");
+                status = languageIni.IniReadValue("Scop", "Status8");
                 status = string.Format(status, comboBoxSampleFrequency.Text + "ms");
                 ini.InitWriteValue("Setting", "Status" + language, status);//输出到界面的状态显示
             }
@@ -232,8 +229,7 @@ namespace ScopConfigSpace
             ini.InitWriteValue("Setting", "TrigChannel", comboBoxTrigChannel.Items.IndexOf(comboBoxTrigChannel.Text).ToString());
             ini.InitWriteValue("Setting", "TrigOne", checkBoxOneTrig.Checked.ToString());
             ini.InitWriteValue("Setting", "TrigCondition", comboBoxTrigSet.Items.IndexOf(comboBoxTrigSet.Text).ToString());
-            string value = numericUpDownTrigThreshold.Value.ToString();
-            ini.InitWriteValue("Setting", "TrigLevel", value);
+            ini.InitWriteValue("Setting", "TrigLevel", numericUpDownTrigThreshold.Value.ToString());
             ini.InitWriteValue("Setting", "TrigPresent", ((int)(numericUpDownTrigPercent.Value * 10)).ToString());
             ini.InitWriteValue("Setting", "AutoModuleFrequency", comboBoxSampleFrequency2.Items.IndexOf(comboBoxSampleFrequency2.Text).ToString());
             ini.InitWriteValue("Setting", "ContinuationFrequency", comboBoxSampleFrequency.Text);
@@ -247,14 +243,14 @@ namespace ScopConfigSpace
         }
 
         //取消按钮
-        private void button2_Click(object sender, System.EventArgs e)
+        private void buttonCancel_Click(object sender, System.EventArgs e)
         {
             DialogResult = DialogResult.Cancel;
             //关闭对话框
             Close();
         }
 
-        private void radioButton1_CheckedChanged(object sender, EventArgs e)
+        private void radioButtonAuto_CheckedChanged(object sender, EventArgs e)
         {
             if (radioButtonAuto.Checked == true)
             {
@@ -278,7 +274,7 @@ namespace ScopConfigSpace
             }
         }
 
-        private void radioButton3_CheckedChanged(object sender, EventArgs e)
+        private void radioButtonContinuation_CheckedChanged(object sender, EventArgs e)
         {
             if (radioButtonContinuation.Checked == true)
             {
@@ -361,7 +357,7 @@ namespace ScopConfigSpace
             this.buttonOk.TabIndex = 1;
             this.buttonOk.Text = "确定";
             this.buttonOk.UseVisualStyleBackColor = true;
-            this.buttonOk.Click += new System.EventHandler(this.button1_Click);
+            this.buttonOk.Click += new System.EventHandler(this.buttonOk_Click);
             // 
             // buttonCancel
             // 
@@ -371,7 +367,7 @@ namespace ScopConfigSpace
             this.buttonCancel.TabIndex = 2;
             this.buttonCancel.Text = "取消";
             this.buttonCancel.UseVisualStyleBackColor = true;
-            this.buttonCancel.Click += new System.EventHandler(this.button2_Click);
+            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             // 
             // groupBox2
             // 
@@ -523,7 +519,7 @@ namespace ScopConfigSpace
             this.radioButtonAuto.TabIndex = 7;
             this.radioButtonAuto.Text = "自动模式";
             this.radioButtonAuto.UseVisualStyleBackColor = true;
-            this.radioButtonAuto.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+            this.radioButtonAuto.CheckedChanged += new System.EventHandler(this.radioButtonAuto_CheckedChanged);
             // 
             // radioButtonTrig
             // 
@@ -545,7 +541,7 @@ namespace ScopConfigSpace
             this.radioButtonContinuation.TabIndex = 9;
             this.radioButtonContinuation.Text = "持续单点采样";
             this.radioButtonContinuation.UseVisualStyleBackColor = true;
-            this.radioButtonContinuation.CheckedChanged += new System.EventHandler(this.radioButton3_CheckedChanged);
+            this.radioButtonContinuation.CheckedChanged += new System.EventHandler(this.radioButtonContinuation_CheckedChanged);
             // 
             // groupBoxTrig
             // 
