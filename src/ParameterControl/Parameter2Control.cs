@@ -13,7 +13,7 @@ namespace ParameterControl
     {
         public static  event MsgBox MsgBoxEvent;               //消息框回传函数
         public static event TableInitToView TableInitToViewEvent;//表格初始化加载数据并展示
-        public static event UpdataDate UpdateDataEvent;          //更新数据
+        public static event UpdateData UpdateDataEvent;          //更新数据
         public static event GetDataList GetDataListEvent;        //获取列表数据
         public static event RootResult RootResultEvent;        //确认权限,参数更改
         public static event Close CloseEvent;//参数控制关闭
@@ -31,15 +31,15 @@ namespace ParameterControl
         {
             PcConntrolSpaceParameter2.Parameter2.OutputTheParameterListEvent += SaveTheParameter;//参数输出到文件
             PcConntrolSpaceParameter2.Parameter2.InputTheParameterListEvent += InputTheParameter;//类内函数，将文件的参数导入
-            PcConntrolSpaceParameter2.Parameter2.WriteParameterListAllEvent += WriteAllParametere;//写全部参数
+            PcConntrolSpaceParameter2.Parameter2.WriteParameterListAllEvent += WriteAllParameter;//写全部参数
             PcConntrolSpaceParameter2.Parameter2.ReadParameterListAllEvent += ReadAllParameter;//读全部参数
             PcConntrolSpaceParameter2.Parameter2.ReadParameterListOneEvent += ReadOneParameter;//读一个参数
             PcConntrolSpaceParameter2.Parameter2.WriteParameterListOneEvent += WriteOneParameter;//写一个参数
             PcConntrolSpaceParameter2.Parameter2.Parameter2CloseEvent += CloseControl;//注册关闭界面
             global::Root.ParamterRoot.CheckRootEvent += Root;//检查权限
-            ParameterModule.Parameter2Module.CommResponeleEvent += this.Parameter2Module_CommResponeleEvent;
+            ParameterModule.Parameter2Module.CommResponseEvent += this.Parameter2Module_CommResponseEvent;
             ParameterModule.Parameter2Module.TableInitEvent+= this.Parameter2Module_TableInitEvent;
-            Parameter_M = new ParameterModule.Parameter2Module(mdiName);
+            module = new ParameterModule.Parameter2Module(mdiName);
             mainForm = mdiName;
             if(TableInitToModuleEvent !=null) {
                 TableInitToModuleEvent();
@@ -54,7 +54,7 @@ namespace ParameterControl
         /// <summary>
         /// 参数回复，buff为null时为超时
         /// </summary>
-        private void Parameter2Module_CommResponeleEvent(Modbus buff) {
+        private void Parameter2Module_CommResponseEvent(Modbus buff) {
             if (buff != null && readRow != null && buff.ReturnCmd == CommModel.Read_03) {
                 int value = bool.Parse(readRow[12]) ? (int)(short)buff.ReturnRegistersValue[0] : buff.ReturnRegistersValue[0];
                 UpdateDataEvent(readRow[0], (value / Math.Pow(10, int.Parse(readRow[13]))).ToString());
@@ -70,19 +70,19 @@ namespace ParameterControl
             return GetDataListEvent(0, int.Parse(Index.Substring(Index.IndexOf('_') + 1)));
         }
 
-        private void ReadParameter(string[] date) {
+        private void ReadParameter(string[] row) {
             ReadIsbusy = true;
-            readRow = date;
-            ReadEvent(new MyClassSpace.StringDeal().String2Uint16(date[10]), 1);
+            readRow = row;
+            ReadEvent(new MyClassSpace.StringDeal().String2Uint16(row[10]), 1);
         }
 
         /// <summary>
         /// 写入值按小数位换算回寄存器值
         /// </summary>
-        private void WriteParameter(string[] date, string Value) {
+        private void WriteParameter(string[] row, string Value) {
             ReadIsbusy = true;
-            int value = (int)Math.Round(double.Parse(Value) * Math.Pow(10, int.Parse(date[13])));
-            WriteEvent(new MyClassSpace.StringDeal().String2Uint16(date[10]), new ushort[] { (ushort)value });
+            int value = (int)Math.Round(double.Parse(Value) * Math.Pow(10, int.Parse(row[13])));
+            WriteEvent(new MyClassSpace.StringDeal().String2Uint16(row[10]), new ushort[] { (ushort)value });
         }
 
         /// <summary>
@@ -93,23 +93,23 @@ namespace ParameterControl
             CloseEvent();
             PcConntrolSpaceParameter2.Parameter2.OutputTheParameterListEvent -= SaveTheParameter;//参数输出到文件
             PcConntrolSpaceParameter2.Parameter2.InputTheParameterListEvent -= InputTheParameter;//类内函数，将文件的参数导入
-            PcConntrolSpaceParameter2.Parameter2.WriteParameterListAllEvent -= WriteAllParametere;//写全部参数
+            PcConntrolSpaceParameter2.Parameter2.WriteParameterListAllEvent -= WriteAllParameter;//写全部参数
             PcConntrolSpaceParameter2.Parameter2.ReadParameterListAllEvent -= ReadAllParameter;//读全部参数
             PcConntrolSpaceParameter2.Parameter2.ReadParameterListOneEvent -= ReadOneParameter;//读一个参数
             PcConntrolSpaceParameter2.Parameter2.WriteParameterListOneEvent -= WriteOneParameter;//写一个参数
             PcConntrolSpaceParameter2.Parameter2.Parameter2CloseEvent -= CloseControl;//注册关闭界面
             global::Root.ParamterRoot.CheckRootEvent -= Root;//检查权限
-            ParameterModule.Parameter2Module.CommResponeleEvent -= this.Parameter2Module_CommResponeleEvent;
+            ParameterModule.Parameter2Module.CommResponseEvent -= this.Parameter2Module_CommResponseEvent;
             ParameterModule.Parameter2Module.TableInitEvent -= this.Parameter2Module_TableInitEvent;
         }
 
-        private void SaveTheParameter(int[] Groud,string Path)
+        private void SaveTheParameter(int[] groups,string Path)
         {
             List<string> lines = new List<string>();
-            for (int i = 0; i < Groud.Length; i++) {
-                for (int j = 0; j < Groud[i]; j++) {
-                    string[] date = GetDataListEvent(i, j);
-                    lines.Add(date[0] + "=" + date[2]);
+            for (int i = 0; i < groups.Length; i++) {
+                for (int j = 0; j < groups[i]; j++) {
+                    string[] row = GetDataListEvent(i, j);
+                    lines.Add(row[0] + "=" + row[2]);
                 }
             }
             File.WriteAllLines(Path, lines);
@@ -127,39 +127,39 @@ namespace ParameterControl
             MsgBoxEvent("输入完成！输入地址"+Path);
         }
 
-        private void WriteAllParametere(int[] groud)
+        private void WriteAllParameter(int[] groups)
         {
             writeAll = true;
-            ReadAllParameter(groud);
+            ReadAllParameter(groups);
         }
 
-        private void ReadAllParameter(int[] groud)
+        private void ReadAllParameter(int[] groups)
         {
-            System.Threading.Thread Thread = new System.Threading.Thread(ReadAllParameter);
-            Thread.Start(groud);
+            System.Threading.Thread thread = new System.Threading.Thread(ReadAllParameter);
+            thread.Start(groups);
         }
         private void ReadAllParameter(object sender)
         {
-            int[] groud = (int[])sender;
+            int[] groups = (int[])sender;
             int num = 0, rows = 0;
 
             while (true) {
-                if (ReadIsbusy == false && num < groud.Length && rows < groud[num]) {
+                if (ReadIsbusy == false && num < groups.Length && rows < groups[num]) {
                     if (GetDataListEvent !=null ) {
-                        string [] date= GetDataListEvent(num,rows);
+                        string [] row= GetDataListEvent(num,rows);
                         if (writeAll) {
-                            WriteParameter(date, date[2]);
+                            WriteParameter(row, row[2]);
                         } else if (ReadEvent!=null) {
-                            ReadParameter(date);
+                            ReadParameter(row);
                         }
                         rows++;
                     }
                 }
-                if (num < groud.Length && rows >= groud[num]) {
+                if (num < groups.Length && rows >= groups[num]) {
                     rows = 0;
                     num++;
                 }
-                if (num >= groud.Length) {
+                if (num >= groups.Length) {
                     ReadIsbusy = false;
                     if (writeAll) {
                         writeAll = false;
@@ -206,11 +206,11 @@ namespace ParameterControl
         }
 
         private ServoPcControl mainForm;
-        private ParameterModule.Parameter2Module Parameter_M;
+        private ParameterModule.Parameter2Module module;
         public delegate void MsgBox(string msg);
         public delegate void TableInitToView(System.Data.DataSet Data);
-        public delegate void UpdataDate(string name, string Data);
-        public delegate string[] GetDataList(int Groud, int Rows);
+        public delegate void UpdateData(string name, string Data);
+        public delegate string[] GetDataList(int groups, int Rows);
         public delegate void RootResult(bool result);
         public delegate void Close();
         public delegate void Read(ushort Index, ushort Num);

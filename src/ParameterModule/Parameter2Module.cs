@@ -13,7 +13,7 @@ namespace ParameterModule
     {
 
         public static  event  DataInitTable TableInitEvent;
-        public static event CommRespone CommResponeleEvent;
+        public static event CommResponse CommResponseEvent;
         string path = "SetpperCloseParameterConfig.xml";
         ServoPcControl mainForm;
 
@@ -49,10 +49,9 @@ namespace ParameterModule
         private void CommResponseDeal(ServoPcControlMessageType msg)
         {
             if (ServoPcControlMessageType.ParameterUpdata==msg) {
-                Modbus buff = new Modbus();
-                buff = mainForm.GetReturnForModbus;
-                if (CommResponeleEvent!=null) {
-                    CommResponeleEvent(buff);
+                Modbus buff = mainForm.GetReturnForModbus;
+                if (CommResponseEvent!=null) {
+                    CommResponseEvent(buff);
                 }
             }
         }
@@ -76,7 +75,7 @@ namespace ParameterModule
         {
             parameterData.CommModel=CommModel.Read_03;
             parameterData.FunctionCoderAddress=Index;
-            parameterData.RwRegstersNumber=(ushort)Num;
+            parameterData.RwRegstersNumber=Num;
             parameterData.MachineAddress=1;
             mainForm.ParameterSendApply=true;
 
@@ -100,8 +99,8 @@ namespace ParameterModule
         private void ParameterResponseOverTime()
         {
             //超时也结束等待中的读写
-            if (CommResponeleEvent != null) {
-                CommResponeleEvent(null);
+            if (CommResponseEvent != null) {
+                CommResponseEvent(null);
             }
         }
 
@@ -114,11 +113,11 @@ namespace ParameterModule
                 dataSet.Tables[0].Columns.Add();
             }
             //读取节点PARAMETER--ParameterConfig
-            XmlNode xmlNode = xmlOperation.XmlReadFileValueNode("ParameterConfig", null, null, null);
-            for (int i = 0; i < xmlNode.ChildNodes.Count; i++) {
+            XmlNode root = xmlOperation.XmlReadFileValueNode("ParameterConfig", null, null, null);
+            for (int i = 0; i < root.ChildNodes.Count; i++) {
                 //读取节点PARAMETER--PA
-                XmlNode xml1 = xmlOperation.XmlReadFileValueNode(xmlNode, "PA");
-                for (int j = 0; j < xml1.ChildNodes.Count; j++) {
+                XmlNode group = xmlOperation.XmlReadFileValueNode(root, "PA");
+                for (int j = 0; j < group.ChildNodes.Count; j++) {
                     dataSet.Tables[0].Rows.Add();
 
                     //位数统一
@@ -129,23 +128,23 @@ namespace ParameterModule
                         PA_Num = j.ToString();
                     }
 
-                    XmlNode xml2 = xmlOperation.XmlReadFileValueNode(xml1, "PA_" + PA_Num);
-                    dataSet.Tables[0].Rows[j][0] = xml2.Name;                       //PA01-00(名称)
-                    dataSet.Tables[0].Rows[j][1] = xmlOperation.XmlReadFileValueString(xml2, "名称");//读取内容
-                    dataSet.Tables[0].Rows[j][2] = xmlOperation.XmlReadFileValueString(xml2, "设定");//读取内容
-                    dataSet.Tables[0].Rows[j][4] = xmlOperation.XmlReadFileValueString(xml2, "最小值");//读取内容
-                    dataSet.Tables[0].Rows[j][5] = xmlOperation.XmlReadFileValueString(xml2, "最大值");//读取内容
-                    dataSet.Tables[0].Rows[j][6] = xmlOperation.XmlReadFileValueString(xml2, "默认参数");//读取内容
-                    dataSet.Tables[0].Rows[j][7] = xmlOperation.XmlReadFileValueString(xml2, "量纲");//读取内容
-                    dataSet.Tables[0].Rows[j][8] = xmlOperation.XmlReadFileValueString(xml2, "设定方式");//读取内容
-                    dataSet.Tables[0].Rows[j][9] = xmlOperation.XmlReadFileValueString(xml2, "重新上电");//读取内容
-                    dataSet.Tables[0].Rows[j][10] = xmlOperation.XmlReadFileValueString(xml2, "通讯地址");//读取内容
-                    dataSet.Tables[0].Rows[j][11] = xmlOperation.XmlReadFileValueString(xml2, "说明");//读取内容
-                    dataSet.Tables[0].Rows[j][12] = xmlOperation.XmlReadFileValueString(xml2, "符号");//读取内容
-                    dataSet.Tables[0].Rows[j][13] = xmlOperation.XmlReadFileValueString(xml2, "小数位");//读取内容
-                    dataSet.Tables[0].Rows[j][14] = xmlOperation.XmlReadFileValueString(xml2, "权限");//读取内容
-                    dataSet.Tables[0].Rows[j][15] = xmlOperation.XmlReadFileValueString(xml2, "停机设定");//读取内容
-                    dataSet.Tables[0].Rows[j][3] = xmlOperation.XmlReadFileValueString(xml2, "最小值") + "—" + xmlOperation.XmlReadFileValueString(xml2, "最大值");
+                    XmlNode parameter = xmlOperation.XmlReadFileValueNode(group, "PA_" + PA_Num);
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.FunctionCoder] = parameter.Name;                       //PA01-00(名称)
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.Name] = xmlOperation.XmlReadFileValueString(parameter, "名称");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.Set] = xmlOperation.XmlReadFileValueString(parameter, "设定");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.Min] = xmlOperation.XmlReadFileValueString(parameter, "最小值");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.Max] = xmlOperation.XmlReadFileValueString(parameter, "最大值");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.SetInit] = xmlOperation.XmlReadFileValueString(parameter, "默认参数");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.Unit] = xmlOperation.XmlReadFileValueString(parameter, "量纲");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.SetModel] = xmlOperation.XmlReadFileValueString(parameter, "设定方式");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.EffectTime] = xmlOperation.XmlReadFileValueString(parameter, "重新上电");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.Addr] = xmlOperation.XmlReadFileValueString(parameter, "通讯地址");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.Describe] = xmlOperation.XmlReadFileValueString(parameter, "说明");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.CodeSign] = xmlOperation.XmlReadFileValueString(parameter, "符号");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.PointNum] = xmlOperation.XmlReadFileValueString(parameter, "小数位");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.Root] = xmlOperation.XmlReadFileValueString(parameter, "权限");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.StopEdit] = xmlOperation.XmlReadFileValueString(parameter, "停机设定");//读取内容
+                    dataSet.Tables[0].Rows[j][(int)ParameterColumnNameIndex.ValueRange] = xmlOperation.XmlReadFileValueString(parameter, "最小值") + "—" + xmlOperation.XmlReadFileValueString(parameter, "最大值");
                     if (dataSet != null) {
                         TableInitEvent(dataSet);
                     }
@@ -166,14 +165,14 @@ namespace ParameterModule
             SetModel,      //设定方式
             EffectTime,    //重新上电
             Addr,          //通讯地址
-            Desceibe,      //说明
+            Describe,      //说明
             CodeSign,      //符号
             PointNum,      //小数点个数
             Root,          //权限
             StopEdit,      //停机设定
         }
         public delegate void  DataInitTable(System.Data.DataSet Data);
-        public delegate void CommRespone(ModbusTreatySpace.Modbus buff);
+        public delegate void CommResponse(ModbusTreatySpace.Modbus buff);
 
     }
 }

@@ -120,7 +120,7 @@ namespace PcConntrolSpaceParameter2
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Parameter2Control.UpdataDate(UpdateData), name, value);
+                BeginInvoke(new Parameter2Control.UpdateData(UpdateData), name, value);
                 return;
             }
             foreach (DataRow row in table.Rows)

@@ -133,19 +133,19 @@ namespace BLDC.Tests
             string file = Dir513 + "ParameterConfig_513_Chinese.xml";
             ParameterDataTable table = new ParameterDataTable();
             table.GetXmlTable(file, 0);
-            DataTable pa = table.DataTabelList.Tables["PA"];
+            DataTable pa = table.DataTableList.Tables["PA"];
             Assert.Equal(new[] { "○", "PA_00", "●", "PA_01" }, new[] { pa.Rows[0][0], pa.Rows[0][1], pa.Rows[1][0], pa.Rows[1][1] });
             Assert.Equal(2, pa.Rows.Count);
             table.GetXmlTable(file, 1);
-            Assert.Equal("○", table.DataTabelList.Tables["PA"].Rows[1][0]);
+            Assert.Equal("○", table.DataTableList.Tables["PA"].Rows[1][0]);
             table.GetXmlTable(file, 10);
-            Assert.Equal(3, table.DataTabelList.Tables["PA"].Rows.Count);
+            Assert.Equal(3, table.DataTableList.Tables["PA"].Rows.Count);
 
             CompareDataTable compare = new CompareDataTable();
             compare.GetXmlTable(file, 0);
-            Assert.Equal(2, compare.DataTabelList.Tables["PA"].Rows.Count);
+            Assert.Equal(2, compare.DataTableList.Tables["PA"].Rows.Count);
             compare.GetXmlTable(file, 10);
-            DataTable all = compare.DataTabelList.Tables["PA"];
+            DataTable all = compare.DataTableList.Tables["PA"];
             Assert.Equal(new object[] { "PA_02", "5" }, all.Rows[2].ItemArray);
 
             //18 groups, more sheets than a sheet has columns
@@ -159,7 +159,7 @@ namespace BLDC.Tests
             workbook = Workbook(string.Join(",", groups), rows.GetRange(1, rows.Count - 1).ToArray());
             WithInitFile(tool => Assert.Equal(Ui.Language("Init", "Message1"), Convert(tool, "radioButtonParameter", workbook)));
             table.GetXmlTable(file, 0);
-            Assert.Equal(18, table.DataTabelList.Tables.Count);
+            Assert.Equal(18, table.DataTableList.Tables.Count);
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace PelsaRel.Source.Parameter.parameter
         Addr,//地址
         Min,
         Max,
-        Desceibe,
+        Describe,
         CodeSign,
         PointNum,
         Root,
@@ -29,7 +29,7 @@ namespace PelsaRel.Source.Parameter.parameter
         }
         DataSet ParameterData = new DataSet();
 
-        public DataSet DataTabelList
+        public DataSet DataTableList
         {
             set { ParameterData = value; }
             get { return ParameterData; }
@@ -46,65 +46,63 @@ namespace PelsaRel.Source.Parameter.parameter
         public void GetXmlTable(string path, int root)
         {
             ParameterData.Tables.Clear();
-            FileStream AlgorithmTableStream = new FileStream(path, FileMode.Open, FileAccess.ReadWrite);
+            FileStream stream = new FileStream(path, FileMode.Open, FileAccess.ReadWrite);
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(AlgorithmTableStream);
+            xmlDoc.Load(stream);
             int xmlTypeCount = xmlDoc.ChildNodes[1].ChildNodes.Count;//参数分组
             for (int i = 0; i < xmlTypeCount; i++)
             {
-                DataTable AlgorithmTable = new DataTable();
-                int StatusCount = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes.Count;
-                string modname = "";
-                modname = xmlDoc.ChildNodes[1].ChildNodes[i].Name;
+                DataTable table = new DataTable();
+                string modname = xmlDoc.ChildNodes[1].ChildNodes[i].Name;
                 modname = modname.Replace("_", " ");
-                AlgorithmTable.TableName = modname;
-                AlgorithmTable.Columns.Add();
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.FunctionCoder].Caption = "";
-                AlgorithmTable.Columns.Add();
+                table.TableName = modname;
+                table.Columns.Add();
+                table.Columns[(int)XmlColumnNameIndex.FunctionCoder].Caption = "";
+                table.Columns.Add();
 
                 modname = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.FunctionCoder].Name;
                 modname = modname.Replace("_", " ");
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.Name].Caption = modname;
-                AlgorithmTable.Columns.Add();
+                table.Columns[(int)XmlColumnNameIndex.Name].Caption = modname;
+                table.Columns.Add();
 
                 modname = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.Name].Name;
                 modname = modname.Replace("_", " ");
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.Set].Caption = modname;
-                AlgorithmTable.Columns.Add();
+                table.Columns[(int)XmlColumnNameIndex.Set].Caption = modname;
+                table.Columns.Add();
 
                 modname = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.Set].Name;
                 modname = modname.Replace("_", " ");
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.ValueRange].Caption = modname;
-                AlgorithmTable.Columns.Add();
+                table.Columns[(int)XmlColumnNameIndex.ValueRange].Caption = modname;
+                table.Columns.Add();
 
                 modname = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.ValueRange].Name;
                 modname = modname.Replace("_", " ");
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.SetInit].Caption = modname;
-                AlgorithmTable.Columns.Add();
+                table.Columns[(int)XmlColumnNameIndex.SetInit].Caption = modname;
+                table.Columns.Add();
 
                 modname = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.SetInit].Name;
                 modname = modname.Replace("_", " ");
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.Unit].Caption = modname;
-                AlgorithmTable.Columns.Add();
+                table.Columns[(int)XmlColumnNameIndex.Unit].Caption = modname;
+                table.Columns.Add();
 
                 modname = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.Unit].Name;
                 modname = modname.Replace("_", " ");
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.SetModel].Caption = modname;
-                AlgorithmTable.Columns.Add();
+                table.Columns[(int)XmlColumnNameIndex.SetModel].Caption = modname;
+                table.Columns.Add();
 
                 modname = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.SetModel].Name;
                 modname = modname.Replace("_", " ");
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.EffectTime].Caption = modname;
-                AlgorithmTable.Columns.Add();
+                table.Columns[(int)XmlColumnNameIndex.EffectTime].Caption = modname;
+                table.Columns.Add();
 
                 modname = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.EffectTime].Name;
                 modname = modname.Replace("_", " ");
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.Addr].Caption = modname;
-                AlgorithmTable.Columns.Add();
+                table.Columns[(int)XmlColumnNameIndex.Addr].Caption = modname;
+                table.Columns.Add();
 
                 modname = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.Addr].Name;
                 modname = modname.Replace("_", " ");
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.Min].Caption = modname;
+                table.Columns[(int)XmlColumnNameIndex.Min].Caption = modname;
 
                 int ParameterCount = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes.Count;
                 for (int j = 0; j < ParameterCount; j++)
@@ -116,34 +114,34 @@ namespace PelsaRel.Source.Parameter.parameter
                     {
                         continue;
                     }
-                    AlgorithmTable.Rows.Add();
+                    table.Rows.Add();
 
                     if (root == 0 && int.Parse(xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.Root].InnerText) == 1)
                     {
-                        AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][(int)XmlColumnNameIndex.FunctionCoder] = "●";
+                        table.Rows[table.Rows.Count - 1][(int)XmlColumnNameIndex.FunctionCoder] = "●";
                     }
                     else
                     {
-                        AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][(int)XmlColumnNameIndex.FunctionCoder] = "○";
+                        table.Rows[table.Rows.Count - 1][(int)XmlColumnNameIndex.FunctionCoder] = "○";
                     }
-                    AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][(int)XmlColumnNameIndex.Name] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.FunctionCoder].InnerText.ToString();
-                    AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][(int)XmlColumnNameIndex.Set] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.Name].InnerText.ToString();
-                    AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][(int)XmlColumnNameIndex.ValueRange] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.Set].InnerText.ToString();
-                    AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][(int)XmlColumnNameIndex.SetInit] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.ValueRange].InnerText.ToString();
-                    AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][(int)XmlColumnNameIndex.Unit] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.SetInit].InnerText.ToString();
-                    AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][(int)XmlColumnNameIndex.SetModel] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.Unit].InnerText.ToString();
-                    AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][(int)XmlColumnNameIndex.EffectTime] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.SetModel].InnerText.ToString();
-                    AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][(int)XmlColumnNameIndex.Addr] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.EffectTime].InnerText.ToString();
-                    AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][(int)XmlColumnNameIndex.Min] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.Addr].InnerText.ToString();
+                    table.Rows[table.Rows.Count - 1][(int)XmlColumnNameIndex.Name] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.FunctionCoder].InnerText;
+                    table.Rows[table.Rows.Count - 1][(int)XmlColumnNameIndex.Set] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.Name].InnerText;
+                    table.Rows[table.Rows.Count - 1][(int)XmlColumnNameIndex.ValueRange] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.Set].InnerText;
+                    table.Rows[table.Rows.Count - 1][(int)XmlColumnNameIndex.SetInit] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.ValueRange].InnerText;
+                    table.Rows[table.Rows.Count - 1][(int)XmlColumnNameIndex.Unit] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.SetInit].InnerText;
+                    table.Rows[table.Rows.Count - 1][(int)XmlColumnNameIndex.SetModel] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.Unit].InnerText;
+                    table.Rows[table.Rows.Count - 1][(int)XmlColumnNameIndex.EffectTime] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.SetModel].InnerText;
+                    table.Rows[table.Rows.Count - 1][(int)XmlColumnNameIndex.Addr] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.EffectTime].InnerText;
+                    table.Rows[table.Rows.Count - 1][(int)XmlColumnNameIndex.Min] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.Addr].InnerText;
                 }
 
-                    if (AlgorithmTable.Rows.Count > 0)
+                    if (table.Rows.Count > 0)
                     {
-                        ParameterData.Tables.Add(AlgorithmTable);
+                        ParameterData.Tables.Add(table);
                     }
                 
             }
-            AlgorithmTableStream.Close();
+            stream.Close();
         }
     }
 
@@ -162,7 +160,7 @@ namespace PelsaRel.Source.Parameter.parameter
         Addr,//地址
         Min,
         Max,
-        Desceibe,
+        Describe,
         CodeSign,
         PointNum,
         Root,
@@ -171,7 +169,7 @@ namespace PelsaRel.Source.Parameter.parameter
         }
         DataSet ParameterData = new DataSet();
         
-        public DataSet DataTabelList
+        public DataSet DataTableList
         {
             set { ParameterData = value; }
             get { return ParameterData; }
@@ -180,20 +178,19 @@ namespace PelsaRel.Source.Parameter.parameter
         public void GetXmlTable(string path, int root)
         {
             ParameterData.Tables.Clear();
-            FileStream AlgorithmTableStream = new FileStream(path, FileMode.Open, FileAccess.ReadWrite);
+            FileStream stream = new FileStream(path, FileMode.Open, FileAccess.ReadWrite);
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(AlgorithmTableStream);
+            xmlDoc.Load(stream);
             int xmlTypeCount = xmlDoc.ChildNodes[1].ChildNodes.Count;//参数分组
             for (int i = 0; i < xmlTypeCount; i++)
             {
-                DataTable AlgorithmTable = new DataTable();
-                int StatusCount = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes.Count;
-                AlgorithmTable.TableName = xmlDoc.ChildNodes[1].ChildNodes[i].Name;
-                AlgorithmTable.Columns.Add();
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.FunctionCoder].Caption = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.FunctionCoder].Name;
-                AlgorithmTable.Columns.Add();
+                DataTable table = new DataTable();
+                table.TableName = xmlDoc.ChildNodes[1].ChildNodes[i].Name;
+                table.Columns.Add();
+                table.Columns[(int)XmlColumnNameIndex.FunctionCoder].Caption = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.FunctionCoder].Name;
+                table.Columns.Add();
 
-                AlgorithmTable.Columns[(int)XmlColumnNameIndex.Name].Caption = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.Set].Name;
+                table.Columns[(int)XmlColumnNameIndex.Name].Caption = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[0].ChildNodes[(int)XmlColumnNameIndex.Set].Name;
 
                 int ParameterCount = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes.Count;
                 try
@@ -209,15 +206,15 @@ namespace PelsaRel.Source.Parameter.parameter
                             {
                                 continue;
                             }
-                            AlgorithmTable.Rows.Add();
-                            AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][0] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.FunctionCoder].InnerText.ToString();
-                            AlgorithmTable.Rows[AlgorithmTable.Rows.Count - 1][1] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.Set].InnerText.ToString();
+                            table.Rows.Add();
+                            table.Rows[table.Rows.Count - 1][0] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.FunctionCoder].InnerText;
+                            table.Rows[table.Rows.Count - 1][1] = xmlDoc.ChildNodes[1].ChildNodes[i].ChildNodes[j].ChildNodes[(int)XmlColumnNameIndex.Set].InnerText;
                         }
                     }
                     
-                        if (AlgorithmTable.Rows.Count > 0)
+                        if (table.Rows.Count > 0)
                         {
-                            ParameterData.Tables.Add(AlgorithmTable);
+                            ParameterData.Tables.Add(table);
                         }
                     
                 }
@@ -225,7 +222,7 @@ namespace PelsaRel.Source.Parameter.parameter
                 {
                 }
             }
-            AlgorithmTableStream.Close();
+            stream.Close();
         }
     }
 
@@ -240,7 +237,7 @@ namespace PelsaRel.Source.Parameter.parameter
         /// <summary>
         /// 获取参数值 
         /// </summary>
-        /// <param name="parameteNname">参数名</param>
+        /// <param name="parameterName">参数名</param>
         /// <param name="index">1、参数显示值
         /// 2、参数范围
         /// 3、出厂设置
@@ -250,25 +247,25 @@ namespace PelsaRel.Source.Parameter.parameter
         /// 7、地址
         /// 8、root权限等级</param>
         /// <returns></returns>
-        public string GetValue(string parameteNname,int index)
+        public string GetValue(string parameterName,int index)
         {
             string ReturnValue="";
-            FileStream AlgorithmTableStream = null;
+            FileStream stream = null;
             try 
             {
-                AlgorithmTableStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
+                stream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
                 XmlDocument xmlDoc = new XmlDocument();
-                xmlDoc.Load(AlgorithmTableStream);
-                int tempCount = xmlDoc.ChildNodes[1].ChildNodes.Count;
+                xmlDoc.Load(stream);
+                int groupCount = xmlDoc.ChildNodes[1].ChildNodes.Count;
                 int childCount;
-                for (int j = 0; j < tempCount; j++)
+                for (int j = 0; j < groupCount; j++)
                 {
-                    if (parameteNname.Substring(0, 3) == xmlDoc.ChildNodes[1].ChildNodes[j].Name.Substring(0, 3))
+                    if (parameterName.Substring(0, 3) == xmlDoc.ChildNodes[1].ChildNodes[j].Name.Substring(0, 3))
                     {
                         childCount = xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes.Count;
                         for (int k = 0; k < childCount; k++)
                         {
-                            if (xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes[k].Name == parameteNname)
+                            if (xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes[k].Name == parameterName)
                             {
                                 ReturnValue = xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes[k].ChildNodes[index].InnerText;
                                 break;
@@ -277,14 +274,14 @@ namespace PelsaRel.Source.Parameter.parameter
                         break;
                     }
                 }
-                AlgorithmTableStream.Close();
-                AlgorithmTableStream.Dispose();
+                stream.Close();
+                stream.Dispose();
             }
             catch
             {
-                if (AlgorithmTableStream != null)
+                if (stream != null)
                 {
-                    AlgorithmTableStream.Close();
+                    stream.Close();
                 }
             }
             return ReturnValue;
@@ -293,7 +290,7 @@ namespace PelsaRel.Source.Parameter.parameter
         /// <summary>
         /// 获取参数名称 
         /// </summary>
-        /// <param name="parameteNname">参数名</param>
+        /// <param name="parameterName">参数名</param>
         /// <param name="index">0、功能码
         ///                     1、参数名
         ///                     3、参数范围
@@ -301,22 +298,22 @@ namespace PelsaRel.Source.Parameter.parameter
         ///                     7、备注
         ///                   </param>
         /// <returns></returns>
-        public string GetName(string parameteNname, int index)
+        public string GetName(string parameterName, int index)
         {
             string ReturnValue = "";
-            FileStream AlgorithmTableStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
+            FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(AlgorithmTableStream);
-            int tempCount = xmlDoc.ChildNodes[1].ChildNodes.Count;
+            xmlDoc.Load(stream);
+            int groupCount = xmlDoc.ChildNodes[1].ChildNodes.Count;
             int childCount;
-            for (int j = 0; j < tempCount; j++)
+            for (int j = 0; j < groupCount; j++)
             {
-                if (parameteNname.Substring(0, 3) == xmlDoc.ChildNodes[1].ChildNodes[j].Name.Substring(0, 3))
+                if (parameterName.Substring(0, 3) == xmlDoc.ChildNodes[1].ChildNodes[j].Name.Substring(0, 3))
                 {
                     childCount = xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes.Count;
                     for (int k = 0; k < childCount; k++)
                     {
-                        if (parameteNname == xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes[k].Name)
+                        if (parameterName == xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes[k].Name)
                         {
                             ReturnValue = xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes[k].ChildNodes[index].Name;
                         }
@@ -324,15 +321,15 @@ namespace PelsaRel.Source.Parameter.parameter
                     break;
                 }
             }
-            AlgorithmTableStream.Close();
-            AlgorithmTableStream.Dispose();
+            stream.Close();
+            stream.Dispose();
             return ReturnValue;
         }
 
         /// <summary>
         /// 向参数文件写入
         /// </summary>
-        /// <param name="parameteNname">参数名称</param>
+        /// <param name="parameterName">参数名称</param>
         /// <param name="index">
         /// 父节点index=1时，参数信息
         /// 0、功能码
@@ -351,21 +348,21 @@ namespace PelsaRel.Source.Parameter.parameter
         /// 8、root权限等级
         ///</param>
         /// <param name="value">写入字符串</param>
-        public void WriteValue(string parameteNname, int index, string value)
+        public void WriteValue(string parameterName, int index, string value)
         {
-            FileStream AlgorithmTableStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
+            FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(AlgorithmTableStream);
-            int tempCount = xmlDoc.ChildNodes[1].ChildNodes.Count;
+            xmlDoc.Load(stream);
+            int groupCount = xmlDoc.ChildNodes[1].ChildNodes.Count;
             int childCount;
-            for (int j = 0; j < tempCount; j++)
+            for (int j = 0; j < groupCount; j++)
             {
-                if (parameteNname.Substring(0, 3) == xmlDoc.ChildNodes[1].ChildNodes[j].Name.Substring(0, 3))
+                if (parameterName.Substring(0, 3) == xmlDoc.ChildNodes[1].ChildNodes[j].Name.Substring(0, 3))
                 {
                     childCount = xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes.Count;
                     for (int k = 0; k < childCount; k++)
                     {
-                        if (xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes[k].Name == parameteNname)
+                        if (xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes[k].Name == parameterName)
                         {
                             xmlDoc.ChildNodes[1].ChildNodes[j].ChildNodes[k].ChildNodes[index].InnerText = value;
                             break;
@@ -374,10 +371,10 @@ namespace PelsaRel.Source.Parameter.parameter
                     break;
                 }
             }
-            AlgorithmTableStream.SetLength(0);
-            xmlDoc.Save(AlgorithmTableStream);
-            AlgorithmTableStream.Close();
-            AlgorithmTableStream.Dispose();
+            stream.SetLength(0);
+            xmlDoc.Save(stream);
+            stream.Close();
+            stream.Dispose();
         }
         /// <summary>
         /// 反射对应的机型
@@ -385,14 +382,14 @@ namespace PelsaRel.Source.Parameter.parameter
         /// <returns></returns>
         public string MachineTyped()
         {
-            FileStream AlgorithmTableStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
+            FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(AlgorithmTableStream);
+            xmlDoc.Load(stream);
 
-            string strendMachine = xmlDoc.ChildNodes[1].Attributes[0].InnerText;
-            AlgorithmTableStream.Close();
-            AlgorithmTableStream.Dispose();
-            return strendMachine;
+            string machine = xmlDoc.ChildNodes[1].Attributes[0].InnerText;
+            stream.Close();
+            stream.Dispose();
+            return machine;
         }
     }
 }
