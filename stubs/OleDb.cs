@@ -73,13 +73,6 @@ namespace System.Data.OleDb
         }
     }
 
-    public class OleDbCommand
-    {
-        public OleDbCommand(string commandText, OleDbConnection connection)
-        {
-        }
-    }
-
     public class OleDbDataAdapter
     {
         private string commandText;

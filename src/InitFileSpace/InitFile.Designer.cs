@@ -59,7 +59,7 @@ namespace InitFileSpace
             this.radioButtonParameter = new System.Windows.Forms.RadioButton();
             this.saveFileDialogOutput = new System.Windows.Forms.SaveFileDialog();
             this.openFileDialogOutput = new System.Windows.Forms.OpenFileDialog();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonDebug = new System.Windows.Forms.Button();
             this.groupBox4 = new System.Windows.Forms.GroupBox();
             this.radioButton3 = new System.Windows.Forms.RadioButton();
             this.radioButton2 = new System.Windows.Forms.RadioButton();
@@ -390,16 +390,16 @@ namespace InitFileSpace
             this.openFileDialogOutput.CheckPathExists = false;
             this.openFileDialogOutput.FileName = "openFileDialog1";
             // 
-            // button1
+            // buttonDebug
             // 
-            this.button1.Location = new System.Drawing.Point(12, 418);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 16;
-            this.button1.Text = "调试助手";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Visible = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonDebug.Location = new System.Drawing.Point(12, 418);
+            this.buttonDebug.Name = "buttonDebug";
+            this.buttonDebug.Size = new System.Drawing.Size(75, 23);
+            this.buttonDebug.TabIndex = 16;
+            this.buttonDebug.Text = "调试助手";
+            this.buttonDebug.UseVisualStyleBackColor = true;
+            this.buttonDebug.Visible = true;
+            this.buttonDebug.Click += new System.EventHandler(this.buttonDebug_Click);
             // 
             // groupBox4
             // 
@@ -487,7 +487,7 @@ namespace InitFileSpace
             this.ClientSize = new System.Drawing.Size(551, 433);
             this.Controls.Add(this.groupBox5);
             this.Controls.Add(this.groupBox4);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.buttonDebug);
             this.Controls.Add(this.groupBox3);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.groupBox2);
@@ -549,7 +549,7 @@ namespace InitFileSpace
         private System.Windows.Forms.SaveFileDialog saveFileDialogOutput;
         private System.Windows.Forms.OpenFileDialog openFileDialogOutput;
         private System.Windows.Forms.Label labelMessage;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button buttonDebug;
         private System.Windows.Forms.GroupBox groupBox4;
         private System.Windows.Forms.RadioButton radioButton3;
         private System.Windows.Forms.RadioButton radioButton2;

@@ -34,10 +34,10 @@ namespace InitFileSpace
             InitializeComponent();
             ServoPcControl.ServoPcControlLanguageEvent += new ServoPcControl.ServoPcControlLanguage(ServoPcControl_ServoPcControlLanguageEvent);
             mainForm = mdiName;
-            LanguageInt();
+            LanguageInit();
             string path = Application.StartupPath;
-            Config.IniConfig ic = new Config.IniConfig(path + "\\Setting.ini");
-            string language = ic.IniReadValue("Setting","Language");
+            Config.IniConfig setting = new Config.IniConfig(path + "\\Setting.ini");
+            string language = setting.IniReadValue("Setting","Language");
             if (language == "Chinese")
             {
                 radioButton5.Checked = true;
@@ -110,7 +110,6 @@ namespace InitFileSpace
                 {
                     //读取EXCEL格式文件
                     ds.Clear();
-                    DataTable dt = new DataTable();
                     XmlDocument xd = new XmlDocument();
                     objConn = new OleDbConnection();
                     //连接excel和exml 
@@ -156,24 +155,23 @@ namespace InitFileSpace
                     int row = 0;
                     for (int i = 0; i < count; i++)
                     {
-                        string dd = dtSheetName.Rows[i][2].ToString();
-                        dd = dd.TrimEnd();   //去掉尾部空格
-                        if (dd.IndexOf("_") < dd.Length - 1) 
+                        string sheetName = dtSheetName.Rows[i][2].ToString();
+                        sheetName = sheetName.TrimEnd();   //去掉尾部空格
+                        if (sheetName.IndexOf("_") < sheetName.Length - 1) 
                         {
                             //从表中获得数据
-                            string strCom = " SELECT * FROM [" + dd + "]";
+                            string strCom = " SELECT * FROM [" + sheetName + "]";
                             //参数1：SQL语句；参数2：数据库连接字符串 OLEDB 的命令，建立好与数据库的连接。
-                            OleDbCommand myCommand = new OleDbCommand(strCom, objConn);
                             OleDbDataAdapter myData = new OleDbDataAdapter(strCom, objConn);
 
-                            dd = dd.Replace("'", "");
-                            dd = dd.Replace("$", "");
-                            if (dd.IndexOf("_") == dd.Length - 1)
+                            sheetName = sheetName.Replace("'", "");
+                            sheetName = sheetName.Replace("$", "");
+                            if (sheetName.IndexOf("_") == sheetName.Length - 1)
                             {
-                                dd = dd.Remove(dd.Length - 1);
+                                sheetName = sheetName.Remove(sheetName.Length - 1);
                             }
                              
-                            myData.Fill(ds, dd);      //将dataset给object一张表的数据
+                            myData.Fill(ds, sheetName);      //将dataset给object一张表的数据
                             string tableName = ds.Tables[row].TableName;
                             tableName = tableName.Replace("$", "");
                             tableName = tableName.Replace("'", "");
@@ -209,8 +207,7 @@ namespace InitFileSpace
                         }
                     }
                     
-                        string filePath = "";
-                        filePath = FilePath();                  
+                        string filePath = FilePath();                  
                         labelMessage.ForeColor = Color.Green;
                         xd.Save(Application.StartupPath + filePath);
                         labelMessage.Text = messageString[0];
@@ -219,7 +216,6 @@ namespace InitFileSpace
                 {
                     //读取EXCEL格式文件
                     ds.Clear();
-                    DataTable dt = new DataTable();
                     XmlDocument xd = new XmlDocument();
                     objConn = new OleDbConnection();
                     objConn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0; Data Source = " + path + ";Extended Properties='Excel 8.0;HDR=NO;MEX=1';";
@@ -238,7 +234,6 @@ namespace InitFileSpace
                         //从表中获得数据
                         string strCom = " SELECT * FROM [" + tableName + "]";
                         //参数1：SQL语句；参数2：数据库连接字符串 OLEDB 的命令，建立好与数据库的连接。
-                        OleDbCommand myCommand = new OleDbCommand(strCom, objConn);
                         OleDbDataAdapter myData = new OleDbDataAdapter(strCom, objConn);
 
                         myData.Fill(ds, tableName);      //将dataset给object一张表的数据
@@ -266,8 +261,7 @@ namespace InitFileSpace
                         #endregion
                     }
 
-                    string filePath = "";
-                    filePath = FilePath();
+                    string filePath = FilePath();
                     labelMessage.ForeColor = Color.Green;
                     xd.Save(Application.StartupPath + filePath);
                     labelMessage.Text = messageString[0];
@@ -276,7 +270,6 @@ namespace InitFileSpace
                 {
                     //读取EXCEL格式文件
                     ds.Clear();
-                    DataTable dt = new DataTable();
                     XmlDocument xd = new XmlDocument();
                     objConn = new OleDbConnection();
                     objConn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0; Data Source = " + path + ";Extended Properties='Excel 8.0;HDR=NO;MEX=1';";
@@ -297,7 +290,6 @@ namespace InitFileSpace
                         //从表中获得数据
                         string strCom = " SELECT * FROM [" + tableName + "]";
                         //参数1：SQL语句；参数2：数据库连接字符串 OLEDB 的命令，建立好与数据库的连接。
-                        OleDbCommand myCommand = new OleDbCommand(strCom, objConn);
                         OleDbDataAdapter myData = new OleDbDataAdapter(strCom, objConn);
 
                         myData.Fill(ds, tableName);      //将dataset给object一张表的数据
@@ -334,8 +326,7 @@ namespace InitFileSpace
                     elem_number.Value = warningCount.ToString();
                     elem_root.Attributes.Append(elem_number);
 
-                    string filePath = "";
-                    filePath = FilePath();
+                    string filePath = FilePath();
                     labelMessage.ForeColor = Color.Green;
                     xd.Save(Application.StartupPath + filePath);
                     labelMessage.Text = messageString[0];
@@ -364,31 +355,31 @@ namespace InitFileSpace
         private string FilePath()
         {
             string filePath = @"\File\";
-            string languageaSuffix = "";
+            string fileSuffix = "";
             if (radioButton1.Checked)
             {
                 filePath = filePath + "_512" + "\\";
-                languageaSuffix = languageaSuffix + "_512";
+                fileSuffix = fileSuffix + "_512";
             }
             else if (radioButton2.Checked)
             {
                 filePath = filePath + "_513" + "\\";
-                languageaSuffix = languageaSuffix + "_513";
+                fileSuffix = fileSuffix + "_513";
             }
             else if (radioButton3.Checked)
             {
                 filePath = filePath + "_514" + "\\";
-                languageaSuffix = languageaSuffix + "_514";
+                fileSuffix = fileSuffix + "_514";
             }
             if (radioButton5.Checked)
             {
                 filePath = filePath + "Chinese" + "\\";
-                languageaSuffix = languageaSuffix + "_Chinese";
+                fileSuffix = fileSuffix + "_Chinese";
             }
             else if (radioButton6.Checked)
             {
                 filePath = filePath + "English" + "\\";
-                languageaSuffix = languageaSuffix + "_English";
+                fileSuffix = fileSuffix + "_English";
             }
             else
             {
@@ -407,11 +398,7 @@ namespace InitFileSpace
             {
                 filePath += "WarnInformation";
             }
-            else
-            {
-                filePath = filePath + "" ;
-            }
-            filePath = filePath + languageaSuffix + ".xml";
+            filePath = filePath + fileSuffix + ".xml";
             return filePath;
         }
 
@@ -420,7 +407,7 @@ namespace InitFileSpace
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonDebug_Click(object sender, EventArgs e)
         {
             if (!mainForm.DebugCmdIsLoad)
             {
@@ -459,7 +446,7 @@ namespace InitFileSpace
 
         private void ServoPcControl_ServoPcControlLanguageEvent()
         {
-            LanguageInt();
+            LanguageInit();
         }
     }
 }

@@ -9,12 +9,12 @@ namespace InitFileSpace
         /// <summary>
         /// 定界面语言
         /// </summary>
-        private void LanguageInt()
+        private void LanguageInit()
         {
-            string pathtemp = Application.StartupPath;
-            Config.IniConfig ic = new Config.IniConfig(pathtemp + "\\Setting.ini");
-            string language = ic.IniReadValue("Setting", "Language");
-            string path = pathtemp + "\\Language\\" + language + ".ini";
+            string startupPath = Application.StartupPath;
+            Config.IniConfig setting = new Config.IniConfig(startupPath + "\\Setting.ini");
+            string language = setting.IniReadValue("Setting", "Language");
+            string path = startupPath + "\\Language\\" + language + ".ini";
             Config.IniConfig ini = new Config.IniConfig(path);
             this.Text = ini.IniReadValue("Init", "Title");
             groupBox4.Text = ini.IniReadValue("Init", "GroupTitle1");

@@ -176,7 +176,7 @@ namespace BLDC.Tests
             using (new Drive(2100, 7, 2101, 65535))
             {
                 Ui.ReadRegisters(2100, 2);      //the main window finds the new drive first
-                WithInitFile(tool => Ui.Run(() => Ui.Field<Button>(tool, "button1").PerformClick()));
+                WithInitFile(tool => Ui.Run(() => Ui.Field<Button>(tool, "buttonDebug").PerformClick()));
                 DebugSpace.DebugCmd debug = Ui.Child<DebugSpace.DebugCmd>();
                 TextBox result = Ui.Field<TextBox>(debug, "textBoxResult");
                 Action<int, string, string> send = (function, address, data) => Ui.Run(() =>
