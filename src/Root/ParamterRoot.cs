@@ -18,15 +18,15 @@ namespace Root
         private void buttonRootOk_Click(object sender, EventArgs e)
         {
             labelRootTitle.Text = "";
-            int Rooti;
+            int root;
             if (radioButtonSuperRoot.Checked)
             {
-                Rooti = 1;
+                root = 1;
             }
-            else Rooti = 2;
+            else root = 2;
             if (CheckRootEvent!=null)
             {
-                CheckRootEvent(Rooti, textBoxRoot.Text);
+                CheckRootEvent(root, textBoxRoot.Text);
             }
         }
         private  void RootResult(bool result)

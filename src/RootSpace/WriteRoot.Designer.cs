@@ -114,7 +114,7 @@ namespace RootSpace
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.TopMost = true;
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form4_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.WriteRoot_FormClosed);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -87,7 +87,7 @@ namespace RootSpace
             Close();
         }
 
-        private void Form4_FormClosed(object sender, FormClosedEventArgs e)
+        private void WriteRoot_FormClosed(object sender, FormClosedEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing)
             {

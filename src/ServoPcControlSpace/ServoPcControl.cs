@@ -8,10 +8,6 @@
  */
 using System;
 using System.ComponentModel;
-using System.IO.Ports;
-using System.IO.Compression;
-using System.Net.Sockets;
-using Microsoft.Win32;
 
 using ModbusTreatySpace;
 
