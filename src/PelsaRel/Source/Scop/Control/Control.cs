@@ -108,7 +108,6 @@ namespace PelsaRel.Source.Scop.Control
             NpoiExcel.Excel excel = new NpoiExcel.Excel();
             excel.Path = path;
             excel.Open();
-            float s = 0.0f;
             if (excel.SheetNumber > 0)
             {
                 lock (buffChannel1)
@@ -122,14 +121,14 @@ namespace PelsaRel.Source.Scop.Control
                         //一行的四个值都读到后才加入，末行不全时各通道仍一样长
                         for (int i = 1; i > 0; i++)
                         {
-                            s = (float)excel.ReadValue(0, i, 5);
-                            float s2 = (float)excel.ReadValue(0, i, 6);
-                            float s3 = (float)excel.ReadValue(0, i, 7);
-                            float s4 = (float)excel.ReadValue(0, i, 8);
-                            buffChannel1.Add(s);
-                            buffChannel2.Add(s2);
-                            buffChannel3.Add(s3);
-                            buffChannel4.Add(s4);
+                            float value1 = (float)excel.ReadValue(0, i, 5);
+                            float value2 = (float)excel.ReadValue(0, i, 6);
+                            float value3 = (float)excel.ReadValue(0, i, 7);
+                            float value4 = (float)excel.ReadValue(0, i, 8);
+                            buffChannel1.Add(value1);
+                            buffChannel2.Add(value2);
+                            buffChannel3.Add(value3);
+                            buffChannel4.Add(value4);
                         }
                     }
                     catch
@@ -754,7 +753,7 @@ namespace PelsaRel.Source.Scop.Control
             List<float> ret = new List<float>();
             for (int i = 0; i < buff.Count; i++)
             {
-                ret.Add((float)((buff[i] / (div / 50)) + offset / (div / 50)));
+                ret.Add((buff[i] / (div / 50)) + offset / (div / 50));
             }
             return ret;
         }
@@ -842,7 +841,7 @@ namespace PelsaRel.Source.Scop.Control
                 case 15: ret = (float)(data * 0.01); break;
                 //跟随误差
                 case 36: ret = (float)(data) / 5; break;
-                default: ret = (float)(data); break;
+                default: ret = data; break;
             }
             return ret;
         }
@@ -885,7 +884,7 @@ namespace PelsaRel.Source.Scop.Control
                 case 15: ret = (float)(data * 0.01); break;
                 //跟随误差
                 case 36: ret = (float)(data) / 5; break;
-                default: ret = (float)(data); break;
+                default: ret = data; break;
             }
             return ret;
         }
@@ -901,9 +900,9 @@ namespace PelsaRel.Source.Scop.Control
             switch (index)
             {
                 //主轴编码器位置
-                case 0: ret = (float)(data); break;
+                case 0: ret = data; break;
                 //负载编码器位置
-                case 1: ret = (float)(data); break;
+                case 1: ret = data; break;
                 //电机电流
                 case 2: ret = (float)(data) / 5; break;
                 //位置指令
@@ -915,24 +914,24 @@ namespace PelsaRel.Source.Scop.Control
                 //跟随误差
                 case 6: ret = (float)(data) / 1000; break;
                 //速度指令
-                case 7: ret = (float)(data); break;
+                case 7: ret = data; break;
                 //速度反馈
-                case 8: ret = (float)(data); break;
+                case 8: ret = data; break;
                 //速度误差
                 case 9: ret = (float)(data * 0.01); break;
                 //电流指令
-                case 10: ret = (float)(data); break;
+                case 10: ret = data; break;
                 //电流反馈
                 case 11: ret = (float)(data * 0.01); break;
                 //位置脉冲计数
-                case 12: ret = (float)(data); break;
+                case 12: ret = data; break;
                 //位置反馈(半闭环)
-                case 13: ret = (float)(data); break;
+                case 13: ret = data; break;
                 //速度增益
-                case 14: ret = (float)(data); break;
+                case 14: ret = data; break;
                 //位置增益
-                case 15: ret = (float)(data); break;
-                default: ret = (float)(data); break;
+                case 15: ret = data; break;
+                default: ret = data; break;
             }
             return ret;
         }
