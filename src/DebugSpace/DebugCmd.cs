@@ -64,12 +64,12 @@ namespace DebugSpace
                 cell.CommModel = comboBoxFunction.SelectedIndex == 0 ? CommModel.Read_03 : comboBoxFunction.SelectedIndex == 1 ? CommModel.Write_06 : CommModel.WriteMultiple_10;
                 if (cell.CommModel == CommModel.Read_03)
                 {
-                    cell.RwRegstersNumber = ushort.Parse(data[0]);
+                    cell.RwRegistersNumber = ushort.Parse(data[0]);
                 }
                 else
                 {
-                    cell.RwRegstersNumber = (ushort)(cell.CommModel == CommModel.Write_06 ? 1 : data.Length);
-                    for (int i = 0; i < cell.RwRegstersNumber; i++)
+                    cell.RwRegistersNumber = (ushort)(cell.CommModel == CommModel.Write_06 ? 1 : data.Length);
+                    for (int i = 0; i < cell.RwRegistersNumber; i++)
                     {
                         cell.RegistersValue[i] = strDeal.String2Uint16(data[i]);
                     }

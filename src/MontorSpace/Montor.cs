@@ -78,7 +78,7 @@ namespace MontorSpace
             mainForm = mdiName;
             ServoPcControl.ServoPcControlSendMessageEven += new ServoPcControl.ServoPcControlSendMessage(MontorSend);
             ServoPcControl.ServoPcControlReceiveMessageEven += new ServoPcControl.ServoPcControlReceiveMessage(CommResponseDeal);
-            ServoPcControl.ServoPcControlResponseOverTimeMessageEven += new ServoPcControl.ServoPcControlResponeOverTimeMessage(MontorResponseOverTime);
+            ServoPcControl.ServoPcControlResponseOverTimeMessageEven += new ServoPcControl.ServoPcControlResponseOverTimeMessage(MontorResponseOverTime);
             ServoPcControl.ServoPcControlVerifyMessageEven += new ServoPcControl.ServoPcControlVerifyErrorMessage(MontorVerifyError);
             ServoPcControl.ServoPcControlLanguageEvent += new ServoPcControl.ServoPcControlLanguage(ServoPcControl_ServoPcControlLanguageEvent);
             LabelDisplayEven += new labelDisplay(LabelDisplayUpdata);
@@ -368,7 +368,7 @@ namespace MontorSpace
                     mainForm.CommunicationCell.CommModel = CommModel.Read_03;
                     mainForm.CommunicationCell.FunctionCoderAddress = 2100;
                     mainForm.CommunicationCell.MachineAddress = 1;
-                    mainForm.CommunicationCell.RwRegstersNumber = 38;
+                    mainForm.CommunicationCell.RwRegistersNumber = 38;
                     while (montorWaitResponse) ;
                     montorWaitResponse = true;
                     mainForm.CommunicationSendDataUpdata = true;
@@ -490,7 +490,7 @@ namespace MontorSpace
             mainForm.MontorIsLoad = false;
             ServoPcControl.ServoPcControlSendMessageEven -= new ServoPcControl.ServoPcControlSendMessage(MontorSend);
             ServoPcControl.ServoPcControlReceiveMessageEven -= new ServoPcControl.ServoPcControlReceiveMessage(CommResponseDeal);
-            ServoPcControl.ServoPcControlResponseOverTimeMessageEven -= new ServoPcControl.ServoPcControlResponeOverTimeMessage(MontorResponseOverTime);
+            ServoPcControl.ServoPcControlResponseOverTimeMessageEven -= new ServoPcControl.ServoPcControlResponseOverTimeMessage(MontorResponseOverTime);
             ServoPcControl.ServoPcControlVerifyMessageEven -= new ServoPcControl.ServoPcControlVerifyErrorMessage(MontorVerifyError);
             ServoPcControl.ServoPcControlLanguageEvent -= new ServoPcControl.ServoPcControlLanguage(ServoPcControl_ServoPcControlLanguageEvent);
             LabelDisplayEven -= new labelDisplay(LabelDisplayUpdata);

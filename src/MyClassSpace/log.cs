@@ -37,7 +37,6 @@ namespace MyClassSpace
                 sw.Flush();//关闭缓冲区
                 sw.Close();
                 fs.Dispose();//释放资源
-                fs.Dispose();//释放资源
          }
         #endregion
 

@@ -65,7 +65,7 @@ namespace ParameterModule
         {
             parameterData.CommModel=CommModel.Write_06;
             parameterData.FunctionCoderAddress=Index;
-            parameterData.RwRegstersNumber=(ushort)Value.Length;
+            parameterData.RwRegistersNumber=(ushort)Value.Length;
             parameterData.MachineAddress=1;
             parameterData.RegistersValue=Value;
             mainForm.ParameterSendApply=true;
@@ -75,7 +75,7 @@ namespace ParameterModule
         {
             parameterData.CommModel=CommModel.Read_03;
             parameterData.FunctionCoderAddress=Index;
-            parameterData.RwRegstersNumber=Num;
+            parameterData.RwRegistersNumber=Num;
             parameterData.MachineAddress=1;
             mainForm.ParameterSendApply=true;
 

@@ -181,8 +181,7 @@ namespace ScopSpace
             {
                 return;
             }
-            List<float>[] wave = { new List<float>(channel1), new List<float>(channel2), new List<float>(channel3), new List<float>(channel4) };
-            waves = wave;
+            waves = new List<float>[] { new List<float>(channel1), new List<float>(channel2), new List<float>(channel3), new List<float>(channel4) };
             period = samplePeriod;
             Redraw();
         }

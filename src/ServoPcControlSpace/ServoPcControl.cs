@@ -175,7 +175,7 @@ namespace ServoPcControlSpace
         private UInt16 registersNumber = 1;
 
         [System.ComponentModel.Description("需要写入或读取的寄存器个数，1至125")]
-        public UInt16 RwRegstersNumber
+        public UInt16 RwRegistersNumber
         {
             get { return registersNumber; }
             set { registersNumber = value; }
@@ -237,8 +237,8 @@ namespace ServoPcControlSpace
         public static event ServoPcControlSendMessage ServoPcControlSendMessageEven;                       //请求发送
         public delegate void ServoPcControlReceiveMessage(ServoPcControlMessageType msg);
         public static event ServoPcControlReceiveMessage ServoPcControlReceiveMessageEven;                 //正确回复
-        public delegate void ServoPcControlResponeOverTimeMessage();
-        public static event ServoPcControlResponeOverTimeMessage ServoPcControlResponseOverTimeMessageEven; //无回复
+        public delegate void ServoPcControlResponseOverTimeMessage();
+        public static event ServoPcControlResponseOverTimeMessage ServoPcControlResponseOverTimeMessageEven; //无回复
         public delegate void ServoPcControlSystemOnLineMessage();
         public static event ServoPcControlSystemOnLineMessage ServoPcControlSystemOnLineMessageEven;       //上线
         public delegate void ServoPcControlSystemOffLineMessage();
@@ -255,7 +255,7 @@ namespace ServoPcControlSpace
         public bool ParameterSendApply { get; set; }
         public bool ScopIsLoad { get; set; }
         public bool MontorIsLoad { get; set; }
-        public bool WarninglIsLoad { get; set; }
+        public bool WarningIsLoad { get; set; }
         public bool ConfigFormIsLoad { get; set; }
         public bool DebugCmdIsLoad { get; set; }
         public bool SystemOnLine { get; set; }
@@ -333,7 +333,7 @@ namespace ServoPcControlSpace
                 {
                     Exchange(ServoPcControlMessageType.MontorUpdata);
                 }
-                if (WarninglIsLoad)
+                if (WarningIsLoad)
                 {
                     Exchange(ServoPcControlMessageType.WarningUpdata);
                 }
@@ -388,12 +388,12 @@ namespace ServoPcControlSpace
             }
             else if (cell.CommModel == CommModel.WriteMultiple_10)
             {
-                modbus.WriteMultipleRegisters_10(cell.MachineAddress, cell.FunctionCoderAddress, cell.RwRegstersNumber, cell.RegistersValue);
+                modbus.WriteMultipleRegisters_10(cell.MachineAddress, cell.FunctionCoderAddress, cell.RwRegistersNumber, cell.RegistersValue);
                 frame = modbus.DataBuff_10;
             }
             else
             {
-                modbus.ReadHoldRegisters_03(cell.MachineAddress, cell.FunctionCoderAddress, cell.RwRegstersNumber);
+                modbus.ReadHoldRegisters_03(cell.MachineAddress, cell.FunctionCoderAddress, cell.RwRegistersNumber);
                 frame = modbus.DataBuff_03;
             }
             byte[] reply = new byte[0];
@@ -497,12 +497,12 @@ namespace ServoPcControlSpace
 
         private void menuWarning_Click(object sender, EventArgs e)
         {
-            if (!WarninglIsLoad)
+            if (!WarningIsLoad)
             {
                 WarningSpace.Warning warning = new WarningSpace.Warning(this);
                 warning.MdiParent = this;
                 warning.Show();
-                WarninglIsLoad = true;
+                WarningIsLoad = true;
             }
         }
 

@@ -24,7 +24,7 @@ namespace WarningSpace
         private event EventHandler<EventArgs> DisplayErrorStatus;
         public class InformationEventArgs : EventArgs
         {
-            public ushort rwRegstersNumber;
+            public ushort rwRegistersNumber;
             public ushort[] returnValueBuff;
             public ushort functionCoder;
             public ushort rows;
@@ -375,7 +375,7 @@ namespace WarningSpace
                     mainForm.CommunicationCell.CommModel = CommModel.Write_06;
                     mainForm.CommunicationCell.MachineAddress = 1;
                     mainForm.CommunicationCell.RegistersValue[0] = 0x0001;
-                    mainForm.CommunicationCell.RwRegstersNumber = 1;
+                    mainForm.CommunicationCell.RwRegistersNumber = 1;
                     clearError = false;//只让它清除一次
                 }
                 else if (readTheOldError)
@@ -389,7 +389,7 @@ namespace WarningSpace
                         mainForm.CommunicationCell.RegistersValue[0] = warningAddr[addrRows];
                         mainForm.CommunicationCell.RegistersValue[1] = 0;
                         mainForm.CommunicationCell.RegistersValue[2] = 0x4;
-                        mainForm.CommunicationCell.RwRegstersNumber = 3;
+                        mainForm.CommunicationCell.RwRegistersNumber = 3;
                     }
                     else
                     {
@@ -397,7 +397,7 @@ namespace WarningSpace
                         mainForm.CommunicationCell.FunctionCoderAddress = 2055;
                         mainForm.CommunicationCell.CommModel = CommModel.Read_03;
                         mainForm.CommunicationCell.MachineAddress = 1;
-                        mainForm.CommunicationCell.RwRegstersNumber = 16;
+                        mainForm.CommunicationCell.RwRegistersNumber = 16;
                     }
                 }
                 else
@@ -405,7 +405,7 @@ namespace WarningSpace
                     mainForm.CommunicationCell.FunctionCoderAddress = 2020;
                     mainForm.CommunicationCell.CommModel = CommModel.Read_03;
                     mainForm.CommunicationCell.MachineAddress = 1;
-                    mainForm.CommunicationCell.RwRegstersNumber = 12;
+                    mainForm.CommunicationCell.RwRegistersNumber = 12;
                 }
                 mainForm.CommunicationSendDataUpdata = true;
                 warningWaitResponse = true;
@@ -427,7 +427,7 @@ namespace WarningSpace
                     if (warningWaitResponse)
                     {
                         InformationEventArgs e = new InformationEventArgs();
-                        e.rwRegstersNumber = mainForm.GetReturnForModbus.ReturnRegistersCount;
+                        e.rwRegistersNumber = mainForm.GetReturnForModbus.ReturnRegistersCount;
                         e.returnValueBuff = mainForm.GetReturnForModbus.ReturnRegistersValue;
                         e.functionCoder = mainForm.GetReturnForModbus.ReturnFunctionCoderAddress;
                         e.rows = addrRows;
@@ -475,7 +475,7 @@ namespace WarningSpace
 
         private void Warning_FormClosed(object sender, FormClosedEventArgs e)
         {
-            mainForm.WarninglIsLoad = false;
+            mainForm.WarningIsLoad = false;
             ServoPcControlSpace.ServoPcControl.ServoPcControlSendMessageEven -= WarningSend;
             ServoPcControlSpace.ServoPcControl.ServoPcControlReceiveMessageEven -= CommResponseDeal;
             ServoPcControlSpace.ServoPcControl.ServoPcControlResponseOverTimeMessageEven -= WarningResponseOverTime;

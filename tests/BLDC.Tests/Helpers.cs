@@ -185,7 +185,7 @@ namespace BLDC.Tests
                     f.CommunicationCell.CommModel = CommModel.Read_03;
                     f.CommunicationCell.MachineAddress = 1;
                     f.CommunicationCell.FunctionCoderAddress = address;
-                    f.CommunicationCell.RwRegstersNumber = count;
+                    f.CommunicationCell.RwRegistersNumber = count;
                     f.CommunicationSendDataUpdata = true;
                     asked = true;
                 }
@@ -198,7 +198,7 @@ namespace BLDC.Tests
                     Array.Copy(f.GetReturnForModbus.ReturnRegistersValue, result, count);
                 }
             };
-            ServoPcControl.ServoPcControlResponeOverTimeMessage overTime = () => asked = false;
+            ServoPcControl.ServoPcControlResponseOverTimeMessage overTime = () => asked = false;
             ServoPcControl.ServoPcControlSendMessageEven += send;
             ServoPcControl.ServoPcControlReceiveMessageEven += receive;
             ServoPcControl.ServoPcControlResponseOverTimeMessageEven += overTime;

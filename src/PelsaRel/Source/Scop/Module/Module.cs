@@ -128,7 +128,7 @@ namespace PelsaRel.Source.Scop.Module
                 mainForm.CommunicationCell.FunctionCoderAddress = sendInformation.FunctionCoderAddress;
                 mainForm.CommunicationCell.MachineAddress = sendInformation.MachineAddress;
                 mainForm.CommunicationCell.RegistersValue = sendInformation.RegistersValue;
-                mainForm.CommunicationCell.RwRegstersNumber = sendInformation.RwRegstersNumber;
+                mainForm.CommunicationCell.RwRegistersNumber = sendInformation.RwRegistersNumber;
                 // Set last, after every field of CommunicationCell has been filled.
                 mainForm.CommunicationSendDataUpdata = true;
             }

@@ -40,7 +40,7 @@ namespace PelsaRel.Source.Scop.Module
             //电脑——SCOP
             ServoPcControlSpace.ServoPcControl.ServoPcControlSendMessageEven += new ServoPcControl.ServoPcControlSendMessage(ScopSend);
             ServoPcControlSpace.ServoPcControl.ServoPcControlReceiveMessageEven += new ServoPcControl.ServoPcControlReceiveMessage(CommResponseDeal);
-            ServoPcControlSpace.ServoPcControl.ServoPcControlResponseOverTimeMessageEven += new ServoPcControl.ServoPcControlResponeOverTimeMessage(ScopResponseOverTime);
+            ServoPcControlSpace.ServoPcControl.ServoPcControlResponseOverTimeMessageEven += new ServoPcControl.ServoPcControlResponseOverTimeMessage(ScopResponseOverTime);
             ServoPcControlSpace.ServoPcControl.ServoPcControlSystemOnLineMessageEven += new ServoPcControl.ServoPcControlSystemOnLineMessage(SystemOnLineReadAll);
             ServoPcControlSpace.ServoPcControl.ServoPcControlSystemOffLineMessageEven += new ServoPcControl.ServoPcControlSystemOffLineMessage(ScopSystemOffLine);
             ServoPcControlSpace.ServoPcControl.ServoPcControlVerifyMessageEven += new ServoPcControl.ServoPcControlVerifyErrorMessage(ScopVerifyErrorDeal);
@@ -63,7 +63,7 @@ namespace PelsaRel.Source.Scop.Module
             //电脑——SCOP
             ServoPcControlSpace.ServoPcControl.ServoPcControlSendMessageEven -= new ServoPcControl.ServoPcControlSendMessage(ScopSend);
             ServoPcControlSpace.ServoPcControl.ServoPcControlReceiveMessageEven -= new ServoPcControl.ServoPcControlReceiveMessage(CommResponseDeal);
-            ServoPcControlSpace.ServoPcControl.ServoPcControlResponseOverTimeMessageEven -= new ServoPcControl.ServoPcControlResponeOverTimeMessage(ScopResponseOverTime);
+            ServoPcControlSpace.ServoPcControl.ServoPcControlResponseOverTimeMessageEven -= new ServoPcControl.ServoPcControlResponseOverTimeMessage(ScopResponseOverTime);
             ServoPcControlSpace.ServoPcControl.ServoPcControlSystemOnLineMessageEven -= new ServoPcControl.ServoPcControlSystemOnLineMessage(SystemOnLineReadAll);
             ServoPcControlSpace.ServoPcControl.ServoPcControlSystemOffLineMessageEven -= new ServoPcControl.ServoPcControlSystemOffLineMessage(ScopSystemOffLine);
             ServoPcControlSpace.ServoPcControl.ServoPcControlVerifyMessageEven -= new ServoPcControl.ServoPcControlVerifyErrorMessage(ScopVerifyErrorDeal);
@@ -108,7 +108,7 @@ namespace PelsaRel.Source.Scop.Module
             sendInformation.CommModel = ModbusTreatySpace.CommModel.Read_03;
             sendInformation.FunctionCoderAddress = addr;
             // The cast is unchecked by default, so num 65536 wraps to 0.
-            sendInformation.RwRegstersNumber = (ushort)num;
+            sendInformation.RwRegistersNumber = (ushort)num;
             sendInformation.MachineAddress = machineNum;
             responseSuccessful = false;
             waitingResponse = true;
@@ -140,7 +140,7 @@ namespace PelsaRel.Source.Scop.Module
         {
             sendInformation.CommModel = ModbusTreatySpace.CommModel.WriteMultiple_10;
             sendInformation.FunctionCoderAddress = addr;
-            sendInformation.RwRegstersNumber = (ushort)num;
+            sendInformation.RwRegistersNumber = (ushort)num;
             sendInformation.MachineAddress = machineNum;
             // buff and sendInformation.RegistersValue must each hold at least num entries.
             for (int i = 0; i < num; i++)
