@@ -28,14 +28,14 @@ namespace Config
         #endregion
 
         #region     写INI文件     
-        public void InitWriteValue(string section, string key, string iValue)
+        public void IniWriteValue(string section, string key, string iValue)
         {
             WritePrivateProfileString(section, key, iValue, this.path);
         }//function
         #endregion
 
         #region     删除一个Section
-        public void DeleSection(string section, string iValue)
+        public void DeleteSection(string section, string iValue)
         {
             // Passing a null key to WritePrivateProfileString deletes the section along with every
             // key in it.

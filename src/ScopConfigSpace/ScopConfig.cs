@@ -204,37 +204,37 @@ namespace ScopConfigSpace
 
             if (radioButtonAuto.Checked == true)
             {
-                ini.InitWriteValue("Setting", "ScopModule", "2");
+                ini.IniWriteValue("Setting", "ScopModule", "2");
                 status = languageIni.IniReadValue("Scop", "Status2");
                 status = string.Format(status, comboBoxSampleFrequency2.Text, checkBoxOneTrig.Checked ? checkBoxOneTrig.Text : "");
-                ini.InitWriteValue("Setting", "Status" + language, status);//输出到界面的状态显示
+                ini.IniWriteValue("Setting", "Status" + language, status);//输出到界面的状态显示
             }
             else if (radioButtonTrig.Checked == true)
             {
-                ini.InitWriteValue("Setting", "ScopModule", "4");
+                ini.IniWriteValue("Setting", "ScopModule", "4");
                 status = languageIni.IniReadValue("Scop", "Status4");
                 status = string.Format(status, comboBoxSampleFrequency2.Text,
                     checkBoxOneTrig.Checked ? checkBoxOneTrig.Text : "", comboBoxTrigChannel.Text,
                     comboBoxTrigSet.Text, numericUpDownTrigThreshold.Value.ToString(), numericUpDownTrigPercent.Value.ToString());
-                ini.InitWriteValue("Setting", "Status" + language, status);//输出到界面的状态显示
+                ini.IniWriteValue("Setting", "Status" + language, status);//输出到界面的状态显示
             }
             else if (radioButtonContinuation.Checked == true)
             {
-                ini.InitWriteValue("Setting", "ScopModule", "8");
+                ini.IniWriteValue("Setting", "ScopModule", "8");
                 status = languageIni.IniReadValue("Scop", "Status8");
                 status = string.Format(status, comboBoxSampleFrequency.Text + "ms");
-                ini.InitWriteValue("Setting", "Status" + language, status);//输出到界面的状态显示
+                ini.IniWriteValue("Setting", "Status" + language, status);//输出到界面的状态显示
             }
 
-            ini.InitWriteValue("Setting", "TrigChannel", comboBoxTrigChannel.Items.IndexOf(comboBoxTrigChannel.Text).ToString());
-            ini.InitWriteValue("Setting", "TrigOne", checkBoxOneTrig.Checked.ToString());
-            ini.InitWriteValue("Setting", "TrigCondition", comboBoxTrigSet.Items.IndexOf(comboBoxTrigSet.Text).ToString());
-            ini.InitWriteValue("Setting", "TrigLevel", numericUpDownTrigThreshold.Value.ToString());
-            ini.InitWriteValue("Setting", "TrigPresent", ((int)(numericUpDownTrigPercent.Value * 10)).ToString());
-            ini.InitWriteValue("Setting", "AutoModuleFrequency", comboBoxSampleFrequency2.Items.IndexOf(comboBoxSampleFrequency2.Text).ToString());
-            ini.InitWriteValue("Setting", "ContinuationFrequency", comboBoxSampleFrequency.Text);
+            ini.IniWriteValue("Setting", "TrigChannel", comboBoxTrigChannel.Items.IndexOf(comboBoxTrigChannel.Text).ToString());
+            ini.IniWriteValue("Setting", "TrigOne", checkBoxOneTrig.Checked.ToString());
+            ini.IniWriteValue("Setting", "TrigCondition", comboBoxTrigSet.Items.IndexOf(comboBoxTrigSet.Text).ToString());
+            ini.IniWriteValue("Setting", "TrigLevel", numericUpDownTrigThreshold.Value.ToString());
+            ini.IniWriteValue("Setting", "TrigPresent", ((int)(numericUpDownTrigPercent.Value * 10)).ToString());
+            ini.IniWriteValue("Setting", "AutoModuleFrequency", comboBoxSampleFrequency2.Items.IndexOf(comboBoxSampleFrequency2.Text).ToString());
+            ini.IniWriteValue("Setting", "ContinuationFrequency", comboBoxSampleFrequency.Text);
             int channel = int.Parse(ini.IniReadValue("Setting", "Channel" + (comboBoxTrigChannel.Items.IndexOf(comboBoxTrigChannel.Text) + 1).ToString() + "Measure"));
-            ini.InitWriteValue("Setting", "TrigUnit", channel.ToString());
+            ini.IniWriteValue("Setting", "TrigUnit", channel.ToString());
 
             DialogResult = DialogResult.OK;
             //关闭对话框

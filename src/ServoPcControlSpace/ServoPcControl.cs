@@ -557,7 +557,7 @@ namespace ServoPcControlSpace
 
         private void ChangeLanguage(string language)
         {
-            new IniConfig(Application.StartupPath + "\\Setting.ini").InitWriteValue("Setting", "Language", language);
+            new IniConfig(Application.StartupPath + "\\Setting.ini").IniWriteValue("Setting", "Language", language);
             if (ServoPcControlLanguageEvent != null)
             {
                 ServoPcControlLanguageEvent();

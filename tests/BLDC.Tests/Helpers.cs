@@ -94,7 +94,7 @@ namespace BLDC.Tests
             {
                 if (main == null)
                 {
-                    new Config.IniConfig(Application.StartupPath + "\\Setting.ini").InitWriteValue("Setting", "Port", Drive.Link);
+                    new Config.IniConfig(Application.StartupPath + "\\Setting.ini").IniWriteValue("Setting", "Port", Drive.Link);
                     main = Run(() => { ServoPcControl m = new ServoPcControl(); m.Show(); return m; });
                 }
                 return main;

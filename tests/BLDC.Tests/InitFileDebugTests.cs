@@ -100,7 +100,7 @@ namespace BLDC.Tests
             });
 
             IniConfig setting = new IniConfig(Application.StartupPath + "\\Setting.ini");
-            setting.InitWriteValue("Setting", "Machine", "513");
+            setting.IniWriteValue("Setting", "Machine", "513");
             try
             {
                 Ui.Menu("menuMontor");
@@ -113,7 +113,7 @@ namespace BLDC.Tests
             }
             finally
             {
-                setting.InitWriteValue("Setting", "Machine", "512");
+                setting.IniWriteValue("Setting", "Machine", "512");
             }
             XmlOperation information = new XmlOperation(Dir513 + "WarnInformation_513_Chinese.xml");
             Assert.Equal("3", information.XmlReadFileValueNode("WarningInformation").Attributes["Number"].Value);

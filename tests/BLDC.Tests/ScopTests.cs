@@ -130,7 +130,7 @@ namespace BLDC.Tests
         public void On514TheTriggerLevelIsScaledAsThatChannelsSamplesAre()
         {
             IniConfig setting = new IniConfig(Application.StartupPath + "\\Setting.ini");
-            setting.InitWriteValue("Setting", "Machine", "514");
+            setting.IniWriteValue("Setting", "Machine", "514");
             try
             {
                 using (new Drive(2020, 0x30))
@@ -138,8 +138,8 @@ namespace BLDC.Tests
                     WithScop((scop, control) =>
                     {
                         IniConfig ini = new IniConfig(ScopInit);
-                        ini.InitWriteValue("Setting", "TrigUnit", "3");         //position command, sampled /1000
-                        ini.InitWriteValue("Setting", "TrigLevel", "1.5");
+                        ini.IniWriteValue("Setting", "TrigUnit", "3");         //position command, sampled /1000
+                        ini.IniWriteValue("Setting", "TrigLevel", "1.5");
                         Ui.ReadRegisters(2020, 1);      //the main window finds the new drive first
                         Ui.Run(() => Ui.Field<Button>(scop, "buttonStart").PerformClick());
                         try
@@ -156,7 +156,7 @@ namespace BLDC.Tests
             }
             finally
             {
-                setting.InitWriteValue("Setting", "Machine", "512");
+                setting.IniWriteValue("Setting", "Machine", "512");
             }
         }
 

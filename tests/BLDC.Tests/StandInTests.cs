@@ -24,9 +24,9 @@ namespace BLDC.Tests
             string path = NewIni();
             IniConfig ini = new IniConfig(path);
             Assert.Equal("", ini.IniReadValue("Setting", "Language"));
-            ini.InitWriteValue("Setting", "Language", "中文");
-            ini.InitWriteValue("Setting", "Machine", "512");
-            ini.InitWriteValue("Setting", "Machine", "513");
+            ini.IniWriteValue("Setting", "Language", "中文");
+            ini.IniWriteValue("Setting", "Machine", "512");
+            ini.IniWriteValue("Setting", "Machine", "513");
             Assert.Equal("中文", ini.IniReadValue("Setting", "Language"));
             Assert.Equal("513", ini.IniReadValue("setting", "MACHINE"));
             Assert.Equal("", ini.IniReadValue("Setting", "Port"));
@@ -34,13 +34,13 @@ namespace BLDC.Tests
         }
 
         [Fact]
-        public void DeleSectionRemovesOnlyThatSection()
+        public void DeleteSectionRemovesOnlyThatSection()
         {
             IniConfig ini = new IniConfig(NewIni());
-            ini.InitWriteValue("A", "Key", "1");
-            ini.InitWriteValue("B", "Key", "2");
-            ini.InitWriteValue("C", "Key", "3");
-            ini.DeleSection("B", null);
+            ini.IniWriteValue("A", "Key", "1");
+            ini.IniWriteValue("B", "Key", "2");
+            ini.IniWriteValue("C", "Key", "3");
+            ini.DeleteSection("B", null);
             Assert.Equal("1", ini.IniReadValue("A", "Key"));
             Assert.Equal("", ini.IniReadValue("B", "Key"));
             Assert.Equal("3", ini.IniReadValue("C", "Key"));
@@ -50,11 +50,11 @@ namespace BLDC.Tests
         public void ABackslashPathInOtherLettersReachesTheSameFile()
         {
             string path = NewIni();
-            new IniConfig(path).InitWriteValue("Setting", "Port", "COM1");
+            new IniConfig(path).IniWriteValue("Setting", "Port", "COM1");
             string dir = Path.GetDirectoryName(path);
             IniConfig windows = new IniConfig(dir + "\\setting.INI");
             Assert.Equal("COM1", windows.IniReadValue("Setting", "Port"));
-            windows.InitWriteValue("Setting", "Port", "COM2");
+            windows.IniWriteValue("Setting", "Port", "COM2");
             Assert.Equal("COM2", new IniConfig(path).IniReadValue("Setting", "Port"));
             Assert.Single(Directory.GetFiles(dir));
         }

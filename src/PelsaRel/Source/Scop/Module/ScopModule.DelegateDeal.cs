@@ -85,7 +85,7 @@ namespace PelsaRel.Source.Scop.Module
         {
             string dir = Application.StartupPath;
             IniConfig ini = new IniConfig(dir + path);
-            ini.InitWriteValue(section, key, value);
+            ini.IniWriteValue(section, key, value);
         }
 
         /// <summary>
