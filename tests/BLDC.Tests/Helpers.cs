@@ -175,18 +175,18 @@ namespace BLDC.Tests
         /// </summary>
         public static ushort[] ReadRegisters(ushort address, ushort count)
         {
-            ServoPcControl f = Main;
+            ServoPcControl mainForm = Main;
             ushort[] result = null;
             bool asked = false;
             ServoPcControl.ServoPcControlSendMessage send = msg =>
             {
                 if (msg == ServoPcControlMessageType.DebugUpdata && !asked)
                 {
-                    f.CommunicationCell.CommModel = CommModel.Read_03;
-                    f.CommunicationCell.MachineAddress = 1;
-                    f.CommunicationCell.FunctionCoderAddress = address;
-                    f.CommunicationCell.RwRegistersNumber = count;
-                    f.CommunicationSendDataUpdata = true;
+                    mainForm.CommunicationCell.CommModel = CommModel.Read_03;
+                    mainForm.CommunicationCell.MachineAddress = 1;
+                    mainForm.CommunicationCell.FunctionCoderAddress = address;
+                    mainForm.CommunicationCell.RwRegistersNumber = count;
+                    mainForm.CommunicationSendDataUpdata = true;
                     asked = true;
                 }
             };
@@ -195,21 +195,21 @@ namespace BLDC.Tests
                 if (msg == ServoPcControlMessageType.DebugUpdata && asked)
                 {
                     result = new ushort[count];
-                    Array.Copy(f.GetReturnForModbus.ReturnRegistersValue, result, count);
+                    Array.Copy(mainForm.GetReturnForModbus.ReturnRegistersValue, result, count);
                 }
             };
             ServoPcControl.ServoPcControlResponseOverTimeMessage overTime = () => asked = false;
             ServoPcControl.ServoPcControlSendMessageEven += send;
             ServoPcControl.ServoPcControlReceiveMessageEven += receive;
             ServoPcControl.ServoPcControlResponseOverTimeMessageEven += overTime;
-            f.DebugCmdIsLoad = true;
+            mainForm.DebugCmdIsLoad = true;
             try
             {
                 Wait.Until(() => result != null);
             }
             finally
             {
-                f.DebugCmdIsLoad = false;
+                mainForm.DebugCmdIsLoad = false;
                 ServoPcControl.ServoPcControlSendMessageEven -= send;
                 ServoPcControl.ServoPcControlReceiveMessageEven -= receive;
                 ServoPcControl.ServoPcControlResponseOverTimeMessageEven -= overTime;
