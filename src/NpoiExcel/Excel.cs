@@ -25,12 +25,12 @@ namespace NpoiExcel
             get { return workbook == null ? 0 : workbook.NumberOfSheets; }
         }
 
-        public void CreadWorkBook2003()
+        public void CreateWorkBook2003()
         {
             workbook = new HSSFWorkbook();
         }
 
-        public void CreadWorkBook2007()
+        public void CreateWorkBook2007()
         {
             workbook = new XSSFWorkbook();
         }

@@ -102,7 +102,7 @@ namespace BLDC.Tests
 
                 //a last row without channels 3 and 4 is left out of every channel
                 NpoiExcel.Excel shortRow = new NpoiExcel.Excel();
-                shortRow.CreadWorkBook2003();
+                shortRow.CreateWorkBook2003();
                 shortRow.AddSheet("Sheet1");
                 for (int column = 5; column <= 8; column++)
                 {

@@ -46,7 +46,7 @@ namespace PelsaRel.Source.Scop.Control
             dataToViewTick.Enabled = true;
             //  获取机器类型
             machine = GetMachineEvent();
-            scopWorkbook.CreadWorkBook2003();
+            scopWorkbook.CreateWorkBook2003();
             scopWorkbook.AddSheet("Sheel");
 
         }
@@ -56,11 +56,11 @@ namespace PelsaRel.Source.Scop.Control
             NpoiExcel.Excel excel = new NpoiExcel.Excel();
             if (path.IndexOf(".xlsx") > 0)
             {
-                excel.CreadWorkBook2007();
+                excel.CreateWorkBook2007();
             }
             else if (path.IndexOf(".xls") > 0)
             {
-                excel.CreadWorkBook2003();
+                excel.CreateWorkBook2003();
             }
             else
             {
