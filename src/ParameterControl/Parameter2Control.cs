@@ -210,7 +210,7 @@ namespace ParameterControl
         public delegate void MsgBox(string msg);
         public delegate void TableInitToView(System.Data.DataSet Data);
         public delegate void UpdateData(string name, string Data);
-        public delegate string[] GetDataList(int groups, int Rows);
+        public delegate string[] GetDataList(int group, int Rows);
         public delegate void RootResult(bool result);
         public delegate void Close();
         public delegate void Read(ushort Index, ushort Num);
