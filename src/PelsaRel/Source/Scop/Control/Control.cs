@@ -440,13 +440,7 @@ namespace PelsaRel.Source.Scop.Control
                                 (ushort)trigChannel,
                                 (ushort)scopModule
                             };
-                        lock (buffChannel1)
-                        {
-                            buffChannel1.Clear();
-                            buffChannel2.Clear();
-                            buffChannel3.Clear();
-                            buffChannel4.Clear();
-                        }
+                        DataResetEvent.Invoke(this, new EventArgs());
                         if (WriteDataEvent(1, (ushort)ScopAddr.SampleAddr, nums.Length, nums))
                         {
                             switchStatus = StatusNum.Check;
