@@ -42,7 +42,6 @@ namespace Root
         }
         private void buttonRootCancel_Click(object sender, EventArgs e)
         {
-            Parameter2Control.RootResultEvent -= RootResult;
             Close();
         }
 
